@@ -1,0 +1,74 @@
+#pragma warning disable 1591
+
+using de.cyteren.integration.uci.v21.client;
+using java.lang;
+using java.util;
+using java.util.regex;
+using org.apache.commons.lang;
+
+namespace de.cyteren.integration.uci.v21.client.transport
+{
+	public partial class DirectUcpTransportFactory : UcpTransportFactory
+	{
+		/// <summary>
+		/// Rejects a null or empty login id and a null password; an empty password is still
+		/// accepted.
+		/// </summary>
+		public virtual DirectUcpTransport createUcpTransport(string loginId, string password)
+		{
+			Validate.notEmpty(loginId, "loginId=empty");
+			Validate.notNull(password, "password=null");
+			// DirectUcpTransport.y() runs before each transport is built, once per call, not once
+			// per factory.
+			DirectUcpTransport.y();
+			return new DirectUcpTransport(applicationName, loginId, password);
+		}
+
+		public DirectUcpTransportFactory(string applicationName)
+		{
+			Validate.notEmpty(applicationName, "applicationName=empty");
+			// The name must be one or more word characters, hyphens or dots from start to end;
+			// "crm-app.v2" passes, "crm app" or "app/1" throws.
+			if (!Pattern.matches("\\A[\\-\\w\\.]+\\z", applicationName))
+			{
+				string text = "applicationName must not contain any characters other than word charactrs, the hyphen and the dot";
+				throw new IllegalArgumentException(text);
+			}
+			this.applicationName = applicationName;
+		}
+
+		/// <summary>
+		/// Explicit interface member so callers of UcpTransportFactory get the typed
+		/// DirectUcpTransport through the same method.
+		/// </summary>
+		UcpTransport UcpTransportFactory.createUcpTransport(string loginId, string password)
+		{
+			return createUcpTransport(loginId, password);
+		}
+
+		public partial class Configurator : global::java.lang.Object, UcpTransportFactory.Configurator
+		{
+			public virtual DirectUcpTransportFactory configureFromMap(Map configuration)
+			{
+				// A missing key and an empty value both end in the configuration exception; a
+				// non-empty value still goes through the constructor's pattern check.
+				string text = (string)configuration.get(DirectUcpTransportFactory.Configurator.APPLICATION_NAME_PROPERTY);
+				if (StringUtils.isEmpty(text))
+				{
+					string text2 = "configuration property directUcpTransportFactory.applicationName is not set";
+					throw new UciProxyConfigurationFailedException(text2);
+				}
+				return new DirectUcpTransportFactory(text);
+			}
+
+			public Configurator()
+			{
+			}
+
+			UcpTransportFactory UcpTransportFactory.Configurator.configureFromMap(Map configuration)
+			{
+				return configureFromMap(configuration);
+			}
+		}
+	}
+}

@@ -1,0 +1,100 @@
+using System;
+using IKVM.Attributes;
+
+namespace de.cyteren.integration.uci.v21.messages.requests
+{
+	////
+	// * Define call requests.
+	// 
+	public interface UciCommunicationCallRequests
+	{
+		////
+		// * Place a call from a specific phone.
+		// * 
+		// * @param phoneId
+		// * Target phone.
+		// * @param destination
+		// * Call destination as a string.
+		// * @param line
+		// * Which line to use to place the call.
+		// * @return The call identifier.
+		// * @throws de.cyteren.integration.uci.ucp.v20.UcpException
+		// * If any issue upon UCP method delegation.
+		// * @throws java.lang.IllegalArgumentException
+		// * On invalid arguments.
+		// 
+		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException" })]
+		string placeCallWithPhone( string phoneId, string destination, string line);
+
+		////
+		// * Place a call destined to a specified remote phone.
+		// * 
+		// * @param remoteUri
+		// * URI of the remote phone to place a call.
+		// * @param destination
+		// * Call destination as a URI string.
+		// * @param line
+		// * Which line to use to place the call.
+		// * @return The call identifier.
+		// * @throws de.cyteren.integration.uci.ucp.v20.UcpException
+		// * If any issue upon UCP method delegation.
+		// * @throws java.lang.IllegalArgumentException
+		// * On invalid arguments.
+		// * @deprecated Use {@link #placeCallWithPhone(String, String, String) placeCallWithPhone(String, String, String)} instead.
+		// 
+		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException" })]
+		[Obsolete]
+		string placeCallWithNumber( string remoteUri, string destination, string line);
+
+		////
+		// * Hang-up a call.
+		// * 
+		// * @param callId
+		// * Call identifier.
+		// * @throws de.cyteren.integration.uci.ucp.v20.UcpException
+		// * On processing issues.
+		// * @throws java.lang.IllegalArgumentException
+		// * On invalid arguments.
+		// 
+		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException" })]
+		bool hangupCall( string callId);
+
+		////
+		// * Retrieve a Map of some call state details from a specified call.
+		// * 
+		// * @param callId
+		// * Call identifier.
+		// * @return A map with string keys and corresponding values.
+		// * @throws de.cyteren.integration.uci.ucp.v20.UcpException
+		// * On processing issues.
+		// * @throws java.lang.IllegalArgumentException
+		// * On invalid arguments.
+		// 
+		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException" })]
+		[Signature( "(Ljava/lang/String;)Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;")]
+		java.util.Map getCallState( string callId);
+
+		////
+		// * Retrieve a list of call identifiers held by the UCI server.
+		// * 
+		// * @return A list of call identifiers.
+		// * @throws de.cyteren.integration.uci.ucp.v20.UcpException
+		// * On processing issues.
+		// 
+		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
+		[Signature( "()Ljava/util/List<Ljava/lang/String;>;")]
+		java.util.List getCallIds();
+
+		////
+		// * Retrieve a list of phone identifiers held by the UCI server.
+		// * 
+		// * @return A list of phone identifiers.
+		// * @throws de.cyteren.integration.uci.ucp.v20.UcpException
+		// * On processing issues.
+		// 
+		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
+		[Signature( "()Ljava/util/List<Ljava/lang/String;>;")]
+		java.util.List getPhoneIds();
+
+	}
+}
