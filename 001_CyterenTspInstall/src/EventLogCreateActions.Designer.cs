@@ -1,0 +1,5 @@
+namespace Cyteren.Tsp.Install {
+  partial class EventLogCreateActions {
+    private Cyteren.Install.EventLogInstaller eventLogInstaller;
+  }
+}
