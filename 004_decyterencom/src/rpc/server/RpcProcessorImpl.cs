@@ -5,8 +5,6 @@ using de.cyteren.com.rpc;
 using de.cyteren.com.rpc.annotation;
 using de.cyteren.com.rpc.authentication;
 using de.cyteren.com.rpc.common;
-using de.cyteren.com.rpc.processor;
-using de.cyteren.com.rpc.util;
 using ikvm.@internal;
 using java.lang;
 using java.lang.annotation;

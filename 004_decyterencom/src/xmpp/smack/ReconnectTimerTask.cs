@@ -27,11 +27,11 @@ namespace de.cyteren.com.xmpp.smack
                 // other exceptions are logged below.
                 try
                 {
-                    global::de.cyteren.com.xmpp.smack.XmppConnector.ct(this.connector);
-                    // cv runs only when cu reports false after ct.
-                    if (!global::de.cyteren.com.xmpp.smack.XmppConnector.cu(this.connector))
+                    global::de.cyteren.com.xmpp.smack.XmppConnector.accessDoConnect(this.connector);
+                    // The timer is stopped after a connect when auto-reconnect is off.
+                    if (!global::de.cyteren.com.xmpp.smack.XmppConnector.accessAutoReconnect(this.connector))
                     {
-                        global::de.cyteren.com.xmpp.smack.XmppConnector.cv(this.connector);
+                        global::de.cyteren.com.xmpp.smack.XmppConnector.accessStopReconnectTimer(this.connector);
                     }
                 }
                 catch (global::de.cyteren.com.xmpp.smack.XmppConnectionException)
@@ -40,7 +40,7 @@ namespace de.cyteren.com.xmpp.smack
             }
             catch (global::java.lang.Exception ex)
             {
-                global::de.cyteren.com.xmpp.smack.XmppConnector.cw().error("TimerTask.run: Error in reconnect timer.", ex);
+                global::de.cyteren.com.xmpp.smack.XmppConnector.accessLog().error("TimerTask.run: Error in reconnect timer.", ex);
             }
         }
     }

@@ -377,7 +377,7 @@ namespace de.cyteren.com.xmpp.smack
 			if (this.reconnectTimer == null)
 			{
 				global::de.cyteren.com.xmpp.smack.XmppConnector.log.debug("startReconnectTimer: Activating reconnect timer.");
-				global::de.cyteren.com.xmpp.smack.ReconnectTask reconnectTask = new global::de.cyteren.com.xmpp.smack.ReconnectTask(this);
+				global::de.cyteren.com.xmpp.smack.ReconnectTimerTask reconnectTask = new global::de.cyteren.com.xmpp.smack.ReconnectTimerTask(this);
 				// A daemon thread, so the timer does not keep the process alive.
 				this.reconnectTimer = new global::java.util.Timer("XmppConnector.reconnectTimer", true);
 				long num2 = 0L;

@@ -229,7 +229,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 		}
 
 		[NameSig("getServerAddress", "()Lde.cyteren.com.rpc.common.RpcTransportToken;")]
-		public virtual de.cyteren.com.rpc.common.RpcTransportToken getServerAddressAsToken()
+		public override de.cyteren.com.rpc.common.RpcTransportToken __n964ee590c9f8e5e3dbe75a8f()
 		{
 			return getServerAddress();
 		}

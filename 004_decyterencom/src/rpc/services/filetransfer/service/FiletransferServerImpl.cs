@@ -126,7 +126,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 			if (timer == null)
 			{
 				this._timeoutTimer = new global::java.util.Timer("XML-RPC Filetransfer Timeout", true);
-				this._timeoutTimer.schedule(new global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferServerImpl.r(this), 3600000L, 3600000L);
+				this._timeoutTimer.schedule(new global::de.cyteren.com.rpc.services.filetransfer.service.PurgeTimerTask(this), 3600000L, 3600000L);
 			}
 			else
 			{

@@ -3,7 +3,7 @@ using ikvm.@internal;
 namespace de.cyteren.com.rpc.services.filetransfer.service
 {
 	/// <summary>
-	/// Calls purge() on what br returns for the given server each time it runs; how often it runs
+	/// Calls purge() on the given server's timeout timer each time it runs; how often it runs
 	/// depends on how it is scheduled.
 	/// </summary>
 	[global::IKVM.Attributes.EnclosingMethod("de.cyteren.com.rpc.services.filetransfer.service.FiletransferServerImpl", "<init>", "(ZJLjava.util.Timer;)V")]
@@ -28,7 +28,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 		{
 			// An exception escaping run() ends the Timer's thread, and no later tasks on that
 			// Timer run.
-			FiletransferServerImpl.br(server).purge();
+			FiletransferServerImpl.accessTimeoutTimer(server).purge();
 		}
 	}
 }
