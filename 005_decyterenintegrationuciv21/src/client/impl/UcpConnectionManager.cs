@@ -370,6 +370,26 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
         return this.ucpServer;
     }
 
+    /// <summary>
+    /// Static-initializer trigger; the static constructor does the work.
+    /// </summary>
+    internal static void initialize()
+    {
+    }
+
+    /// <summary>
+    /// Accessors for ReconnectTimerTask: runs onReconnectTimer, and returns the log.
+    /// </summary>
+    internal static void h(UcpConnectionManager manager)
+    {
+        manager.onReconnectTimer();
+    }
+
+    internal static Log i()
+    {
+        return UcpConnectionManager.log;
+    }
+
     static UcpConnectionManager()
     {
         // Logs under the UciProxy category, not this class's name.

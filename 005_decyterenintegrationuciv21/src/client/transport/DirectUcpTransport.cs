@@ -238,6 +238,11 @@ namespace de.cyteren.integration.uci.v21.client.transport
             return ucpServer;
         }
 
+        // Static-initializer trigger; the static constructor does the work.
+        internal static void y()
+        {
+        }
+
         [LineNumberTable(26)]
         static DirectUcpTransport()
         {

@@ -14,7 +14,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 		/// Rejects a null or empty login id and a null password; an empty password is still
 		/// accepted.
 		/// </summary>
-		public virtual DirectUcpTransport createUcpTransport(string loginId, string password)
+		public override UcpTransport createUcpTransport(string loginId, string password)
 		{
 			Validate.notEmpty(loginId, "loginId=empty");
 			Validate.notNull(password, "password=null");
@@ -35,15 +35,6 @@ namespace de.cyteren.integration.uci.v21.client.transport
 				throw new IllegalArgumentException(text);
 			}
 			this.applicationName = applicationName;
-		}
-
-		/// <summary>
-		/// Explicit interface member so callers of UcpTransportFactory get the typed
-		/// DirectUcpTransport through the same method.
-		/// </summary>
-		UcpTransport UcpTransportFactory.createUcpTransport(string loginId, string password)
-		{
-			return createUcpTransport(loginId, password);
 		}
 
 		public partial class Configurator : global::java.lang.Object, UcpTransportFactory.Configurator

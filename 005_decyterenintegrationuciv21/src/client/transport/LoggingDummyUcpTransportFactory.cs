@@ -13,7 +13,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 		/// <summary>
 		/// Only the login id is checked and kept; the password is ignored, so null is allowed here.
 		/// </summary>
-		public virtual LoggingDummyUcpTransport createUcpTransport(string loginId, string password)
+		public override UcpTransport createUcpTransport(string loginId, string password)
 		{
 			Validate.notEmpty(loginId, "loginId=empty");
 			return new LoggingDummyUcpTransport(loginId);
@@ -21,11 +21,6 @@ namespace de.cyteren.integration.uci.v21.client.transport
 
 		public LoggingDummyUcpTransportFactory()
 		{
-		}
-
-		UcpTransport UcpTransportFactory.createUcpTransport(string loginId, string password)
-		{
-			return createUcpTransport(loginId, password);
 		}
 
 		public class Configurator : global::java.lang.Object, UcpTransportFactory.Configurator

@@ -10,7 +10,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 {
 	public partial class XmppUcpTransportFactory : UcpTransportFactory
 	{
-		public virtual XmppUcpTransport createUcpTransport(string loginId, string password)
+		public override UcpTransport createUcpTransport(string loginId, string password)
 		{
 			Validate.notEmpty(loginId, "loginId=empty");
 			Validate.notNull(password, "password=null");
@@ -39,11 +39,6 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			host = serverHost;
 			port = serverPort;
 			this.useSsl = num != 0;
-		}
-
-		UcpTransport UcpTransportFactory.createUcpTransport(string loginId, string password)
-		{
-			return createUcpTransport(loginId, password);
 		}
 
 		public partial class Configurator : global::java.lang.Object, UcpTransportFactory.Configurator

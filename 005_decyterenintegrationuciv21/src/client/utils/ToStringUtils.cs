@@ -79,11 +79,11 @@ namespace de.cyteren.integration.uci.v21.client.utils
 			// 20-character number shows only its first 16.
 			stringBuilder.append(global::java.lang.String.format("%1$19.19s | %2$9.9s | %3$16.16s | %4$16.16s | %5$8.8s\n", new object[]
 			{
-				global::de.cyteren.integration.uci.v21.client.utils.CallListEntryProperties.startTime.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.CallListEntryProperties.direction.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.CallListEntryProperties.callerNumber.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.CallListEntryProperties.calledNumber.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.CallListEntryProperties.duration.name()
+				global::de.cyteren.integration.uci.v21.CallListEntryProperties.startTime.name(),
+				global::de.cyteren.integration.uci.v21.CallListEntryProperties.direction.name(),
+				global::de.cyteren.integration.uci.v21.CallListEntryProperties.callerNumber.name(),
+				global::de.cyteren.integration.uci.v21.CallListEntryProperties.calledNumber.name(),
+				global::de.cyteren.integration.uci.v21.CallListEntryProperties.duration.name()
 			}));
 			stringBuilder.append("--------------------+-----------+------------------+------------------+---------\n");
 			global::java.util.Iterator iterator = callList.iterator();
@@ -95,11 +95,11 @@ namespace de.cyteren.integration.uci.v21.client.utils
 				// "1234 sec".
 				stringBuilder.append(global::java.lang.String.format("%1$19.19s | %2$9.9s | %3$16.16s | %4$16.16s | %5$4.4s sec\n", new object[]
 				{
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.CallListEntryProperties.startTime.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.CallListEntryProperties.direction.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.CallListEntryProperties.callerNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.CallListEntryProperties.calledNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.CallListEntryProperties.duration.name())
+					map.get((object)global::de.cyteren.integration.uci.v21.CallListEntryProperties.startTime.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.CallListEntryProperties.direction.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.CallListEntryProperties.callerNumber.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.CallListEntryProperties.calledNumber.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.CallListEntryProperties.duration.name())
 				}));
 			}
 			stringBuilder.append("--------------------+-----------+------------------+------------------+---------\n");
@@ -123,11 +123,11 @@ namespace de.cyteren.integration.uci.v21.client.utils
 			stringBuilder.append("--------------------+----------+------------------+------------------+----------\n");
 			stringBuilder.append(global::java.lang.String.format("%1$19.19s | %2$8.8s | %3$16.16s | %4$16.16s | %5$9.9s\n", new object[]
 			{
-				global::de.cyteren.integration.uci.v21.client.utils.FaxListEntryProperties.receptionTime.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.FaxListEntryProperties.folder.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.FaxListEntryProperties.callerNumber.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.FaxListEntryProperties.calledNumber.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.FaxListEntryProperties.isPartial.name()
+				global::de.cyteren.integration.uci.v21.FaxListEntryProperties.receptionTime.name(),
+				global::de.cyteren.integration.uci.v21.FaxListEntryProperties.folder.name(),
+				global::de.cyteren.integration.uci.v21.FaxListEntryProperties.callerNumber.name(),
+				global::de.cyteren.integration.uci.v21.FaxListEntryProperties.calledNumber.name(),
+				global::de.cyteren.integration.uci.v21.FaxListEntryProperties.isPartial.name()
 			}));
 			stringBuilder.append("--------------------+----------+------------------+------------------+----------\n");
 			global::java.util.Iterator iterator = faxList.iterator();
@@ -138,11 +138,11 @@ namespace de.cyteren.integration.uci.v21.client.utils
 				// identically.
 				stringBuilder.append(global::java.lang.String.format("%1$19.19s | %2$8.8s | %3$16.16s | %4$16.16s | %5$9.9s\n", new object[]
 				{
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.FaxListEntryProperties.receptionTime.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.FaxListEntryProperties.folder.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.FaxListEntryProperties.callerNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.FaxListEntryProperties.calledNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.FaxListEntryProperties.isPartial.name())
+					map.get((object)global::de.cyteren.integration.uci.v21.FaxListEntryProperties.receptionTime.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.FaxListEntryProperties.folder.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.FaxListEntryProperties.callerNumber.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.FaxListEntryProperties.calledNumber.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.FaxListEntryProperties.isPartial.name())
 				}));
 			}
 			stringBuilder.append("--------------------+----------+------------------+------------------+----------\n");
@@ -166,12 +166,12 @@ namespace de.cyteren.integration.uci.v21.client.utils
 			stringBuilder.append("--------+------------------+-------------+-----------------+---------+----------\n");
 			stringBuilder.append(global::java.lang.String.format("%1$7.7s | %2$16.16s | %3$11.11s | %4$15.15s | %5$7.7s | %6$9.9s\n", new object[]
 			{
-				global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.type.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.calledNumber.name(),
+				global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name(),
+				global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name(),
 				"dest.Type",
-				global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.destination.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.timeout.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.isEnabled.name()
+				global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name(),
+				global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name(),
+				global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name()
 			}));
 			stringBuilder.append("--------+------------------+-------------+-----------------+---------+----------\n");
 			global::java.util.Iterator iterator = redirectSettings.iterator();
@@ -182,12 +182,12 @@ namespace de.cyteren.integration.uci.v21.client.utils
 				// cell; a timeout of 1200 shows as "120 sec".
 				stringBuilder.append(global::java.lang.String.format("%1$7.7s | %2$16.16s | %3$11.11s | %4$15.15s | %5$3.3s sec | %6$9.9s\n", new object[]
 				{
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.type.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.calledNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.destinationType.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.destination.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.timeout.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.isEnabled.name())
+					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name())
 				}));
 			}
 			stringBuilder.append("--------+------------------+-------------+-----------------+---------+----------\n");
@@ -213,18 +213,18 @@ namespace de.cyteren.integration.uci.v21.client.utils
 		{
 			global::java.lang.StringBuilder ringBuilder = new global::java.lang.StringBuilder();
 			ringBuilder.append("[");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.type.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.type.name())).append(", ");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.calledNumber.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.calledNumber.name())).append(", ");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.destinationType.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.destinationType.name())).append(", ");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.destination.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.destination.name())).append(", ");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.timeout.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.timeout.name())).append(", ");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.isEnabled.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.client.utils.RedirectSettingProperties.isEnabled.name())).append("]");
+			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name()).append("=");
+			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name())).append(", ");
+			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name()).append("=");
+			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name())).append(", ");
+			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name()).append("=");
+			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name())).append(", ");
+			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name()).append("=");
+			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name())).append(", ");
+			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name()).append("=");
+			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name())).append(", ");
+			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name()).append("=");
+			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name())).append("]");
 			return ringBuilder.toString();
 		}
 
@@ -255,11 +255,11 @@ namespace de.cyteren.integration.uci.v21.client.utils
 			stringBuilder.append("--------------------+----------+------------------+-------------------+---------\n");
 			stringBuilder.append(global::java.lang.String.format("%1$19.19s | %2$8.8s | %3$16.16s | %4$17.17s | %5$8.8s\n", new object[]
 			{
-				global::de.cyteren.integration.uci.v21.client.utils.VoicemailListEntryProperties.startTime.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.VoicemailListEntryProperties.folder.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.VoicemailListEntryProperties.callerNumber.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.VoicemailListEntryProperties.mailboxName.name(),
-				global::de.cyteren.integration.uci.v21.client.utils.VoicemailListEntryProperties.duration.name()
+				global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.startTime.name(),
+				global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.folder.name(),
+				global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.callerNumber.name(),
+				global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.mailboxName.name(),
+				global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.duration.name()
 			}));
 			stringBuilder.append("--------------------+----------+------------------+-------------------+---------\n");
 			global::java.util.Iterator iterator = voicemailList.iterator();
@@ -270,11 +270,11 @@ namespace de.cyteren.integration.uci.v21.client.utils
 				// header cell.
 				stringBuilder.append(global::java.lang.String.format("%1$19.19s | %2$8.8s | %3$16.16s | %4$17.17s | %5$4.4s sec\n", new object[]
 				{
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.VoicemailListEntryProperties.startTime.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.VoicemailListEntryProperties.folder.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.VoicemailListEntryProperties.callerNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.VoicemailListEntryProperties.mailboxName.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.client.utils.VoicemailListEntryProperties.duration.name())
+					map.get((object)global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.startTime.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.folder.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.callerNumber.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.mailboxName.name()),
+					map.get((object)global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.duration.name())
 				}));
 			}
 			stringBuilder.append("--------------------+----------+------------------+-------------------+---------\n");
@@ -299,7 +299,7 @@ namespace de.cyteren.integration.uci.v21.client.utils
 			int index = 0;
 			while (index < mailboxes.size())
 			{
-				ringBuilder.append((string)((global::java.util.Map)mailboxes.get(index)).get((object)global::de.cyteren.integration.uci.v21.client.utils.MailboxProperties.name.name()));
+				ringBuilder.append((string)((global::java.util.Map)mailboxes.get(index)).get((object)global::de.cyteren.integration.uci.v21.MailboxProperties.name.name()));
 				// The separator is skipped after the last element so the list does not end in ",
 				// ".
 				if (index < mailboxes.size() - 1)
