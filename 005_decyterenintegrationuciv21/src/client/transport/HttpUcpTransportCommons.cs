@@ -34,6 +34,19 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			this.useSsl = useSsl;
 		}
 
+		/// <summary>
+		/// Also serves events at applicationHost:applicationPort, over HTTPS with the key store
+		/// when useSsl is set.
+		/// </summary>
+		internal HttpUcpTransportCommons(string applicationHost, int applicationPort, string serverHost, int serverPort, bool useSsl, string keyStorePath, string keyStorePassword)
+			: this(serverHost, serverPort, useSsl)
+		{
+			this.applicationHost = applicationHost;
+			this.applicationPort = applicationPort;
+			this.keyStorePath = keyStorePath;
+			this.keyStorePassword = keyStorePassword;
+		}
+
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		[Throws(new string[] { "de.cyteren.integration.uci.v21.client.UcpConnectionFailedException" })]
 		internal UcpServer createNewServer(LoginUrlAuthToken authToken, UcpClient client)

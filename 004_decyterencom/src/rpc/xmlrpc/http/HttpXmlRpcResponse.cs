@@ -51,7 +51,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 		{
 			if (_result != null)
 			{
-				_serializedResult = de.cyteren.com.rpc.common.XmlRpcObjectSerializer.serialize(_result);
+				_serializedResult = de.cyteren.com.rpc.xmlrpc.XmlRpcObjectSerializer.serialize(_result);
 			}
 		}
 

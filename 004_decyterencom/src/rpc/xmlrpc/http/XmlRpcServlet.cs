@@ -112,7 +112,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 				HttpXmlRpcRequest httpXmlRpcRequest = (HttpXmlRpcRequest)httpXmlRpcObjectParser.parseStreamAsServer(inputStream);
 				string methodName = httpXmlRpcRequest.getMethodName();
 				java.util.List parameters = httpXmlRpcRequest.getParameters();
-				RpcRequest request = RpcRequest.createRequestWithSource(methodName, parameters, URL.createCallbackUrlFromRequestParameters(req.getParameterMap()));
+				RpcRequest request = RpcRequest.createRequestWithSource(methodName, parameters.toArray(), URL.createCallbackUrlFromRequestParameters(req.getParameterMap()));
 				xmlRpcRequestExecutor.setRequest(request);
 				object result = xmlRpcRequestExecutor.executeRequest();
 				outgoingResponse = http.HttpXmlRpcResponse.createOutgoingResponse(result);
@@ -188,6 +188,14 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 				XmlRpcServlet.callerID = new XmlRpcServlet.CallerIdImpl();
 			}
 			return XmlRpcServlet.callerID;
+		}
+
+		/// <summary>
+		/// Static-initializer trigger; nothing to do.
+		/// </summary>
+		[SpecialName]
+		public static void cm()
+		{
 		}
 
 		[HideFromJava]
