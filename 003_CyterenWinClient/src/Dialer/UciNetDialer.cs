@@ -181,7 +181,7 @@ namespace Cyteren.WinClient.Dialer {
 				IpcChannel ipcChannel = new IpcChannel(ipcChannelProperties, binaryCSP, binarySSP);
 
 				/** register remoting channel */
-				ChannelServices.RegisterChannel(ipcChannel, true);
+				ChannelServices.RegisterChannel(ipcChannel, false); // "secure" above secures it; Mono refuses ensureSecurity
 
 				return ipcChannel;
 			} catch (Exception e) {

@@ -522,6 +522,8 @@ namespace Cyteren.WinClient.Forms {
       if (hotkey != null) {
         hotkey.UnregisterHotkey();
       }
+      // Mono's NotifyIcon does not join the components container; undisposed, it blocks the exit.
+      trayIcon.Dispose();
 
       // Remove ucontroller and uciservice listeners.
       RemoveUciServiceEventListeners();

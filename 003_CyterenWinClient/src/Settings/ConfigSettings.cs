@@ -1,5 +1,6 @@
 using log4net;
 using Microsoft.Win32;
+using Cyteren.Core.RemotingService;
 using System;
 using System.Diagnostics;
 using System.IO;
