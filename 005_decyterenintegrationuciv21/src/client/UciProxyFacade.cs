@@ -100,9 +100,7 @@ return sendFax(faxId, target, title, file, null);
 [MethodImpl(MethodImplOptions.NoInlining)]
 [Throws(new string[] {"de.cyteren.integration.uci.ucp.v20.UcpException", "de.cyteren.com.rpc.services.filetransfer.agent.FiletransferFailedException", "java.lang.IllegalArgumentException"})]
 public string sendFax(string faxId, string target, string title, string file, de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener){
-// The listener is dropped, so no transfer events are ever reported to it; only the async variant
-// hands its listener on.
-return uciClientRequests.sendFax(faxId, target, title, file);
+return uciClientRequests.sendFax(faxId, target, title, file, listener);
 }
 
 

@@ -58,11 +58,12 @@ namespace de.cyteren.com.rpc.common
 		}
 
 		/// <summary>
-		/// Assignable, or a primitive expected and its wrapper given, since values come back boxed.
+		/// Assignable, or a primitive expected and its wrapper given, since values come back boxed;
+		/// anything for void, which XML-RPC answers with true (XmlRpcRequestExecutor).
 		/// </summary>
 		public static bool isActualClassCompatibleToExpectedClass(Class expectedClass, Class actualClass)
 		{
-			if (expectedClass.isAssignableFrom(actualClass))
+			if (expectedClass == Void.TYPE || expectedClass.isAssignableFrom(actualClass))
 			{
 				return true;
 			}

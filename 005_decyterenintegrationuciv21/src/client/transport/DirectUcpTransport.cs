@@ -140,6 +140,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
             if (directRpcServer != null)
                 return;
             directRpcServer = DirectRpcServer.createWithServerName(this.getCallbackServerName());
+            directRpcServer.startup();
         }
 
         [LineNumberTable(new byte[]
