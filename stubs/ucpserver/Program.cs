@@ -16,6 +16,7 @@ namespace ucpserver
 			UcpServerStandIn standIn = new UcpServerStandIn(configuration);
 			standIn.addServing(new DirectUcpServing(standIn));
 			standIn.addServing(new XmppUcpServing(standIn, configuration));
+			standIn.addServing(new HttpUcpServing(standIn, configuration));
 			standIn.start();
 			Console.WriteLine("UCP server stand-in running. Commands: ring <login> <fromNumber> [<toNumber>], quit");
 			for (string line; (line = Console.ReadLine()) != null && line.Trim() != "quit";)

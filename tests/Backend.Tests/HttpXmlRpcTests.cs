@@ -101,7 +101,7 @@ namespace Backend.Tests
 
         public void Dispose() { server?.shutdown(); }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -209,7 +209,7 @@ namespace Backend.Tests
             }
         }
 
-        private static void Openssl(string arguments, string dir)
+        internal static void Openssl(string arguments, string dir)
         {
             ProcessStartInfo start = new ProcessStartInfo("openssl", arguments) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true };
             using (Process process = Process.Start(start))

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using de.cyteren.integration.uci.v21.client;
+using ucpserver;
+using Xunit;
+
+namespace Backend.Tests
+{
+	/// <summary>
+	/// UCI over HTTP: the UCP server stand-in serves in-process over HTTP on a free port, and each
+	/// proxy's callback server listens on another.
+	/// </summary>
+	public class HttpUciTests : IDisposable
+	{
+		private readonly java.util.Properties configuration = UcpServerStandIn.loadConfiguration(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ucpserver.properties"));
+		private readonly UciEventRecorder client = new UciEventRecorder();
+		private readonly List<UciProxy> proxies = new List<UciProxy>();
+		private readonly string folder = Path.Combine(Path.GetTempPath(), "httpuci-" + Guid.NewGuid().ToString("N"));
+		private UcpServerStandIn standIn;
+
+		public HttpUciTests()
+		{
+			configuration.put("callStepDelay", "20");
+			configuration.put("http.port", HttpXmlRpcTests.FreePort().ToString());
+			Directory.CreateDirectory(folder);
+		}
+
+		public void Dispose()
+		{
+			foreach (UciProxy proxy in proxies) proxy.close();
+			standIn?.stop();
+			Directory.Delete(folder, true);
+		}
+
+		private void StartStandIn()
+		{
+			standIn = new UcpServerStandIn(configuration);
+			standIn.addServing(new HttpUcpServing(standIn, configuration));
+			standIn.start();
+		}
+
+		// The HTTP transport's configuration, with a callback server on a free port unless withCallbackServer is false.
+		private UciProxy Proxy(object eventClient, string password, bool withCallbackServer, params string[] keysAndValues)
+		{
+			java.util.Map properties = new java.util.HashMap();
+			string[] settings = { "ucpTransportFactory.configuratorClass", "de.cyteren.integration.uci.v21.client.transport.HttpUcpTransportFactory$Configurator",
+				"httpUcpTransportFactory.serverHost", "localhost", "httpUcpTransportFactory.serverPort", (string)configuration.get("http.port"), "httpUcpTransportFactory.useSsl", "false" };
+			if (withCallbackServer)
+				settings = settings.Concat(new[] { "httpUcpTransportFactory.applicationHost", "localhost", "httpUcpTransportFactory.applicationPort", HttpXmlRpcTests.FreePort().ToString() }).ToArray();
+			settings = settings.Concat(keysAndValues).ToArray();
+			for (int i = 0; i < settings.Length; i += 2) properties.put(settings[i], settings[i + 1]);
+			UciProxy proxy = UciProxyFactory.createFromPropertiesMap(properties).createUciProxy(eventClient, "alice", password);
+			proxies.Add(proxy);
+			return proxy;
+		}
+
+		// Job 2
+		[Fact]
+		public void CallPlacedOverHttpReportsItsStatesThroughTheCallbackServer()
+		{
+			StartStandIn();
+			UciProxy proxy = Proxy(client, "alice-pw", true);
+			proxy.open();
+			Assert.Equal("connected True", client.Next());
+			string id = proxy.placeCallWithPhone("0301234567", "alice-soft", "");
+			Assert.Equal(new[] { "REQUESTED", "RINGBACK", "CONNECTED" }.Select(state => "call " + id + " " + state), new[] { client.Next(), client.Next(), client.Next() });
+			Assert.True(proxy.hangupCall(id));
+			Assert.Equal("call " + id + " HANGUP", client.Next());
+		}
+
+		[Fact]
+		public void WrongPasswordIsRefused()
+		{
+			StartStandIn();
+			UciProxy proxy = Proxy(client, "wrong", true);
+			Assert.Equal(UcpConnectionFailedException.Codes.AUTHENTICATION_FAILED, Assert.Throws<UcpConnectionFailedException>(() => proxy.open()).getCode());
+			Assert.Equal("error 3", client.Next());
+		}
+
+		[Fact]
+		public void WithoutCallbackServerOnlyAProxyWithoutEventsConnects()
+		{
+			StartStandIn();
+			Assert.Equal(2, Proxy(null, "alice-pw", false).getPhoneIds().size());
+			UciProxy proxy = Proxy(client, "alice-pw", false);
+			UcpConnectionFailedException failure = Assert.Throws<UcpConnectionFailedException>(() => proxy.open());
+			Assert.Equal(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, failure.getCode());
+			Assert.Contains("not been set up to allow reception of server events", failure.ToString());
+		}
+
+		// Job 3, as far as it goes without trusting a test certificate: the stand-in and the proxy's
+		// callback server start over TLS with the key file, and the proxy's https refuses the
+		// stand-in's self-signed certificate. (A trusted certificate would have to be added to the
+		// user's Mono trust store; HttpXmlRpcTests covers a TLS exchange with ehttps.)
+		[Fact]
+		public void OverHttpsTheProxyRefusesAnUntrustedStandIn()
+		{
+			HttpXmlRpcTests.Openssl("req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 2 -subj /CN=localhost", folder);
+			HttpXmlRpcTests.Openssl("pkcs12 -export -in cert.pem -inkey key.pem -out keys.p12 -passout pass:storepw -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1", folder);
+			string keyStore = Path.Combine(folder, "keys.p12");
+			configuration.put("http.useSsl", "true");
+			configuration.put("http.keyStorePath", keyStore);
+			configuration.put("http.keyStorePassword", "storepw");
+			StartStandIn();
+			UciProxy proxy = Proxy(client, "alice-pw", true, "httpUcpTransportFactory.useSsl", "true", "httpUcpTransportFactory.keyStorePath", keyStore, "httpUcpTransportFactory.keyStorePassword", "storepw");
+			UcpConnectionFailedException refused = Assert.Throws<UcpConnectionFailedException>(() => proxy.open());
+			Assert.Equal(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, refused.getCode());
+			Assert.Contains("TLS handshake with localhost failed", refused.ToString());
+		}
+	}
+}
