@@ -119,7 +119,7 @@ namespace Cyteren.Ms.Outlook.Uci
     {
 	    // Incoming calls report the callerNumber; every other state reports the calledNumber. A
 	    // missing key throws here, and this method does not catch it.
-	    if (callProperties["state"].ToString() == "INCOMING")
+	    if (callProperties["state"].ToString() == "RINGING")
 	    {
 				_callController.OnIncomingCall(new CallEventArgs
 				{
