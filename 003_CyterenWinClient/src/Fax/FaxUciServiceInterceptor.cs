@@ -21,7 +21,7 @@ namespace Cyteren.WinClient.Fax {
 		}
 
 		public event ReceiveCallStateEventHandler ReceiveCallState {
-			add { }
+			add { uciService.ReceiveCallState += value; }
 			remove { uciService.ReceiveCallState -= value; }
 		}
 
