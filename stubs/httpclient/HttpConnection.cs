@@ -43,6 +43,8 @@ namespace org.apache.commons.httpclient
 			socket = null;
 		}
 
+		internal bool waitForData() { return socket.waitForData(@params.getSoTimeout()); }
+
 		internal string getHostHeader() { return host + ":" + port; }
 
 		internal Stream getStream()

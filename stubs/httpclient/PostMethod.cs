@@ -60,6 +60,7 @@ namespace org.apache.commons.httpclient.methods
 				stream.Write(headBytes, 0, headBytes.Length);
 				requestEntity?.writeRequest(new StreamOutput(stream));
 				stream.Flush();
+				if (!conn.waitForData()) throw new java.net.SocketTimeoutException("Read timed out");
 				readResponse(stream);
 				return statusCode;
 			}

@@ -77,6 +77,9 @@ namespace java.net
 		// Read timeout in milliseconds, 0 for none; an expired read throws a System.IO.IOException over a SocketException (TimedOut; WouldBlock under Mono).
 		internal virtual void setReadTimeout(int timeout) { socket.ReceiveTimeout = timeout; }
 
+		// Mono restarts a receive that a signal interrupts with its whole timeout, so the wait for a reply is a poll.
+		internal virtual bool waitForData(int timeout) { return timeout <= 0 || socket.Poll(timeout * 1000, SelectMode.SelectRead); }
+
 		internal virtual Stream getStream() { return stream ?? (stream = new NetworkStream(socket, false)); }
 	}
 }

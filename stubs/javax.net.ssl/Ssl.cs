@@ -93,6 +93,8 @@ namespace javax.net.ssl
 
 		internal override void setReadTimeout(int timeout) { plain.setReadTimeout(timeout); }
 
+		internal override bool waitForData(int timeout) { return plain.waitForData(timeout); }
+
 		internal override Stream getStream()
 		{
 			if (stream == null)
