@@ -90,24 +90,41 @@ namespace Backend.Tests
 			Assert.Contains("not been set up to allow reception of server events", failure.ToString());
 		}
 
-		// Job 3, as far as it goes without trusting a test certificate: the stand-in and the proxy's
-		// callback server start over TLS with the key file, and the proxy's https refuses the
-		// stand-in's self-signed certificate. (A trusted certificate would have to be added to the
-		// user's Mono trust store; HttpXmlRpcTests covers a TLS exchange with ehttps.)
+		// Job 3: the stand-in and the proxy's callback server serve TLS from a key file made for the test. The proxy's https
+		// checks certificates the platform way, so the self-signed one is refused until it is trusted, for this test only,
+		// by a copy in the user's Mono trust folder (where `cert-sync --user` puts certificates, named by subject hash).
 		[Fact]
-		public void OverHttpsTheProxyRefusesAnUntrustedStandIn()
+		public void OverHttpsACallIsPlacedOnceTheStandInsCertificateIsTrusted()
 		{
 			HttpXmlRpcTests.Openssl("req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 2 -subj /CN=localhost", folder);
 			HttpXmlRpcTests.Openssl("pkcs12 -export -in cert.pem -inkey key.pem -out keys.p12 -passout pass:storepw -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1", folder);
+			HttpXmlRpcTests.Openssl("x509 -hash -noout -in cert.pem -out hash", folder);
 			string keyStore = Path.Combine(folder, "keys.p12");
 			configuration.put("http.useSsl", "true");
 			configuration.put("http.keyStorePath", keyStore);
 			configuration.put("http.keyStorePassword", "storepw");
 			StartStandIn();
-			UciProxy proxy = Proxy(client, "alice-pw", true, "httpUcpTransportFactory.useSsl", "true", "httpUcpTransportFactory.keyStorePath", keyStore, "httpUcpTransportFactory.keyStorePassword", "storepw");
-			UcpConnectionFailedException refused = Assert.Throws<UcpConnectionFailedException>(() => proxy.open());
+			string[] overHttps = { "httpUcpTransportFactory.useSsl", "true", "httpUcpTransportFactory.keyStorePath", keyStore, "httpUcpTransportFactory.keyStorePassword", "storepw" };
+			UcpConnectionFailedException refused = Assert.Throws<UcpConnectionFailedException>(() => Proxy(null, "alice-pw", true, overHttps).open());
 			Assert.Equal(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, refused.getCode());
 			Assert.Contains("TLS handshake with localhost failed", refused.ToString());
+			string newCerts = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "new-certs");
+			string made = Directory.Exists(newCerts) ? null : newCerts;
+			string trusted = Path.Combine(Directory.CreateDirectory(Path.Combine(newCerts, "Trust")).FullName, File.ReadAllText(Path.Combine(folder, "hash")).Trim() + ".0");
+			File.Copy(Path.Combine(folder, "cert.pem"), trusted);
+			try
+			{
+				UciProxy proxy = Proxy(client, "alice-pw", true, overHttps);
+				proxy.open();
+				Assert.Equal("connected True", client.Next());
+				string id = proxy.placeCallWithPhone("0301234567", "alice-soft", "");
+				Assert.Equal("call " + id + " REQUESTED", client.Next());
+			}
+			finally
+			{
+				File.Delete(trusted);
+				if (made != null) Directory.Delete(made, true);
+			}
 		}
 	}
 }
