@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.IO;
 using System.Linq;
 using Cyteren.Ms.Outlook.Uci;
 using Cyteren.Ms.Outlook.Uci.Model;
@@ -18,9 +17,6 @@ namespace Backend.Tests
 	[Collection("Prosody")]
 	public class OutlookUciClientTests
 	{
-		private static readonly string Host = Environment.GetEnvironmentVariable("XMPP_HOST") ?? "localhost";
-		private static readonly int Port = int.Parse(Environment.GetEnvironmentVariable("XMPP_PORT") ?? "15222");
-
 		/// <summary>The add-in's side: a UciClient, with its CallController's events recorded as text.</summary>
 		public class AddIn : MarshalByRefObject
 		{
@@ -62,15 +58,7 @@ namespace Backend.Tests
 		/// </summary>
 		private static void Run(bool connected, Action<UcpServerStandIn, UciController, AddIn> test)
 		{
-			java.util.Properties configuration = UcpServerStandIn.loadConfiguration(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ucpserver.properties"));
-			configuration.put("account.test", "test");
-			configuration.put("phones.test", "test-desk:301,test-soft:321");
-			configuration.put("callStepDelay", "50");
-			configuration.put("xmpp.serverHost", Host);
-			configuration.put("xmpp.serverPort", Port.ToString());
-			UcpServerStandIn standIn = new UcpServerStandIn(configuration);
-			standIn.addServing(new XmppUcpServing(standIn, configuration));
-			standIn.start();
+			UcpServerStandIn standIn = UciControllerTests.StartStandIn("test-desk:301,test-soft:321");
 			UciController controller = new UciController();
 			controller.StartRemotingServices();
 			AppDomain domain = AppDomain.CreateDomain("Outlook add-in", null, AppDomain.CurrentDomain.SetupInformation);
@@ -80,7 +68,7 @@ namespace Backend.Tests
 				addIn.Open();
 				if (connected)
 				{
-					Connect(controller);
+					UciControllerTests.Connect(controller);
 					// The service state comes first, then the connection state once logged in.
 					addIn.WaitFor("connected True");
 					addIn.WaitFor("connected True");
@@ -95,11 +83,6 @@ namespace Backend.Tests
 				controller.StopRemotingServices();
 				standIn.stop();
 			}
-		}
-
-		private static void Connect(UciController controller)
-		{
-			controller.StartConnectionUsingUcpOverXmpp("Outlook-Tests-" + Guid.NewGuid().ToString("N").Substring(0, 8), Host, Port, true, "test", "test");
 		}
 
 		[Fact]
@@ -158,7 +141,7 @@ namespace Backend.Tests
 			Run(false, (standIn, controller, addIn) =>
 			{
 				Assert.False(addIn.IsConnected());
-				Connect(controller);
+				UciControllerTests.Connect(controller);
 				addIn.WaitFor("connected True");
 				addIn.WaitFor("connected True");
 				Assert.True(addIn.IsConnected());

@@ -21,12 +21,12 @@ namespace Backend.Tests
 		private static readonly int Port = int.Parse(Environment.GetEnvironmentVariable("XMPP_PORT") ?? "15222");
 		private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
-		internal static UcpServerStandIn StartStandIn()
+		internal static UcpServerStandIn StartStandIn(string phones = "test-desk:301")
 		{
 			java.util.Properties configuration = UcpServerStandIn.loadConfiguration(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ucpserver.properties"));
 			configuration.put("account.test", "test");
 			configuration.put("name.test", "Test User");
-			configuration.put("phones.test", "test-desk:301");
+			configuration.put("phones.test", phones);
 			configuration.put("callStepDelay", "50");
 			configuration.put("xmpp.serverHost", Host);
 			configuration.put("xmpp.serverPort", Port.ToString());
