@@ -9,7 +9,6 @@ namespace org.apache.commons.logging
 		bool isTraceEnabled();
 		bool isDebugEnabled();
 		void trace(object message);
-		void trace(object message, Exception t);
 		void debug(object message);
 		void debug(object message, Exception t);
 		void info(object message);
@@ -35,7 +34,6 @@ namespace org.apache.commons.logging
 			public bool isTraceEnabled() { return Threshold <= 0; }
 			public bool isDebugEnabled() { return Threshold <= 1; }
 			public void trace(object message) { write(0, message, null); }
-			public void trace(object message, Exception t) { write(0, message, t); }
 			public void debug(object message) { write(1, message, null); }
 			public void debug(object message, Exception t) { write(1, message, t); }
 			public void info(object message) { write(2, message, null); }

@@ -1,4 +1,4 @@
-// Stand-in for IKVM's IKVM.Attributes: the metadata attributes the converter put on the code, kept as plain attributes holding their arguments.
+// Stand-in for IKVM's IKVM.Attributes: the metadata attributes the converter put on the code, kept as plain attributes holding only the arguments read back.
 using System;
 
 namespace IKVM.Attributes
@@ -13,16 +13,14 @@ namespace IKVM.Attributes
 	[AttributeUsage(AttributeTargets.All)]
 	public sealed class ModifiersAttribute : Attribute
 	{
-		public readonly Modifiers modifiers;
-		public ModifiersAttribute(Modifiers modifiers) { this.modifiers = modifiers; }
+		public ModifiersAttribute(Modifiers modifiers) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor)]
 	public sealed class LineNumberTableAttribute : Attribute
 	{
-		public readonly object table;
-		public LineNumberTableAttribute(byte[] table) { this.table = table; }
-		public LineNumberTableAttribute(ushort line) { table = line; }
+		public LineNumberTableAttribute(byte[] table) { }
+		public LineNumberTableAttribute(ushort line) { }
 	}
 
 	[AttributeUsage(AttributeTargets.All)]
@@ -42,30 +40,25 @@ namespace IKVM.Attributes
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Struct)]
 	public sealed class ImplementsAttribute : Attribute
 	{
-		public readonly string[] interfaces;
-		public ImplementsAttribute(string[] interfaces) { this.interfaces = interfaces; }
+		public ImplementsAttribute(string[] interfaces) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Delegate)]
 	public sealed class InnerClassAttribute : Attribute
 	{
-		public readonly string innerClassName;
-		public readonly Modifiers modifiers;
-		public InnerClassAttribute(string innerClassName, Modifiers modifiers) { this.innerClassName = innerClassName; this.modifiers = modifiers; }
+		public InnerClassAttribute(string innerClassName, Modifiers modifiers) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Delegate)]
 	public sealed class EnclosingMethodAttribute : Attribute
 	{
-		public readonly string className, methodName, methodSignature;
-		public EnclosingMethodAttribute(string className, string methodName, string methodSignature) { this.className = className; this.methodName = methodName; this.methodSignature = methodSignature; }
+		public EnclosingMethodAttribute(string className, string methodName, string methodSignature) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Module | AttributeTargets.Assembly)]
 	public sealed class SourceFileAttribute : Attribute
 	{
-		public readonly string file;
-		public SourceFileAttribute(string file) { this.file = file; }
+		public SourceFileAttribute(string file) { }
 	}
 
 	[AttributeUsage(AttributeTargets.All)]
@@ -76,16 +69,14 @@ namespace IKVM.Attributes
 	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Field)]
 	public sealed class NameSigAttribute : Attribute
 	{
-		public readonly string name, sig;
-		public NameSigAttribute(string name, string sig) { this.name = name; this.sig = sig; }
+		public NameSigAttribute(string name, string sig) { }
 	}
 
 	// On an annotation interface: names the attribute class that carries the annotation's values.
 	[AttributeUsage(AttributeTargets.Interface)]
 	public sealed class AnnotationAttributeAttribute : Attribute
 	{
-		public readonly string attributeType;
-		public AnnotationAttributeAttribute(string attributeType) { this.attributeType = attributeType; }
+		public AnnotationAttributeAttribute(string attributeType) { }
 	}
 
 	// On an annotation interface method: the value used when the annotation does not give one.

@@ -6,14 +6,12 @@ namespace java.io
 {
 	public class IOException : java.lang.Exception
 	{
-		public IOException() { }
 		public IOException(string message) : base(message) { }
 		public IOException(string message, System.Exception cause) : base(message, cause) { }
 	}
 
 	public class FileNotFoundException : IOException
 	{
-		public FileNotFoundException() { }
 		public FileNotFoundException(string message) : base(message) { }
 	}
 

@@ -14,7 +14,6 @@ namespace java.lang
 		public StringBuilder append(bool value) { builder.Append(String.valueOf(value)); return this; }
 		// Without this a char would be taken as int and written as its number.
 		public StringBuilder append(char value) { builder.Append(value); return this; }
-		public int length() { return builder.Length; }
 		public override string toString() { return builder.ToString(); }
 	}
 }

@@ -85,7 +85,6 @@ namespace java.lang
 	[global::System.Serializable]
 	public class IllegalStateException : RuntimeException
 	{
-		public IllegalStateException() { }
 		public IllegalStateException(string message) : base(message) { }
 		public IllegalStateException(string message, global::System.Exception cause) : base(message, cause) { }
 	}
@@ -100,28 +99,24 @@ namespace java.lang
 	[global::System.Serializable]
 	public class UnsupportedOperationException : RuntimeException
 	{
-		public UnsupportedOperationException() { }
 		public UnsupportedOperationException(string message) : base(message) { }
 	}
 
 	[global::System.Serializable]
 	public class NumberFormatException : IllegalArgumentException
 	{
-		public NumberFormatException() { }
 		public NumberFormatException(string message) : base(message) { }
 	}
 
 	[global::System.Serializable]
 	public class IndexOutOfBoundsException : RuntimeException
 	{
-		public IndexOutOfBoundsException() { }
 		public IndexOutOfBoundsException(string message) : base(message) { }
 	}
 
 	[global::System.Serializable]
 	public class ClassCastException : RuntimeException
 	{
-		public ClassCastException() { }
 		public ClassCastException(string message) : base(message) { }
 	}
 
@@ -129,7 +124,6 @@ namespace java.lang
 	[global::System.Serializable]
 	public class ReflectiveOperationException : Exception
 	{
-		public ReflectiveOperationException() { }
 		public ReflectiveOperationException(string message) : base(message) { }
 		public ReflectiveOperationException(string message, global::System.Exception cause) : base(message, cause) { }
 	}
@@ -137,28 +131,24 @@ namespace java.lang
 	[global::System.Serializable]
 	public class ClassNotFoundException : ReflectiveOperationException
 	{
-		public ClassNotFoundException() { }
 		public ClassNotFoundException(string message) : base(message) { }
 	}
 
 	[global::System.Serializable]
 	public class IllegalAccessException : ReflectiveOperationException
 	{
-		public IllegalAccessException() { }
 		public IllegalAccessException(string message) : base(message) { }
 	}
 
 	[global::System.Serializable]
 	public class InstantiationException : ReflectiveOperationException
 	{
-		public InstantiationException() { }
 		public InstantiationException(string message) : base(message) { }
 	}
 
 	[global::System.Serializable]
 	public class NoSuchMethodException : ReflectiveOperationException
 	{
-		public NoSuchMethodException() { }
 		public NoSuchMethodException(string message) : base(message) { }
 	}
 

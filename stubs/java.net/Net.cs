@@ -6,7 +6,6 @@ namespace java.net
 {
 	public class UnknownHostException : java.io.IOException
 	{
-		public UnknownHostException() { }
 		public UnknownHostException(string message) : base(message) { }
 	}
 

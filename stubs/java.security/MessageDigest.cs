@@ -5,13 +5,11 @@ namespace java.security
 {
 	public class GeneralSecurityException : java.lang.Exception
 	{
-		public GeneralSecurityException() { }
 		public GeneralSecurityException(string message) : base(message) { }
 	}
 
 	public class NoSuchAlgorithmException : GeneralSecurityException
 	{
-		public NoSuchAlgorithmException() { }
 		public NoSuchAlgorithmException(string message) : base(message) { }
 	}
 
@@ -50,7 +48,6 @@ namespace java.security
 			return digest();
 		}
 
-		public virtual void reset() { hash.Initialize(); }
 	}
 
 	public class DigestInputStream : java.io.FilterInputStream

@@ -6,9 +6,7 @@ namespace java.text
 {
 	public class ParseException : java.lang.Exception
 	{
-		private readonly int errorOffset;
-		public ParseException(string message, int errorOffset) : base(message) { this.errorOffset = errorOffset; }
-		public virtual int getErrorOffset() { return errorOffset; }
+		public ParseException(string message, int errorOffset) : base(message) { }
 	}
 
 	public abstract class DateFormat : java.lang.Object

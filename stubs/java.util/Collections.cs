@@ -88,8 +88,7 @@ namespace java.util
 			for (Iterator i = c.iterator(); i.hasNext();) changed |= add(i.next());
 			return changed;
 		}
-		public override string toString() { return "[" + string.Join(", ", items.Select(Text)) + "]"; }
-		internal static string Text(object o) { return o == null ? "null" : java.lang.Object.instancehelper_toString(o); }
+		public override string toString() { return "[" + string.Join(", ", items.Select(java.lang.String.valueOf)) + "]"; }
 		internal static int Hash(object o) { return o == null ? 0 : o.GetHashCode(); }
 	}
 
@@ -171,7 +170,7 @@ namespace java.util
 		}
 		public override string toString()
 		{
-			return "{" + string.Join(", ", entries.Cast<DictionaryEntry>().Select(e => AbstractCollection.Text(Unwrap(e.Key)) + "=" + AbstractCollection.Text(e.Value))) + "}";
+			return "{" + string.Join(", ", entries.Cast<DictionaryEntry>().Select(e => java.lang.String.valueOf(Unwrap(e.Key)) + "=" + java.lang.String.valueOf(e.Value))) + "}";
 		}
 
 		private sealed class MapEntry : java.lang.Object, Map.Entry

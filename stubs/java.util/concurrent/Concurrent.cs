@@ -63,7 +63,6 @@ namespace java.util.concurrent
 	public class LinkedBlockingQueue : Object, BlockingQueue
 	{
 		private readonly BlockingCollection<object> items = new BlockingCollection<object>();
-		public LinkedBlockingQueue() { }
 		public virtual bool offer(object o) { return items.TryAdd(o); }
 		public virtual object poll(long timeout, TimeUnit unit) { items.TryTake(out object o, (int)System.Math.Min(unit.toMillis(timeout), int.MaxValue)); return o; }
 	}
@@ -102,7 +101,6 @@ namespace java.util.concurrent
 
 	public class RejectedExecutionException : RuntimeException
 	{
-		public RejectedExecutionException() { }
 		public RejectedExecutionException(string message) : base(message) { }
 	}
 
