@@ -10,9 +10,10 @@ namespace de.cyteren.com.rpc.client
 
 	/// <summary>
 	/// Common part of the transport clients: default server and auth token, the registered auth
-	/// token converters, and the proxies and agents. Subclasses create the request callers.
+	/// token converters, and the proxies and agents. Subclasses create the request callers; the
+	/// proxies get them through this client as their RpcRequestCallerFactory.
 	/// </summary>
-	public abstract class RpcClientBase : Object, RpcClient
+	public abstract class RpcClientBase : Object, RpcClient, RpcRequestCallerFactory
 	{
 		private RpcTransportToken defaultServerTransportToken;
 
@@ -20,14 +21,12 @@ namespace de.cyteren.com.rpc.client
 
 		private readonly List authTokenConverters = new LinkedList();
 
-		private readonly RpcRequestCallerFactory callerFactory;
-
-		protected RpcClientBase()
-		{
-			this.callerFactory = new CallerFactory(this);
-		}
-
 		protected internal abstract RpcRequestCaller createRpcRequestCaller();
+
+		RpcRequestCaller RpcRequestCallerFactory.createRpcRequestCaller()
+		{
+			return this.createRpcRequestCaller();
+		}
 
 		/// <summary>
 		/// The default transport token, else the one converted from the default auth token; -6 when
@@ -121,7 +120,7 @@ namespace de.cyteren.com.rpc.client
 		{
 			Validate.notNull(rpcInterface, "rpcInterface=null");
 			Validate.notNull(transportToken, "transportToken=null");
-			InvocationHandler handler = new RpcInvocationHandler(prefix, transportToken, this.callerFactory, rpcInterface);
+			InvocationHandler handler = new RpcInvocationHandler(prefix, transportToken, this, rpcInterface);
 			try
 			{
 				return Proxy.newProxyInstance(rpcInterface.getClassLoader(), new Class[] { rpcInterface }, handler);
@@ -176,25 +175,6 @@ namespace de.cyteren.com.rpc.client
 		public virtual RpcAgent createRpcAgent(string serviceName, Class agentClass)
 		{
 			return this.createRpcAgent(serviceName, agentClass, this.getDefaultServerTransportToken());
-		}
-
-		/// <summary>
-		/// Hands the public factory interface that RpcInvocationHandler needs to the protected
-		/// createRpcRequestCaller.
-		/// </summary>
-		private sealed class CallerFactory : Object, RpcRequestCallerFactory
-		{
-			private readonly RpcClientBase client;
-
-			internal CallerFactory(RpcClientBase client)
-			{
-				this.client = client;
-			}
-
-			public RpcRequestCaller createRpcRequestCaller()
-			{
-				return this.client.createRpcRequestCaller();
-			}
 		}
 	}
 }

@@ -24,13 +24,7 @@ namespace de.cyteren.com.rpc.valuetranslation
 			}
 			if (value is List)
 			{
-				ArrayList list = new ArrayList();
-				Iterator iterator = ((List)value).iterator();
-				while (iterator.hasNext())
-				{
-					list.add(javaValueToRpcValue(iterator.next(), getTypeArgument(expectedType, 0)));
-				}
-				return list;
+				return translateListElements((List)value, expectedType, true);
 			}
 			if (value is Map)
 			{
@@ -76,25 +70,32 @@ namespace de.cyteren.com.rpc.valuetranslation
 			}
 			if (value is List)
 			{
-				ArrayList list = new ArrayList();
-				Iterator iterator = ((List)value).iterator();
-				while (iterator.hasNext())
-				{
-					list.add(rpcValueToJavaValue(iterator.next(), getTypeArgument(expectedType, 0)));
-				}
-				return list;
+				return translateListElements((List)value, expectedType, false);
 			}
 			return value;
+		}
+
+		private static ArrayList translateListElements(List list, Type listType, bool toRpc)
+		{
+			ArrayList result = new ArrayList();
+			Type elementType = getTypeArgument(listType, 0);
+			Iterator iterator = list.iterator();
+			while (iterator.hasNext())
+			{
+				object element = iterator.next();
+				result.add(toRpc ? javaValueToRpcValue(element, elementType) : rpcValueToJavaValue(element, elementType));
+			}
+			return result;
 		}
 
 		private static HashMap translateMapValues(Map map, Type mapType, bool toRpc)
 		{
 			HashMap result = new HashMap();
+			Type valueType = getTypeArgument(mapType, 1);
 			Iterator iterator = map.entrySet().iterator();
 			while (iterator.hasNext())
 			{
 				Map.Entry entry = (Map.Entry)iterator.next();
-				Type valueType = getTypeArgument(mapType, 1);
 				result.put(entry.getKey(), toRpc ? javaValueToRpcValue(entry.getValue(), valueType) : rpcValueToJavaValue(entry.getValue(), valueType));
 			}
 			return result;

@@ -6,8 +6,8 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 	using java.lang;
 
 	/// <summary>
-	/// An XML-RPC methodCall sent over HTTP. Outgoing requests serialize their parameters when
-	/// created; incoming ones keep the parsed values and cannot be written out.
+	/// An XML-RPC methodCall sent over HTTP. Outgoing requests keep only their serialized
+	/// parameters; incoming ones keep the parsed values and cannot be written out.
 	/// </summary>
 	[Implements(new string[] { "de.cyteren.com.rpc.xmlrpc.http.XmlRpcObject" })]
 	public class HttpXmlRpcRequest : Object, XmlRpcObject
@@ -30,13 +30,11 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 		/// </summary>
 		public static HttpXmlRpcRequest createOutgoingRequest(string methodName, object[] parameters)
 		{
-			java.util.List list = new java.util.ArrayList();
 			string[] serialized = new string[parameters == null ? 0 : parameters.Length];
 			try
 			{
 				for (int i = 0; i < serialized.Length; i++)
 				{
-					list.add(parameters[i]);
 					serialized[i] = XmlRpcObjectSerializer.serialize(parameters[i]);
 				}
 			}
@@ -44,7 +42,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 			{
 				throw new RpcException(-12, "Could not serialize parameter values of RPC call to XML-RPC.", ex);
 			}
-			HttpXmlRpcRequest request = new HttpXmlRpcRequest(methodName, list);
+			HttpXmlRpcRequest request = new HttpXmlRpcRequest(methodName, null);
 			request.serializedParameters = serialized;
 			return request;
 		}

@@ -26,15 +26,10 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 			return log;
 		}
 
-		internal static HttpConnection createConnection(HttpXmlRpcRequestCaller caller, URL url)
-		{
-			return caller.createConnection(url);
-		}
-
 		/// <summary>
 		/// https checks the server certificate as the platform does; ehttps accepts any.
 		/// </summary>
-		private HttpConnection createConnection(URL url)
+		internal static HttpConnection createConnection(HttpXmlRpcRequestCaller caller, URL url)
 		{
 			Protocol protocol;
 			if ((object)url.getProtocol() == (object)URL.Protocol.https)
@@ -50,8 +45,8 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 				protocol = new Protocol("http", new DefaultProtocolSocketFactory(), 80);
 			}
 			HttpConnection connection = new HttpConnection(url.getHost(), url.getPort() == null ? -1 : url.getPort().intValue(), protocol);
-			connection.getParams().setConnectionTimeout((int)this.callConfiguration.getTimeout());
-			connection.getParams().setSoTimeout((int)this.callConfiguration.getTimeout());
+			connection.getParams().setConnectionTimeout((int)caller.callConfiguration.getTimeout());
+			connection.getParams().setSoTimeout((int)caller.callConfiguration.getTimeout());
 			return connection;
 		}
 
@@ -70,7 +65,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 		{
 			URL url = (URL)this.request.getTargetTransportToken();
 			HttpXmlRpcRequest xmlRpcRequest = HttpXmlRpcRequest.createOutgoingRequest(this.request.getMethodName(), this.request.getParameters());
-			HttpConnection connection = this.createConnection(url);
+			HttpConnection connection = createConnection(this, url);
 			PostMethod postMethod = new PostMethod(url.getPath());
 			try
 			{
