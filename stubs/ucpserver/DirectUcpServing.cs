@@ -2,9 +2,7 @@
 using de.cyteren.com.rpc.authentication;
 using de.cyteren.com.rpc.common;
 using de.cyteren.com.rpc.direct;
-using de.cyteren.com.rpc.server;
 using de.cyteren.integration.uci.ucp.v21.client;
-using de.cyteren.integration.uci.ucp.v21.server;
 using ikvm.@internal;
 
 namespace ucpserver
@@ -27,10 +25,8 @@ namespace ucpserver
 
 		public void start()
 		{
-			RpcProcessorRegistry registry = new RpcProcessorRegistry();
-			registry.registerStatefulType(standIn.getUcpServer(), ClassLiteral<UcpServer>.Value, ClassLiteral<UcpCaller>.Value);
 			server = DirectRpcServer.createWithServerName(SERVER_NAME);
-			server.setRegistry(registry);
+			server.setRegistry(standIn.newRegistry());
 			server.enableAuthentication(this);
 			server.startup();
 		}

@@ -1,11 +1,9 @@
 // Stand-in for the UCP telephony server: serves the stand-in over XML-RPC on HTTP at /xml-rpc, where HttpUcpTransport calls, and calls each client back at the callback URL its requests carry.
 using de.cyteren.com.rpc.authentication;
 using de.cyteren.com.rpc.common;
-using de.cyteren.com.rpc.server;
 using de.cyteren.com.rpc.xmlrpc.http;
 using de.cyteren.com.rpc.xmlrpc.jetty;
 using de.cyteren.integration.uci.ucp.v21.client;
-using de.cyteren.integration.uci.ucp.v21.server;
 using ikvm.@internal;
 using java.util;
 
@@ -39,11 +37,9 @@ namespace ucpserver
 
 		public void start()
 		{
-			RpcProcessorRegistry registry = new RpcProcessorRegistry();
-			registry.registerStatefulType(standIn.getUcpServer(), ClassLiteral<UcpServer>.Value, ClassLiteral<UcpCaller>.Value);
 			server = useSsl ? HttpXmlRpcServer.createHttpsServerWithHostName(HOST, port, PATH, keyStorePath, keyStorePassword, keyStorePath, keyStorePassword)
 				: HttpXmlRpcServer.createHttpServerWithHostName(HOST, port, PATH);
-			server.setRegistry(registry);
+			server.setRegistry(standIn.newRegistry());
 			server.enableAuthentication(this);
 			server.startup();
 		}

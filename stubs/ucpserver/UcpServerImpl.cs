@@ -28,16 +28,22 @@ namespace ucpserver
 			files.addEventListener(new FaxDocuments(standIn));
 		}
 
-		private T request<T>(Func<Account, UcpServerStandIn.Session, T> answer)
+		private T withCaller<T>(Func<UcpCaller, T> answer)
 		{
 			UcpCaller caller = (UcpCaller)RpcAuth.getCurrentAuthToken();
 			lock (standIn.sync)
+				return answer(caller);
+		}
+
+		private T request<T>(Func<Account, UcpServerStandIn.Session, T> answer)
+		{
+			return withCaller(caller =>
 			{
 				UcpServerStandIn.Session session = standIn.sessionOf(caller);
 				if (session == null)
 					throw new UcpException("Not logged in.");
 				return answer(standIn.accounts[caller.loginId], session);
-			}
+			});
 		}
 
 		private T request<T>(Func<Account, T> answer)
@@ -47,23 +53,17 @@ namespace ucpserver
 
 		public bool login()
 		{
-			UcpCaller caller = (UcpCaller)RpcAuth.getCurrentAuthToken();
-			lock (standIn.sync)
-				return standIn.login(caller);
+			return withCaller<bool>(standIn.login);
 		}
 
 		public bool logout()
 		{
-			UcpCaller caller = (UcpCaller)RpcAuth.getCurrentAuthToken();
-			lock (standIn.sync)
-				return standIn.logout(caller);
+			return withCaller<bool>(standIn.logout);
 		}
 
 		public bool probe()
 		{
-			UcpCaller caller = (UcpCaller)RpcAuth.getCurrentAuthToken();
-			lock (standIn.sync)
-				return standIn.sessionOf(caller) != null;
+			return withCaller(caller => standIn.sessionOf(caller) != null);
 		}
 
 		// Only the client services the stand-in sends events of are accepted.

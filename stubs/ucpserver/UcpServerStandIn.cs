@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using de.cyteren.com.rpc.server;
 using de.cyteren.integration.uci.ucp.v20;
 using de.cyteren.integration.uci.ucp.v21.client;
 using de.cyteren.integration.uci.ucp.v21.server;
@@ -105,10 +106,12 @@ namespace ucpserver
 			return map;
 		}
 
-		/// <summary>The object the servings register; it reads the caller from RpcAuth.</summary>
-		public UcpServer getUcpServer()
+		/// <summary>A registry for a serving, with the stand-in's UcpServer, which reads the caller from RpcAuth.</summary>
+		internal RpcProcessorRegistry newRegistry()
 		{
-			return server;
+			RpcProcessorRegistry registry = new RpcProcessorRegistry();
+			registry.registerStatefulType(server, ClassLiteral<UcpServer>.Value, ClassLiteral<UcpCaller>.Value);
+			return registry;
 		}
 
 		public void addServing(UcpServing serving)

@@ -6,7 +6,7 @@ using de.cyteren.integration.uci.ucp.v21.client;
 namespace ucpserver
 {
 	/// <summary>
-	/// A transport the stand-in serves over. It registers UcpServerStandIn.getUcpServer() with an
+	/// A transport the stand-in serves over. It serves UcpServerStandIn.newRegistry() with an
 	/// auth token converter that turns each request's transport token into a UcpCaller.
 	/// </summary>
 	public interface UcpServing

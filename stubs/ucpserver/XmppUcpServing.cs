@@ -1,10 +1,8 @@
 // Stand-in for the UCP telephony server: serves the stand-in over XML-RPC on XMPP as the account and resource XmppUcpTransport calls, and calls each client back at its full JID.
 using de.cyteren.com.rpc.authentication;
 using de.cyteren.com.rpc.common;
-using de.cyteren.com.rpc.server;
 using de.cyteren.com.rpc.xmlrpc.smack;
 using de.cyteren.integration.uci.ucp.v21.client;
-using de.cyteren.integration.uci.ucp.v21.server;
 using de.cyteren.integration.uci.v21.client.transport;
 using ikvm.@internal;
 using java.util;
@@ -38,10 +36,8 @@ namespace ucpserver
 
 		public void start()
 		{
-			RpcProcessorRegistry registry = new RpcProcessorRegistry();
-			registry.registerStatefulType(standIn.getUcpServer(), ClassLiteral<UcpServer>.Value, ClassLiteral<UcpCaller>.Value);
 			server = XmppXmlRpcServer.createWithNewConnection(XmppUcpTransport.UCI_XMPP_USER, XmppUcpTransport.UCI_XMPP_RESOURCE, password, host, port, useSsl, true, false);
-			server.setRegistry(registry);
+			server.setRegistry(standIn.newRegistry());
 			server.enableAuthentication(this);
 			server.startup();
 			client = XmppXmlRpcClient.createWithExistingConnection(server.getConnection());

@@ -36,41 +36,37 @@ namespace de.cyteren.integration.uci.net.v21.remoting.server
 
 		public void receiveFaxState(java.util.Map faxState)
 		{
-			ReceiveFaxStateEventHandler handler = ReceiveFaxState;
-			Raise(() => handler?.Invoke(ToDictionary(faxState)));
+			Raise(ReceiveFaxState, handler => handler?.Invoke(ToDictionary(faxState)));
 		}
 
 		public void receiveCallState(java.util.Map callState)
 		{
-			ReceiveCallStateEventHandler handler = ReceiveCallState;
-			Raise(() => handler?.Invoke(ToDictionary(callState)));
+			Raise(ReceiveCallState, handler => handler?.Invoke(ToDictionary(callState)));
 		}
 
 		public void receiveConnectionState(bool connected)
 		{
-			ReceiveConnectionStateEventHandler handler = ReceiveConnectionState;
-			Raise(() => handler?.Invoke(connected));
+			Raise(ReceiveConnectionState, handler => handler?.Invoke(connected));
 		}
 
 		public void receiveConnectionError(UcpConnectionFailedException exception)
 		{
-			ReceiveConnectionErrorEventHandler handler = ReceiveConnectionError;
-			Raise(() => handler?.Invoke(new UciConnectionFailedException(exception)));
+			Raise(ReceiveConnectionError, handler => handler?.Invoke(new UciConnectionFailedException(exception)));
 		}
 
 		/// <summary>
 		/// The handlers are taken when the proxy reports, so one that unsubscribes before a posted event runs
 		/// still gets it.
 		/// </summary>
-		private void Raise(Action raise)
+		private void Raise<T>(T handler, Action<T> raise)
 		{
 			if (context == null)
 			{
-				raise();
+				raise(handler);
 			}
 			else
 			{
-				context.Post(state => raise(), null);
+				context.Post(state => raise(handler), null);
 			}
 		}
 
