@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.Serialization;
 using System.Threading;
 using de.cyteren.com.rpc;
 using de.cyteren.com.rpc.annotation;
@@ -17,13 +16,6 @@ using Xunit;
 
 namespace Backend.Tests
 {
-    [Serializable]
-    public class OutOfStockException : java.lang.Exception
-    {
-        public OutOfStockException(string message) : base(message) { }
-        protected OutOfStockException(SerializationInfo info, StreamingContext context) : base(info, context) { }
-    }
-
     public class HttpXmlRpcTests : IDisposable
     {
         [RpcInterface("shop")]
@@ -55,7 +47,7 @@ namespace Backend.Tests
             }
 
             public void note(string text) { noteText = text; noted.Set(); }
-            public int stock(string item) { throw new OutOfStockException(item); }
+            public int stock(string item) { throw new CalcException(item); }
             public int slow() { Thread.Sleep(3000); return 0; }
         }
 
@@ -142,7 +134,7 @@ namespace Backend.Tests
             Shop proxy = Proxy<Shop>(Start(HttpXmlRpcServer.createHttpServerWithHostName("localhost", FreePort(), "/")));
             RpcRuntimeException failure = Assert.Throws<RpcRuntimeException>(() => proxy.stock("tea"));
             Assert.Equal(RpcException.Codes.Server.APPLICATION_EXCEPTION, failure.getCode());
-            Assert.Equal("tea", Assert.IsType<OutOfStockException>(failure.getCause().getCause()).getMessage());
+            Assert.Equal("tea", Assert.IsType<CalcException>(failure.getCause().getCause()).getMessage());
 
             ShopClientView view = Proxy<ShopClientView>(server.getServerAddress());
             Assert.Equal(RpcException.Codes.Server.PROCEDURE_NOT_AVAILABLE, Assert.Throws<RpcRuntimeException>(() => view.close()).getCode());
