@@ -78,7 +78,7 @@ namespace Backend.Tests
 		/// the process, made by the first thread that created a control (in a test run maybe another test's thread
 		/// without a message loop); it is pointed at this thread.
 		/// </summary>
-		private static readonly Lazy<Control> UiThread = new Lazy<Control>(() =>
+		internal static readonly Lazy<Control> UiThread = new Lazy<Control>(() =>
 		{
 			Control invoker = null;
 			ManualResetEventSlim ready = new ManualResetEventSlim();
