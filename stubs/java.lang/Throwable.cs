@@ -80,6 +80,8 @@ namespace java.lang
 	{
 		public IllegalArgumentException() { }
 		public IllegalArgumentException(string message) : base(message) { }
+		[HideFromJava]
+		protected IllegalArgumentException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 	}
 
 	[global::System.Serializable]

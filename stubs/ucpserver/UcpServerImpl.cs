@@ -293,10 +293,16 @@ namespace ucpserver
 
 		private static List page(IEnumerable<Map> entries, string timeKey, Date before, Date after, Func<Map, bool> restriction, string orderProperty, string orderDirection, int offset, int count)
 		{
-			IEnumerable<Map> selected = entries.Where(entry => restriction(entry) && (before == null || ((Date)entry.get(timeKey)).getTime() <= before.getTime())
-				&& (after == null || ((Date)entry.get(timeKey)).getTime() >= after.getTime()));
+			IEnumerable<Map> selected = entries.Where(entry => restriction(entry) && (before == null || inPrecision(entry.get(timeKey), before) <= inPrecision(before, before))
+				&& (after == null || inPrecision(entry.get(timeKey), after) >= inPrecision(after, after)));
 			bool byTime = string.IsNullOrEmpty(orderProperty);
 			return list(sorted(selected, byTime ? timeKey : orderProperty, orderDirection, byTime).Skip(offset).Take(count));
+		}
+
+		// XML-RPC carries dates to the second: a bound without milliseconds is compared in whole seconds.
+		private static long inPrecision(object time, Date bound)
+		{
+			return ((Date)time).getTime() / (bound.getTime() % 1000 == 0 ? 1000 : 1);
 		}
 
 		private static IEnumerable<Map> sorted(IEnumerable<Map> entries, string property, string orderDirection, bool descendingByDefault)

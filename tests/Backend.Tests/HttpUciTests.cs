@@ -68,6 +68,7 @@ namespace Backend.Tests
 			Assert.Equal(new[] { "REQUESTED", "RINGBACK", "CONNECTED" }.Select(state => "call " + id + " " + state), new[] { client.Next(), client.Next(), client.Next() });
 			Assert.True(proxy.hangupCall(id));
 			Assert.Equal("call " + id + " HANGUP", client.Next());
+			Assert.Equal(id, ((java.util.Map)proxy.getCallList(null, null, null, null, null, null, 0, 50).get(0)).get("id"));
 		}
 
 		[Fact]

@@ -446,7 +446,7 @@ namespace Backend.Tests
 					CloseBalloons();
 					client.Handler("uciService_ReceiveFaxState", new Dictionary<string, object> { ["state"] = state });
 					string text = (string)Resource("FaxState_" + (state == "NOANSWER" ? "NoAnswer" : state == "NOFILE" ? "NoFile" : state[0] + state.Substring(1).ToLowerInvariant()));
-					Assert.Equal(new[] { Tuple.Create(title, text) }, Balloons());
+					Assert.Equal(new[] { Tuple.Create((string)Resource("FaxState_Title"), text) }, Balloons());
 				}
 
 				CloseBalloons();
@@ -514,6 +514,10 @@ namespace Backend.Tests
 				Assert.Equal(0, dialed.Item1);
 				IDictionary<string, object> callState = UciControllerTests.Take(callStates);
 				Assert.Equal(new object[] { dialed.Item2, "0301234567" }, new[] { callState["id"], callState["calledNumber"] });
+				// The library's own refusal crosses the IPC and reaches the dialer's log.
+				File.Delete("dialer.txt");
+				Assert.Equal(4, RunDialer("\"\"").Item1);
+				Assert.Contains("destinationNumber=empty", File.ReadAllText("dialer.txt"));
 				client.Quit();
 			}
 			finally

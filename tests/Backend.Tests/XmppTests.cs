@@ -113,6 +113,8 @@ namespace Backend.Tests
 				Assert.Equal("echo:a <b> & c", proxy.echo("a <b> & c"));
 				java.lang.IllegalArgumentException fault = Assert.Throws<java.lang.IllegalArgumentException>(() => proxy.fail("bad input"));
 				Assert.Equal("bad input", fault.getMessage());
+				client.setDefaultXmlRpcServerJid("cyteren.xmpp.uci", serverResource);
+				Assert.Equal("echo:x", ((IEchoService)client.createRpcProxy(typeof(IEchoService))).echo("x"));
 			}
 			finally
 			{

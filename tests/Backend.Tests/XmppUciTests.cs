@@ -52,6 +52,8 @@ namespace Backend.Tests
 				Assert.Equal("call " + call + " CONNECTED", client.Next());
 				Assert.True(proxy.hangupCall(call));
 				Assert.Equal("call " + call + " HANGUP", client.Next());
+				// Listed at once, though XML-RPC carries its dates to the second.
+				Assert.Equal(call, ((java.util.Map)proxy.getCallList(null, null, null, null, null, null, 0, 50).get(0)).get("id"));
 			}
 			finally
 			{

@@ -162,31 +162,31 @@ namespace Cyteren.WinClient.Forms {
 
       if (state == "NOFILE")
         ShowBalloonTipFax(
-          Resources.Forms_MainForm_IncomingCall_Title,
+          Resources.FaxState_Title,
           Resources.FaxState_NoFile,
           ToolTipIcon.Error
         );
       else if (state == "FAILED")
         ShowBalloonTipFax(
-          Resources.Forms_MainForm_IncomingCall_Title,
+          Resources.FaxState_Title,
           Resources.FaxState_Failed,
           ToolTipIcon.Error
         );
       else if (state == "SENT")
         ShowBalloonTipFax(
-          Resources.Forms_MainForm_IncomingCall_Title,
+          Resources.FaxState_Title,
           Resources.FaxState_Sent,
           ToolTipIcon.Info
         );
       else if (state == "NOANSWER")
         ShowBalloonTipFax(
-          Resources.Forms_MainForm_IncomingCall_Title,
+          Resources.FaxState_Title,
           Resources.FaxState_NoAnswer,
           ToolTipIcon.Error
         );
       else if (state == "BUSY")
         ShowBalloonTipFax(
-          Resources.Forms_MainForm_IncomingCall_Title,
+          Resources.FaxState_Title,
           Resources.FaxState_Busy,
           ToolTipIcon.Error
         );

@@ -29,8 +29,8 @@ namespace de.cyteren.com.rpc.client
 		}
 
 		/// <summary>
-		/// The default transport token, else the one converted from the default auth token; -6 when
-		/// neither is set.
+		/// The default transport token, else the one converted from the default auth token, else the
+		/// one the transport client builds from its own settings; -6 when there is none.
 		/// </summary>
 		public virtual RpcTransportToken getDefaultServerTransportToken()
 		{
@@ -42,7 +42,12 @@ namespace de.cyteren.com.rpc.client
 			{
 				return this.convertAuthToken(this.defaultServerAuthToken);
 			}
-			throw new RpcException(-6, "No default server has been set for this client.");
+			return this.createDefaultServerTransportToken() ?? throw new RpcException(-6, "No default server has been set for this client.");
+		}
+
+		protected internal virtual RpcTransportToken createDefaultServerTransportToken()
+		{
+			return null;
 		}
 
 		public virtual void setDefaultServerTransportToken(RpcTransportToken defaultServerTransportToken)

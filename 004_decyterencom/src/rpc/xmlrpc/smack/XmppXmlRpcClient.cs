@@ -165,7 +165,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			return xmlRpcServerJid;
 		}
 
-        protected internal virtual JID createDefaultServerTransportToken()
+        protected internal override RpcTransportToken createDefaultServerTransportToken()
         {
             // With no default user name there is no default server, and null is returned instead
             // of an exception.
@@ -268,7 +268,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			defaultXmlRpcServerXmppResource = xmlRpcServerXmppResource;
 			defaultXmlRpcServerXmppUserName = xmlRpcServerXmppUserName;
 			
-			setDefaultServerTransportToken(null);
+			base.setDefaultServerTransportToken(null);
 		}
 		
 		public virtual RpcAgent createRpcAgent(System.String serviceName, java.lang.Class agentClass, System.String xmlRpcServerXmppUserName, System.String xmlRpcServerXmppResource)
