@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using de.cyteren.integration.uci.net.v21.client;
 using ucpserver;
 using Xunit;
@@ -17,21 +15,6 @@ namespace Backend.Tests
 	[Collection("Prosody")]
 	public class UciIpcTests
 	{
-		/// <summary>
-		/// Runs the dialer and returns its exit code and the last line it printed (the call id on success).
-		/// </summary>
-		private static Tuple<int, string> RunDialer(string number)
-		{
-			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CyterenWinClient.exe");
-			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" PlaceCall " + number) { UseShellExecute = false, RedirectStandardOutput = true };
-			using (Process process = Process.Start(start))
-			{
-				string[] lines = process.StandardOutput.ReadToEnd().Trim().Split('\n');
-				Assert.True(process.WaitForExit(30000), "the dialer did not end");
-				return Tuple.Create(process.ExitCode, lines[lines.Length - 1].Trim());
-			}
-		}
-
 		[Fact]
 		public void DialerPlacesCallThroughUciServer()
 		{
@@ -48,10 +31,10 @@ namespace Backend.Tests
 			try
 			{
 				// Without a connection UciServer throws UciOutOfServiceException: WINCLIENT_NOT_CONNECTED.
-				Assert.Equal(3, RunDialer("0301234567").Item1);
+				Assert.Equal(3, WinClientTests.RunDialer("0301234567").Item1);
 				UciControllerTests.Connect(controller);
 				Assert.True(UciControllerTests.Take(connection));
-				Tuple<int, string> dialed = RunDialer("0301234567");
+				Tuple<int, string> dialed = WinClientTests.RunDialer("0301234567");
 				Assert.Equal(0, dialed.Item1);
 				Assert.Equal(dialed.Item2, UciControllerTests.Take(callStates)["id"]);
 			}

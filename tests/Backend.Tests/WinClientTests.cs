@@ -480,7 +480,7 @@ namespace Backend.Tests
 		/// Runs the dialer ("CyterenWinClient.exe PlaceCall ...") as its own process; returns its exit code and
 		/// the last line it printed (the call id on success).
 		/// </summary>
-		private static Tuple<int, string> RunDialer(params string[] arguments)
+		internal static Tuple<int, string> RunDialer(params string[] arguments)
 		{
 			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CyterenWinClient.exe");
 			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" PlaceCall " + string.Join(" ", arguments)) { UseShellExecute = false, RedirectStandardOutput = true };
