@@ -67,7 +67,7 @@ namespace org.mortbay.jetty.servlet
 				output.flush();
 				response.Close();
 			}
-			catch (Exception e) when (e is HttpListenerException || e is IOException || e is ObjectDisposedException)
+			catch (Exception e) when (e is HttpListenerException || e is IOException || e is java.io.IOException || e is ObjectDisposedException)
 			{
 				// the client has gone
 			}

@@ -78,7 +78,7 @@ namespace org.mortbay.jetty
 			}
 		}
 
-		// 404 when no servlet is mapped to the path, 500 when the servlet fails before writing.
+		// 404 when no servlet is mapped to the path, 500 when the servlet fails before writing and its exchange is still open.
 		private void handle(HttpListenerContext context)
 		{
 			servlet.ListenerResponse response = new servlet.ListenerResponse(context.Response);
@@ -91,7 +91,8 @@ namespace org.mortbay.jetty
 			catch (Exception e)
 			{
 				Console.Error.WriteLine("Jetty: " + context.Request.HttpMethod + " " + context.Request.RawUrl + " failed: " + e);
-				if (!response.committed) response.setStatus(500);
+				try { if (!response.committed) response.setStatus(500); }
+				catch (Exception gone) when (gone is ObjectDisposedException || gone is InvalidOperationException) { } // the exchange has ended
 			}
 			finally
 			{
