@@ -22,6 +22,7 @@ namespace java.io
 		public virtual string getName() { return Path.GetFileName(path); }
 		public virtual string getAbsolutePath() { return Path.GetFullPath(path); }
 		public virtual long length() { FileInfo info = new FileInfo(path); return info.Exists ? info.Length : 0L; }
+		public virtual bool delete() { FileInfo info = new FileInfo(path); if (!info.Exists) return false; info.Delete(); return true; }
 		public override string toString() { return path; }
 
 		// An empty new file in the temporary folder: prefix + random digits + suffix (".tmp" if null).

@@ -20,6 +20,7 @@ namespace java.lang
 		public static string instancehelper_substring(string text, int beginIndex) { return text.Substring(beginIndex); }
 		public static string instancehelper_substring(string text, int beginIndex, int endIndex) { return text.Substring(beginIndex, endIndex - beginIndex); }
 		public static byte[] instancehelper_getBytes(string text) { return Encoding.UTF8.GetBytes(text); }
+		public static byte[] instancehelper_getBytes(string text, string charsetName) { return Encoding.GetEncoding(charsetName).GetBytes(text); }
 		public static char[] instancehelper_toCharArray(string text) { return text.ToCharArray(); }
 
 		// Java's hash: s[0]*31^(n-1) + ... + s[n-1].

@@ -204,5 +204,11 @@ namespace java.util
 	public class Arrays : java.lang.Object
 	{
 		public static bool equals(byte[] a, byte[] b) { return a == b || (a != null && b != null && a.SequenceEqual(b)); }
+		public static byte[] copyOf(byte[] original, int newLength)
+		{
+			byte[] copy = new byte[newLength];
+			global::System.Array.Copy(original, copy, global::System.Math.Min(original.Length, newLength));
+			return copy;
+		}
 	}
 }

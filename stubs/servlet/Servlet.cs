@@ -1,12 +1,16 @@
-// Stand-in for the Java Servlet API's javax.servlet package: Servlet, ServletConfig and the servlet streams (the container is the Jetty stand-in).
-using System.Text;
-
+// Stand-in for the Java Servlet API's javax.servlet package: Servlet, ServletException, ServletConfig and the servlet streams (the container is the Jetty stand-in).
 namespace javax.servlet
 {
 	public interface Servlet
 	{
 		void init(ServletConfig config);
 		void service(http.HttpServletRequest req, http.HttpServletResponse resp);
+	}
+
+	// Thrown by init when the servlet cannot be put into service.
+	public class ServletException : java.lang.Exception
+	{
+		public ServletException(string message, global::System.Exception rootCause) : base(message, rootCause) { }
 	}
 
 	public interface ServletConfig
@@ -17,13 +21,5 @@ namespace javax.servlet
 
 	public abstract class ServletInputStream : java.io.InputStream { }
 
-	public abstract class ServletOutputStream : java.io.OutputStream
-	{
-		// Writes the text as UTF-8, the encoding String.getBytes gives for the content length.
-		public virtual void print(string s)
-		{
-			byte[] bytes = Encoding.UTF8.GetBytes(s ?? "null");
-			write(bytes, 0, bytes.Length);
-		}
-	}
+	public abstract class ServletOutputStream : java.io.OutputStream { }
 }

@@ -137,6 +137,8 @@ namespace Backend.Tests
             Calculator proxy = Proxy<Calculator>();
             Assert.Contains("calc.sum", registry.getRegisteredIdentifiers().toArray());
             Assert.Equal(5, proxy.add(2, 3));
+            // Object's methods stay local: a proxy equals itself only.
+            Assert.True(proxy.Equals(proxy) && !proxy.Equals(Proxy<Calculator>()) && proxy.GetHashCode() == proxy.GetHashCode() && proxy.ToString() != null);
 
             proxy.remember("later");
             calculator.gate.Set();

@@ -31,14 +31,15 @@ namespace Backend.Tests
         public override void setProxy(object proxy) { this.proxy = (RpcFiletransfer)proxy; base.setProxy(proxy); }
     }
 
-    /// <summary>Passes calls on, spoiling the block or the file digest on the way.</summary>
+    /// <summary>Passes calls on, spoiling the block or the file digest on the way; notes each block's number and length.</summary>
     public class SpoilingFiletransfer : java.lang.Object, RpcFiletransfer
     {
         private readonly RpcFiletransfer target;
         private readonly bool spoilBlock;
+        public readonly List<string> blocks = new List<string>();
         public SpoilingFiletransfer(RpcFiletransfer target, bool spoilBlock) { this.target = target; this.spoilBlock = spoilBlock; }
         public string initializeTransfer(string description, string name, string mime, string size, string digest) => target.initializeTransfer(description, name, mime, size, digest);
-        public bool sendBlock(string id, int number, byte[] block, byte[] digest) => target.sendBlock(id, number, spoilBlock ? Spoil(block) : block, digest);
+        public bool sendBlock(string id, int number, byte[] block, byte[] digest) { blocks.Add(number + ":" + block.Length); return target.sendBlock(id, number, spoilBlock ? Spoil(block) : block, digest); }
         public bool finishTransfer(string id, byte[] digest) => target.finishTransfer(id, spoilBlock ? digest : Spoil(digest));
         private static byte[] Spoil(byte[] bytes) { byte[] copy = (byte[])bytes.Clone(); copy[0] ^= 0xFF; return copy; }
     }
@@ -89,7 +90,10 @@ namespace Backend.Tests
             Assert.Equal(content, System.IO.File.ReadAllBytes(recorder.completed.getFile().getAbsolutePath()));
 
             recorder.events.Clear();
-            Assert.Equal(AgentCodes.FILE_CORRUPT, Fails(new FiletransferAgent(new SpoilingFiletransfer(Proxy("files"), false))).getReasonCode());
+            SpoilingFiletransfer spoiling = new SpoilingFiletransfer(Proxy("files"), false);
+            Assert.Equal(AgentCodes.FILE_CORRUPT, Fails(new FiletransferAgent(spoiling)).getReasonCode());
+            // Numbered blocks of 4000 bytes, the last one only as long as what is left.
+            Assert.Equal(new[] { "1:4000", "2:4000", "3:2500" }, spoiling.blocks);
             Assert.Equal(new[] { "requested " + System.IO.Path.GetFileName(path), "started", "failed" }, recorder.events);
             Assert.Equal("The file digest failed.", recorder.failure);
         }

@@ -69,6 +69,11 @@ namespace Backend.Tests
         }
 
         /// <summary>Knows the user whose auth hash is "secret", and where that user wants callbacks.</summary>
+        public class UnloadableFactoryConfig : java.lang.Object, javax.servlet.ServletConfig
+        {
+            public string getInitParameter(string name) => name == "authConverterFactory" ? "no.such.ConverterFactory" : null;
+        }
+
         public class CustomerConverter : java.lang.Object, RpcAuthTokenConverter
         {
             public RpcAuthToken convert(RpcTransportToken token)
@@ -152,6 +157,9 @@ namespace Backend.Tests
 
             url.setAuth("guess");
             Assert.Equal(RpcException.Codes.Server.AUTH_UNKNOWN, Assert.Throws<RpcRuntimeException>(() => Proxy<Desk>(url).whoAmI()).getCode());
+
+            // A converter factory that is configured but cannot be loaded keeps the servlet out of service.
+            Assert.NotNull(Assert.Throws<javax.servlet.ServletException>(() => new XmlRpcServlet().init(new UnloadableFactoryConfig())).getCause());
         }
 
         [Fact]

@@ -358,7 +358,13 @@ namespace de
 							// If this throws, the processors are already rolled back and the
 							// service is never stored.
 							java.util.Set identifiers = tryRegisterStatefulType(serviceName, processor, serviceInterface, authTokenType);
-							((java.util.Map)services).put(serviceName, service);
+							// A second service under a taken name is refused like a taken identifier,
+							// and its processors are rolled back.
+							if (services.putIfAbsent(serviceName, service) != null)
+							{
+								unregisterProcessors(identifiers);
+								throw new java.lang.IllegalArgumentException("The service " + serviceName + " has allready been registered.");
+							}
 							log.debug("Successfully registered service " + serviceName);
 							return identifiers;
 						}

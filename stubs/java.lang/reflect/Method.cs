@@ -1,7 +1,6 @@
 // Stand-in for Java's java.lang.reflect Type, Method, Field, Constructor and InvocationTargetException (over System.Reflection; values boxed as Java boxes).
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting;
 using ikvm.@internal;
 using IKVM.Attributes;
 using Class = java.lang.Class;
@@ -34,12 +33,6 @@ namespace java.lang.reflect
 		// What the target throws comes back wrapped in an InvocationTargetException, as in Java.
 		public object invoke(object target, object[] args, CallerID callerID)
 		{
-			// Object's own methods called on a proxy are answered by the proxy object itself.
-			if (method.DeclaringType == typeof(object) && target != null && RemotingServices.IsTransparentProxy(target))
-			{
-				target = RemotingServices.GetRealProxy(target);
-				args = args?.Select(a => a != null && RemotingServices.IsTransparentProxy(a) ? RemotingServices.GetRealProxy(a) : a).ToArray();
-			}
 			return Class.box(Constructor.call(() => method.Invoke(target, Constructor.unboxArguments(method, args))));
 		}
 

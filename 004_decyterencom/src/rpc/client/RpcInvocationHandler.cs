@@ -45,10 +45,15 @@ namespace de.cyteren.com.rpc.client
 		[Throws(new string[] { "java.lang.Throwable" })]
 		public object invoke(object proxy, Method method, object[] args)
 		{
-			// Methods declared on Object are handled here and never become remote requests.
+			// Methods declared on Object never become remote requests: a proxy equals only itself,
+			// and the other methods are answered by this handler.
 			if (method.getDeclaringClass().equals(ClassLiteral<Object>.Value))
 			{
-				return method.invoke(proxy, args, getCallerId());
+				if (method.getName() == "Equals")
+				{
+					return Boolean.valueOf(proxy == args[0]);
+				}
+				return method.invoke(this, args, getCallerId());
 			}
 			else
 			{

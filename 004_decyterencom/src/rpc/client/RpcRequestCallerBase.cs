@@ -226,11 +226,10 @@ namespace de.cyteren.com.rpc.client
 
 		// Lazily creates one shared single-thread executor, so all background calls from every
 		// caller run one after another in submission order.
-		[MethodImpl(MethodImplOptions.NoInlining)]
+		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
 		protected internal static Executor getThreadExecutor()
 		{
-			// The null check is not synchronized, so two first calls at once could each create an
-			// executor.
+			// Synchronized, so two first calls at once still create one executor.
 			if (executor == null)
 			{
 				int corePoolSize = 1;

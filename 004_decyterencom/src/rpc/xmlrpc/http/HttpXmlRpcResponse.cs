@@ -76,9 +76,11 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static http.HttpXmlRpcResponse createOutgoingResponse(object response)
 		{
-			http.HttpXmlRpcResponse httpXmlRpcResponse = new http.HttpXmlRpcResponse(response);
+			http.HttpXmlRpcResponse httpXmlRpcResponse;
 			try
 			{
+				// The constructor already serializes the result, so it runs inside the try too.
+				httpXmlRpcResponse = new http.HttpXmlRpcResponse(response);
 				httpXmlRpcResponse.serializeResult();
 			}
 			catch (java.lang.Exception ex)

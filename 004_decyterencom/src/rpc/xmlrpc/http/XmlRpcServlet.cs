@@ -82,9 +82,9 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 						this.log.warn(new java.lang.StringBuilder().append("Incompatible auth token converter: ").append(java.lang.Object.instancehelper_getClass(rpcAuthTokenConverter).getName()).toString());
 					}
 				}
-				catch (System.Exception)
+				catch (System.Exception ex)
 				{
-					this.log.warn(new java.lang.StringBuilder().append("Incompatible auth token converter factory: ").append(initParameter).toString());
+					throw new ServletException(new java.lang.StringBuilder().append("Incompatible auth token converter factory: ").append(initParameter).toString(), ex);
 				}
 			}
 			base.init(config);
@@ -132,8 +132,10 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 				resp.setStatus(200);
 				resp.setContentType("text/xml");
 				javax.servlet.ServletOutputStream outputStream = resp.getOutputStream();
-				outputStream.print(outgoingResponse.toXml());
-				resp.setContentLength(java.lang.String.instancehelper_getBytes(outgoingResponse.toXml()).Length);
+				// The length is that of the bytes written: the XML in UTF-8, its default encoding.
+				byte[] body = java.lang.String.instancehelper_getBytes(outgoingResponse.toXml(), "UTF-8");
+				resp.setContentLength(body.Length);
+				outputStream.write(body);
 				outputStream.flush();
 				outputStream.close();
 			}

@@ -50,10 +50,12 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 
 		private void stopListening()
 		{
+			// The creation listener is removed even when no packet listener was attached yet: a
+			// startup before the connection was authenticated left it waiting.
+			XMPPConnection.removeConnectionCreationListener(_connectionCreationListener);
 			if (listening)
 			{
 				_connection.removePacketListener(_packetListener);
-				XMPPConnection.removeConnectionCreationListener(_connectionCreationListener);
 				listening = false;
 			}
 		}

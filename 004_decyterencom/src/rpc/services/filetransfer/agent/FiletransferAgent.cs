@@ -192,6 +192,8 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 		{
 			string key;
 			byte[] buffer;
+			int count;
+			int blockNumber = 0;
 			FiletransferProgressEvent progressEvent;
 			try
 			{
@@ -208,22 +210,21 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 				}
 				// A single buffer is reused for every block.
 				buffer = new byte[BUFFER_SIZE];
-				// read may return fewer than BUFFER_SIZE bytes. Even so, the whole buffer is sent
-				// and hashed, and buffer.Length is added to the sent count. With 4000-byte blocks,
-				// a file of 4100 bytes is sent as 8000 bytes.
-				while (of.getStream().read(buffer, 0, BUFFER_SIZE) > 0)
+				// read may return fewer than BUFFER_SIZE bytes; only the bytes read are sent, hashed
+				// and counted. Blocks are numbered from 1 in the order they are read.
+				while ((count = of.getStream().read(buffer, 0, BUFFER_SIZE)) > 0)
 				{
-					// digest(buffer) also resets the per-block digest, so each block hash is
+					byte[] block = count == BUFFER_SIZE ? buffer : Arrays.copyOf(buffer, count);
+					// digest(block) also resets the per-block digest, so each block hash is
 					// independent of the ones before it.
-					if (!_client.sendBlock(key, 1, buffer, of.getDigest().digest(buffer)))
+					if (!_client.sendBlock(key, ++blockNumber, block, of.getDigest().digest(block)))
 					{
 						throw new FiletransferFailedException(3, of, "Filetransfer aborted by server");
 					}
 					progressEvent = new FiletransferProgressEvent(of);
-					of.setSendBytes(of.getSendBytes() + buffer.Length);
-					// The value is clamped to 1 because padded blocks can push sent bytes past the
-					// file size. With a zero-byte file no block is sent, so this division never
-					// runs.
+					of.setSendBytes(of.getSendBytes() + count);
+					// The value is clamped to 1, in case the file grew while it was sent. With a
+					// zero-byte file no block is sent, so this division never runs.
 					of.setProgress(global::java.lang.Math.min((double)of.getSendBytes() / (double)of.getFilesize(), (double)1f));
 					// The event is built before the counters are updated but sent after, so
 					// listeners see the new totals and can set aborted.

@@ -219,9 +219,10 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 			{
 				return "";
 			}
+			global::java.io.File tempFile = null;
 			try
 			{
-				global::java.io.File tempFile = global::java.io.File.createTempFile("filetransfer", ".tmp");
+				tempFile = global::java.io.File.createTempFile("filetransfer", ".tmp");
 				global::java.security.MessageDigest blockDigest = global::java.security.MessageDigest.getInstance(digestName);
 				global::java.security.MessageDigest fileDigest = global::java.security.MessageDigest.getInstance(digestName);
 				global::java.security.DigestOutputStream stream = new global::java.security.DigestOutputStream(new global::java.io.BufferedOutputStream(new global::java.io.FileOutputStream(tempFile)), fileDigest);
@@ -231,6 +232,11 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 			}
 			catch (global::java.lang.Exception)
 			{
+				// The transfer cannot be received; the temporary file is not left behind.
+				if (tempFile != null)
+				{
+					tempFile.delete();
+				}
 				return "";
 			}
 			this._files.put(file.getId(), file);
@@ -337,7 +343,8 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 		{
 			[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Synthetic)]
 			internal global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferServerImpl owner;
-			private int counter;
+			// Volatile, since RPC threads pulse while the timer thread reads it.
+			private volatile int counter;
 			private int lastCounter;
 			[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Final)]
 			private string fileId;

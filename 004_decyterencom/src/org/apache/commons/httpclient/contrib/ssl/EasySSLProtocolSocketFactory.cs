@@ -29,7 +29,7 @@ namespace org.apache.commons.httpclient.contrib.ssl
 		{
 			try
 			{
-				SSLContext sSLContext = SSLContext.getInstance("SSL");
+				SSLContext sSLContext = SSLContext.getInstance("TLS");
 				javax.net.ssl.TrustManager[] trustManagers = new javax.net.ssl.TrustManager[1];
 				trustManagers[0] = new EasyX509TrustManager(null);
 				sSLContext.init(null, trustManagers, null);
