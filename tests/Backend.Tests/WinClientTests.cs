@@ -290,7 +290,7 @@ namespace Backend.Tests
 			string oldFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CYTEREN Client", "Settings.xml");
 			Directory.CreateDirectory(Path.GetDirectoryName(oldFile));
 			using (StreamWriter writer = File.CreateText(oldFile))
-				new XmlSerializer(typeof(MainSettings)).Serialize(writer, new MainSettings { userSett = new UserSettings { UserName = "test", CallNotification = false }, serverSett = new ServerSettings() });
+				new XmlSerializer(typeof(MainSettings)).Serialize(writer, new MainSettings { userSett = new UserSettings { UserName = "test", CallNotification = false, Hotkey = 0 }, serverSett = new ServerSettings() });
 
 			Client client = Start();
 			Assert.StartsWith("Welcome", Answer(DialogResult.Yes));
@@ -315,10 +315,14 @@ namespace Backend.Tests
 			string config = File.ReadAllText(ConfigFile);
 			Assert.Contains("<HostPort>1</HostPort>", config);
 			Assert.Contains("<ShowCallNotification>false</ShowCallNotification>", config);
+			// A hotkey in none of the dialog's entries is kept.
+			Assert.Contains("<Hotkey>0</Hotkey>", config);
 			Assert.Contains("<LoginSecret>", config);
 			Assert.DoesNotContain("secret<", config);
 			ResetSettings();
 			Assert.Equal("secret", ConfigSettings.CurrentSettings.LoginPassword);
+			UserSettings withPassword = new UserSettings { UserPassword = "secret" };
+			Assert.Equal("secret", new UserSettings(ref withPassword).UserPassword);
 			using (RegistryKey run = Registry.CurrentUser.OpenSubKey(RunKey))
 				Assert.NotNull(run.GetValue(AssemblyConstants.PRODUCT_NAME));
 			client.Quit();
@@ -486,9 +490,9 @@ namespace Backend.Tests
 			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" PlaceCall " + string.Join(" ", arguments)) { UseShellExecute = false, RedirectStandardOutput = true };
 			using (Process process = Process.Start(start))
 			{
-				string[] lines = process.StandardOutput.ReadToEnd().Trim().Split('\n');
+				string output = process.StandardOutput.ReadToEnd().Trim();
 				Assert.True(process.WaitForExit(30000), "the dialer did not end");
-				return Tuple.Create(process.ExitCode, lines[lines.Length - 1].Trim());
+				return Tuple.Create(process.ExitCode, output);
 			}
 		}
 

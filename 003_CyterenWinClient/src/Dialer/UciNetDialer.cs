@@ -33,14 +33,15 @@ namespace Cyteren.WinClient.Dialer {
 		static UciNetDialer() {
 			FileAppender appender = (FileAppender)log4net.LogManager.GetRepository().GetAppenders()[0];
 			String file = appender.File;
-			Console.WriteLine(file);
+			// Standard output carries only the call id, so the paths go to standard error.
+			Console.Error.WriteLine(file);
 			int idx = file.LastIndexOf(@"\");
 			if (idx < 0) {
 				file = "dialer.txt";
 			} else {
 				file = file.Substring(0, idx + 1) + "dialer.txt";
 			}
-			Console.WriteLine(file);
+			Console.Error.WriteLine(file);
 			appender.File = file;
 			// The new File value only takes effect after ActivateOptions.
 			appender.ActivateOptions();

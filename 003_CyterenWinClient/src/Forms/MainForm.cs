@@ -347,23 +347,23 @@ namespace Cyteren.WinClient.Forms {
     }
 
     private string ShowLoginDialog() {
-      LoginDialog loginDialog = new LoginDialog(
+      using (LoginDialog loginDialog = new LoginDialog(
         ConfigSettings.CurrentSettings.LoginId
-      );
-
-      DialogResult dr = loginDialog.ShowDialog(this);
-      if (dr == DialogResult.OK) {
-        // The password is stored only if the user asked for it. Otherwise it serves this
-        // connection alone and is asked for again next time.
-        if (loginDialog.SavePassword) {
-          // Save password.
-          ConfigSettings.CurrentSettings.LoginPassword = loginDialog.Password;
-          ConfigSettings.SaveCurrentSettings();
+      )) {
+        DialogResult dr = loginDialog.ShowDialog(this);
+        if (dr == DialogResult.OK) {
+          // The password is stored only if the user asked for it. Otherwise it serves this
+          // connection alone and is asked for again next time.
+          if (loginDialog.SavePassword) {
+            // Save password.
+            ConfigSettings.CurrentSettings.LoginPassword = loginDialog.Password;
+            ConfigSettings.SaveCurrentSettings();
+          }
+          return loginDialog.Password;
         }
-        return loginDialog.Password;
-      }
-      else {
-        return null;
+        else {
+          return null;
+        }
       }
     }
 

@@ -507,7 +507,7 @@ namespace Cyteren.WinClient.Forms
             FillHotkeyDropDowns();
 
             // Selects the entry whose Value equals the stored Hotkey. For example, 0x74 selects
-            // "F5" at index 4. If no entry matches, SelectedIndex is left as it was.
+            // "F5" at index 4. If no entry matches, nothing is selected.
             for(int i = 0; i < this.cbxHotkey.Items.Count; i++)
             {
                 KeyValuePair<string, int> item = (KeyValuePair<string, int>)this.cbxHotkey.Items[i];
@@ -681,7 +681,11 @@ namespace Cyteren.WinClient.Forms
             // Nebenstelle Hotkey
             configSettings.HotkeyModifier = GetModifierFromCheckboxes();
 
-            configSettings.Hotkey = ((KeyValuePair<string, int>)this.cbxHotkey.SelectedItem).Value;
+            // A stored hotkey that is in no entry leaves nothing selected, and is kept.
+            if (this.cbxHotkey.SelectedItem != null)
+            {
+                configSettings.Hotkey = ((KeyValuePair<string, int>)this.cbxHotkey.SelectedItem).Value;
+            }
 
             // Client Notifications anzeigen
             configSettings.ShowErrorNotifications = this.chkBoxShowErrorNotification.Checked;

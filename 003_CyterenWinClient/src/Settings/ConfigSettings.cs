@@ -401,10 +401,13 @@ namespace Cyteren.WinClient.Settings
             XmlSerializer serializer = new XmlSerializer(settings.GetType());
             try
             {
-                StreamWriter writer = File.CreateText(file);
-                serializer.Serialize(writer, settings);
-                writer.Flush();
-                writer.Close();
+                // Closed on the error path too, so a failed save leaves the file unlocked.
+                using (StreamWriter writer = File.CreateText(file))
+                {
+                    serializer.Serialize(writer, settings);
+                    writer.Flush();
+                    writer.Close();
+                }
                 // The autostart flag goes to the registry only after the XML write succeeded.
                 // Flags are reset only on full success, so a failed save leaves Changed set.
                 RegistryEditor.SetWinClientAutostart(settings.autoStartWithWindows);

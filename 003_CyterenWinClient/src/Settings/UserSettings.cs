@@ -70,7 +70,7 @@ namespace Cyteren.WinClient.Settings
 			// default rather than the source's value.
 			m_Changed		= us.m_Changed;
 			m_UserName		= us.m_UserName;
-			m_UserPassword	= us.m_UserPassword;
+			m_UserSecret	= us.m_UserSecret;
 			
 			_autoReconnect = us._autoReconnect;
 			Init();
