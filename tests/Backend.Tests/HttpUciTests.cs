@@ -42,7 +42,7 @@ namespace Backend.Tests
 		}
 
 		// The HTTP transport's configuration, with a callback server on a free port unless withCallbackServer is false.
-		private UciProxy Proxy(object eventClient, string password, bool withCallbackServer, params string[] keysAndValues)
+		private UciProxyFactory Factory(bool withCallbackServer, params string[] keysAndValues)
 		{
 			java.util.Map properties = new java.util.HashMap();
 			string[] settings = { "ucpTransportFactory.configuratorClass", "de.cyteren.integration.uci.v21.client.transport.HttpUcpTransportFactory$Configurator",
@@ -51,17 +51,24 @@ namespace Backend.Tests
 				settings = settings.Concat(new[] { "httpUcpTransportFactory.applicationHost", "localhost", "httpUcpTransportFactory.applicationPort", HttpXmlRpcTests.FreePort().ToString() }).ToArray();
 			settings = settings.Concat(keysAndValues).ToArray();
 			for (int i = 0; i < settings.Length; i += 2) properties.put(settings[i], settings[i + 1]);
-			UciProxy proxy = UciProxyFactory.createFromPropertiesMap(properties).createUciProxy(eventClient, "alice", password);
+			return UciProxyFactory.createFromPropertiesMap(properties);
+		}
+
+		private UciProxy Keep(UciProxy proxy)
+		{
 			proxies.Add(proxy);
 			return proxy;
 		}
+
+		private UciProxy Proxy(object eventClient, string password, bool withCallbackServer, params string[] keysAndValues) => Keep(Factory(withCallbackServer, keysAndValues).createUciProxy(eventClient, "alice", password));
 
 		// Job 2
 		[Fact]
 		public void CallPlacedOverHttpReportsItsStatesThroughTheCallbackServer()
 		{
 			StartStandIn();
-			UciProxy proxy = Proxy(client, "alice-pw", true);
+			UciProxyFactory factory = Factory(true);
+			UciProxy proxy = Keep(factory.createUciProxy(client, "alice", "alice-pw"));
 			proxy.open();
 			Assert.Equal("connected True", client.Next());
 			string id = proxy.placeCallWithPhone("0301234567", "alice-soft", "");
@@ -69,6 +76,14 @@ namespace Backend.Tests
 			Assert.True(proxy.hangupCall(id));
 			Assert.Equal("call " + id + " HANGUP", client.Next());
 			Assert.Equal(id, ((java.util.Map)proxy.getCallList(null, null, null, null, null, null, 0, 50).get(0)).get("id"));
+
+			// A second login through the same factory, whose callback server runs already, gets its events too.
+			UciEventRecorder bob = new UciEventRecorder();
+			UciProxy bobsProxy = Keep(factory.createUciProxy(bob, "bob", "bob-pw"));
+			bobsProxy.open();
+			Assert.Equal("connected True", bob.Next());
+			string bobsCall = bobsProxy.placeCallWithPhone("0301234567", "bob-desk", "");
+			Assert.Equal("call " + bobsCall + " REQUESTED", bob.Next());
 		}
 
 		[Fact]

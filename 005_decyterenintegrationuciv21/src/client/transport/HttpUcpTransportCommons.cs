@@ -95,8 +95,9 @@ namespace de.cyteren.integration.uci.v21.client.transport
 						{
 							throw new UcpConnectionFailedException(1, "The HTTP transport has not been set up to allow reception of server events.");
 						}
-						authToken.getUrl().setCallbackUrl(this.httpXmlRpcServer.getServerAddress());
 					}
+					// Every client's token gets the callback address, also when the server already runs.
+					authToken.getUrl().setCallbackUrl(this.httpXmlRpcServer.getServerAddress());
 				}
 				this.eventReceiver.addUcpClient(authToken, client);
 				return ucpServer;

@@ -81,7 +81,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 				string message = new global::java.lang.StringBuilder().append("Could not find properties file ").append(file.getAbsolutePath()).toString();
 				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(message);
 			}
-			// The opened stream is passed on and is not closed in this method.
+			// The opened stream is passed on; createFromPropertiesFileStream closes it.
 			return createFromPropertiesFileStream(fileInputStream);
 		}
 
@@ -147,6 +147,11 @@ namespace de.cyteren.integration.uci.v21.client.transport
 				{
 					global::System.String message = "Could not load configuration properties from file.";
 					throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(message, ex);
+				}
+				finally
+				{
+					// The stream is read to its end here, so it is closed here, also after a failure.
+					inputStream.close();
 				}
 				// Properties is used as the map, so every value is read back as a string.
 				return createFromPropertiesMap(properties);
