@@ -26,7 +26,7 @@ namespace Cyteren.Tsp.Install {
       this.eventLogInstaller.Log = "CYTEREN";
       this.eventLogInstaller.MaximumKilobytes = 4096;
       this.eventLogInstaller.MinimumRetentionDays = 7;
-      this.eventLogInstaller.OverflowAction = System.Diagnostics.OverflowAction.OverwriteAsNeeded;
+      this.eventLogInstaller.OverflowAction = System.Diagnostics.OverflowAction.OverwriteOlder;
       this.eventLogInstaller.Source = "TSP";
       this.eventLogInstaller.UninstallLog = System.Configuration.Install.UninstallAction.NoAction;
       Installers.AddRange( new Installer[] {
