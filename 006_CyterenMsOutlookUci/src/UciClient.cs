@@ -12,6 +12,10 @@ namespace Cyteren.Ms.Outlook.Uci
     private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
     private readonly CallController _callController;
     private UciNetProxy _proxy;
+    // The last reported states. The service counts as available until told otherwise, since its
+    // connection states only arrive while it runs.
+    private bool _serviceAvailable = true;
+    private bool _connectionState;
 
 
     /// <summary>
@@ -96,9 +100,9 @@ namespace Cyteren.Ms.Outlook.Uci
     public void ReceiveServiceState(bool serviceAvailable)
     {
       Logger.Info("Entering ReceiveServiceState with serviceAvailability: {0}", serviceAvailable);
-      // Service and connection state raise the same event, so the last one to arrive sets
-      // IsConnected.
-      _callController.OnConnectionStateChanged(new ConnectionStateChangedEventArgs {IsConnected = serviceAvailable});
+      // Service and connection state raise the same event; like IsConnected, it needs both.
+      _serviceAvailable = serviceAvailable;
+      _callController.OnConnectionStateChanged(new ConnectionStateChangedEventArgs {IsConnected = _serviceAvailable && _connectionState});
     }
 
     public void Reset()
@@ -108,7 +112,8 @@ namespace Cyteren.Ms.Outlook.Uci
     public void ReceiveConnectionState(bool connectionState)
     {
       Logger.Info("Entering ReceiveConnectionState with connectionState: {0}", connectionState);
-      _callController.OnConnectionStateChanged(new ConnectionStateChangedEventArgs {IsConnected = connectionState});
+      _connectionState = connectionState;
+      _callController.OnConnectionStateChanged(new ConnectionStateChangedEventArgs {IsConnected = _serviceAvailable && _connectionState});
     }
 
     /// <summary>

@@ -70,7 +70,7 @@ namespace Backend.Tests
 				{
 					UciControllerTests.Connect(controller);
 					// The service state comes first, then the connection state once logged in.
-					addIn.WaitFor("connected True");
+					addIn.WaitFor("connected False");
 					addIn.WaitFor("connected True");
 				}
 				test(standIn, controller, addIn);
@@ -142,7 +142,8 @@ namespace Backend.Tests
 			{
 				Assert.False(addIn.IsConnected());
 				UciControllerTests.Connect(controller);
-				addIn.WaitFor("connected True");
+				// The service starts before its login: connected only once both are up.
+				addIn.WaitFor("connected False");
 				addIn.WaitFor("connected True");
 				Assert.True(addIn.IsConnected());
 				controller.StopConnection();
