@@ -25,8 +25,9 @@ namespace RaldaTix {
     }
 
     protected override void OnPaintBackground(PaintEventArgs e) {
-      Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(this.ClientRectangle, c1, c2, System.Drawing.Drawing2D.LinearGradientMode.ForwardDiagonal);
-      e.Graphics.FillRectangle(brush, this.ClientRectangle);
+      using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(this.ClientRectangle, c1, c2, System.Drawing.Drawing2D.LinearGradientMode.ForwardDiagonal)) {
+        e.Graphics.FillRectangle(brush, this.ClientRectangle);
+      }
     }
 
     /// <summary>
@@ -142,15 +143,19 @@ namespace RaldaTix {
     }
 
     private void buttonImg_Click(object sender, EventArgs e) {
-      OpenFileDialog dlg = new OpenFileDialog();
-      dlg.Filter = "Image files(bmp, jpg, png, gif)|*.bmp;*.jpg;*.png;*.gif";
-      if (dlg.ShowDialog() == DialogResult.OK) {
-        textBoxImg.Text = dlg.FileName;
-        buttonApply.Enabled = true;
-        try {
-          pictureBoxImg.BackgroundImage = Image.FromFile(textBoxImg.Text);
-        }
-        catch (Exception) {
+      using (OpenFileDialog dlg = new OpenFileDialog()) {
+        dlg.Filter = "Image files(bmp, jpg, png, gif)|*.bmp;*.jpg;*.png;*.gif";
+        if (dlg.ShowDialog() == DialogResult.OK) {
+          textBoxImg.Text = dlg.FileName;
+          buttonApply.Enabled = true;
+          try {
+            // The image it replaces is released, and with it its file.
+            Image previous = pictureBoxImg.BackgroundImage;
+            pictureBoxImg.BackgroundImage = Image.FromFile(textBoxImg.Text);
+            previous?.Dispose();
+          }
+          catch (Exception) {
+          }
         }
       }
     }
