@@ -223,8 +223,8 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 					}
 					progressEvent = new FiletransferProgressEvent(of);
 					of.setSendBytes(of.getSendBytes() + count);
-					// The value is clamped to 1, in case the file grew while it was sent. With a
-					// zero-byte file no block is sent, so this division never runs.
+					// The value is clamped to 1. With a zero-byte file no block is sent, so this
+					// division never runs.
 					of.setProgress(global::java.lang.Math.min((double)of.getSendBytes() / (double)of.getFilesize(), (double)1f));
 					// The event is built before the counters are updated but sent after, so
 					// listeners see the new totals and can set aborted.
