@@ -5,7 +5,6 @@ using System.Threading;
 using System.Text;
 using System.Collections.Generic;
 using log4net;
-using Cyteren.WinClient.src.forms;
 using Cyteren.WinClient.Settings;
 using de.cyteren.integration.uci.net.v21.client;
 using de.cyteren.integration.uci.net.v21.client.events;

@@ -1,8 +1,7 @@
 using System.Windows.Forms;
-using Cyteren.WinClient.Forms;
 using Cyteren.WinClient.Properties;
 
-namespace Cyteren.WinClient.src.forms {
+namespace Cyteren.WinClient.Forms {
 
   /// <summary>
   /// Tells the user that the connection is not set up and, if the user agrees, opens the settings

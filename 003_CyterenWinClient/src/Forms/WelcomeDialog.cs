@@ -1,6 +1,4 @@
-using Cyteren.WinClient.Forms;
-
-namespace Cyteren.WinClient.src.forms {
+namespace Cyteren.WinClient.Forms {
 
   /// <summary>
   /// Shown at the first start, while the connection is not set up yet.
