@@ -11,6 +11,7 @@ using de.cyteren.integration.uci.net.v21.client.events;
 using de.cyteren.integration.uci.net.v21.remoting.server;
 using de.cyteren.integration.uci.net.v210.events;
 using de.cyteren.integration.uci.net.v210.requests;
+using de.cyteren.integration.uci.v21.client;
 using Cyteren.WinClient.Properties;
 
 namespace Cyteren.WinClient.Forms {
@@ -261,7 +262,7 @@ namespace Cyteren.WinClient.Forms {
         // code is reported as a broken connection.
         switch (e.Code) {
           // Authentication failed.
-          case 3:
+          case UcpConnectionFailedException.Codes.AUTHENTICATION_FAILED:
             // This uses ShowBalloonTipAuth, which ignores ShowErrorNotifications, so a rejected
             // login is always shown.
             ShowBalloonTipAuth(
@@ -272,8 +273,8 @@ namespace Cyteren.WinClient.Forms {
             break;
 
           // Host unknown or network failure.
-          case 1:
-          case 2:
+          case UcpConnectionFailedException.Codes.TRANSPORT_FAILURE:
+          case UcpConnectionFailedException.Codes.UNKNOWN_HOST:
             ShowBalloonTipError(
               Resources.Forms_MainForm_TrayIcon_ToolTip_Error,
               Resources.Forms_MainForm_NetworkFailureLogin,
