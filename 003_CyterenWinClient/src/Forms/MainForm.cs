@@ -205,34 +205,34 @@ namespace Cyteren.WinClient.Forms {
         string calledNumber = (string) callProperties["calledNumber"];
         string calledName = (string) callProperties["calledName"];
 
-        StringBuilder sbTmp = new StringBuilder("");
+        StringBuilder callerText = new StringBuilder("");
 
         // An empty caller number is shown as unknown. The caller name is added only when a number
         // exists, e.g. "0301234 (Smith)".
         if (callerNumber == string.Empty) {
-          sbTmp.Append(Resources.Forms_MainForm_UnknownNumber);
+          callerText.Append(Resources.Forms_MainForm_UnknownNumber);
         }
         else {
-          sbTmp.Append(callerNumber);
+          callerText.Append(callerNumber);
 
           if (callerName != null && callerName.Length > 0) {
-            sbTmp.AppendFormat(" ({0})", callerName);
+            callerText.AppendFormat(" ({0})", callerName);
           }
         }
 
         // Format arguments are {0} a line break, {1} the current time, {2} the caller text and {3}
         // the called number.
-        string stringTmp = string.Format(
+        string balloonText = string.Format(
           Resources.Forms_MainForm_IncomingCall_Text,
           "\n",
           DateTime.Now.ToLongTimeString(),
-          sbTmp,
+          callerText,
           calledNumber
         );
 
         ShowBalloonTipCall(
           Resources.Forms_MainForm_IncomingCall_Title,
-          stringTmp,
+          balloonText,
           ToolTipIcon.Info
         );
       }
@@ -574,16 +574,16 @@ namespace Cyteren.WinClient.Forms {
       trayIcon.Icon = Resources.icon_tray;
     }
 
-    public delegate void SetQuickDialToolstripMenuItemDelegate(bool b);
-    public void SetQuickDialToolstripMenuItem(bool b) {
+    public delegate void SetQuickDialToolstripMenuItemDelegate(bool enabled);
+    public void SetQuickDialToolstripMenuItem(bool enabled) {
       // Connection state events may arrive on a non-UI thread. Invoke marshals the update to the
       // form's thread and waits for it to finish.
       if (trayContextMenu.InvokeRequired) {
         SetQuickDialToolstripMenuItemDelegate d = SetQuickDialToolstripMenuItem;
-        Invoke(d, new object[] { b });
+        Invoke(d, new object[] { enabled });
       }
       else {
-        quickDialToolStripMenuItem.Enabled = b;
+        quickDialToolStripMenuItem.Enabled = enabled;
       }
     }
 
