@@ -22,7 +22,7 @@ namespace Cyteren.WinClient.Settings
         /// <summary>
         /// Must end with FILENAME: Serialize strips that name from the full path to get the folder.
         /// </summary>
-        private const string USER_CONFIG_DIR = "CYTEREN Client\\Config.xml";
+        private const string USER_CONFIG_FILE = "CYTEREN Client\\Config.xml";
         private static ConfigSettings instance;
         private static readonly object padlock = new object();
 
@@ -181,16 +181,16 @@ namespace Cyteren.WinClient.Settings
                 }
             }
         }
-        private bool hotekyDialingEnabled;
+        private bool hotkeyDialingEnabled;
         /// <remarks>UsrSetting.HotkeyDialing</remarks>
         public bool HotkeyDialingEnabled
         {
-            get { return this.hotekyDialingEnabled; }
+            get { return this.hotkeyDialingEnabled; }
             set
             {
-                if (!this.hotekyDialingEnabled.Equals(value))
+                if (!this.hotkeyDialingEnabled.Equals(value))
                 {
-                    this.hotekyDialingEnabled = value;
+                    this.hotkeyDialingEnabled = value;
                     this.Changed = true;
                     this.hotkeyChanged = true;
                 }
@@ -337,7 +337,7 @@ namespace Cyteren.WinClient.Settings
         }
 
         private static string userAppDataRoamingConfigFile
-        { get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), USER_CONFIG_DIR); } }
+        { get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), USER_CONFIG_FILE); } }
 
         public static void SaveCurrentSettings()
         {
@@ -429,9 +429,9 @@ namespace Cyteren.WinClient.Settings
                 if (File.Exists(file))
                 {
                     log.DebugFormat("Deserialize: Try read Config from '{0}'", file);
-                    XmlSerializer serilizer = new XmlSerializer(typeof(ConfigSettings));
+                    XmlSerializer serializer = new XmlSerializer(typeof(ConfigSettings));
                     reader = File.OpenText(file);
-                    settings = (ConfigSettings)serilizer.Deserialize(reader);
+                    settings = (ConfigSettings)serializer.Deserialize(reader);
                     reader.Close();
 
                     // The registry is the source of truth for autostart, since the field is not
