@@ -60,16 +60,16 @@ namespace Cyteren.WinClient.Dialer {
 				if (returnValue == ReturnValue.SUCCESS) {
 					String callee = args[1];
 					String phoneId = "";
-					String CallId = "";
+					String callId = "";
 					if (args.Length >= 3) {
 						phoneId = args[2];
 					}
 
 					if (args.Length >= 4) {
-						CallId = args[3];
+						callId = args[3];
 					}
 
-					returnValue = dialer.PlaceCall(callee, phoneId, CallId);
+					returnValue = dialer.PlaceCall(callee, phoneId, callId);
 				} // init
 				// Runs whether or not Init succeeded, so the channel is always released.
 				dialer.Exit();
