@@ -551,22 +551,22 @@ namespace Cyteren.WinClient.Forms
 
             if (this.checkBoxModAlt.Checked)
             {
-                result = result |= 0x0001;
+                result |= 0x0001;
             }
 
             if (this.checkBoxModCtrl.Checked)
             {
-                result = result |= 0x0002;
+                result |= 0x0002;
             }
 
             if (this.checkBoxModWin.Checked)
             {
-                result = result |= 0x0008;
+                result |= 0x0008;
             }
 
             if (this.checkBoxModShift.Checked)
             {
-                result = result |= 0x0004;
+                result |= 0x0004;
             }
 
             return result;
