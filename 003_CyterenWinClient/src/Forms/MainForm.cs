@@ -549,7 +549,7 @@ namespace Cyteren.WinClient.Forms {
     private void quickDialToolStripTextBox_KeyPress(object sender, KeyPressEventArgs e) {
       // Enter dials. Marking the key handled keeps it from reaching the text box.
       if (e.KeyChar == '\r') {
-        PlaceCallIfNotAlredyPlacingCall(quickDialToolStripTextBox.Text);
+        PlaceCallIfNotAlreadyPlacingCall(quickDialToolStripTextBox.Text);
         e.Handled = true;
       }
     }
@@ -593,7 +593,7 @@ namespace Cyteren.WinClient.Forms {
     /// <param name="sender">sender</param>
     /// <param name="e">EventArgs</param>
     private void destinationToolStripMenuItem_Click(object sender, EventArgs e) {
-      PlaceCallIfNotAlredyPlacingCall(quickDialToolStripTextBox.Text);
+      PlaceCallIfNotAlreadyPlacingCall(quickDialToolStripTextBox.Text);
     }
 
     /// <summary>
@@ -627,7 +627,7 @@ namespace Cyteren.WinClient.Forms {
     /// </summary>
     /// <param name="targetNumber">Target number</param>
     /// <returns>True if place call was not aborted.</returns>
-    private bool PlaceCallIfNotAlredyPlacingCall(string targetNumber) {
+    private bool PlaceCallIfNotAlreadyPlacingCall(string targetNumber) {
       // CompareExchange sets placingCall from 0 to 1 and returns the old value, so only the caller
       // that saw 0 goes on to dial. A hotkey press and a menu click arriving together cannot both
       // place a call, and the loser gets false.
@@ -642,7 +642,7 @@ namespace Cyteren.WinClient.Forms {
         }
       }
       else {
-        log.Info("PlaceCallIfNotAlredyPlacingCall: Aborting; another place call is just taking place.");
+        log.Info("PlaceCallIfNotAlreadyPlacingCall: Aborting; another place call is just taking place.");
       }
       return false;
     }
@@ -669,7 +669,7 @@ namespace Cyteren.WinClient.Forms {
                 ToolTipIcon.Warning
               );
             }
-            else if (!PlaceCallIfNotAlredyPlacingCall(selectedNumber)) {
+            else if (!PlaceCallIfNotAlreadyPlacingCall(selectedNumber)) {
               ShowBalloonTipError(
                 Resources.Forms_MainForm_HotkeyDialFailed_Title,
                 Resources.Forms_MainForm_HotkeyDialPlaceCallFailed_Text,
