@@ -37,14 +37,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			try
 			{
-				global::de.cyteren.integration.uci.v21.client.impl.UcpConnectionManager.h(this.connectionManager);
+				global::de.cyteren.integration.uci.v21.client.impl.UcpConnectionManager.runReconnectTimer(this.connectionManager);
 			}
 			catch (global::System.Exception caught)
 			{
 				// mapException turns the .NET exception into its Java form so the Commons Logging
 				// call receives a throwable it can log with stack trace.
 				global::System.Exception exception = global::ikvm.runtime.Util.mapException(caught);
-				global::de.cyteren.integration.uci.v21.client.impl.UcpConnectionManager.i().error((object)"reconnectTimer.TimerTask.run: Caught unexpected exception/error.", exception);
+				global::de.cyteren.integration.uci.v21.client.impl.UcpConnectionManager.getLog().error((object)"reconnectTimer.TimerTask.run: Caught unexpected exception/error.", exception);
 			}
 		}
 	}

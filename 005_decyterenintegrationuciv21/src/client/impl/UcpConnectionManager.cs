@@ -380,12 +380,12 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
     /// <summary>
     /// Accessors for ReconnectTimerTask: runs onReconnectTimer, and returns the log.
     /// </summary>
-    internal static void h(UcpConnectionManager manager)
+    internal static void runReconnectTimer(UcpConnectionManager manager)
     {
         manager.onReconnectTimer();
     }
 
-    internal static Log i()
+    internal static Log getLog()
     {
         return UcpConnectionManager.log;
     }
