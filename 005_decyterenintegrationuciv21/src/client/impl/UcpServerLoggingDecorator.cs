@@ -21,7 +21,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public static void  w()
+		public static void  initialize()
 		{
 		}
 		

@@ -240,7 +240,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
         }
 
         // Static-initializer trigger; the static constructor does the work.
-        internal static void y()
+        internal static void initialize()
         {
         }
 

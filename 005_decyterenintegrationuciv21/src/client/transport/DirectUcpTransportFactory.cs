@@ -18,9 +18,9 @@ namespace de.cyteren.integration.uci.v21.client.transport
 		{
 			Validate.notEmpty(loginId, "loginId=empty");
 			Validate.notNull(password, "password=null");
-			// DirectUcpTransport.y() runs before each transport is built, once per call, not once
-			// per factory.
-			DirectUcpTransport.y();
+			// DirectUcpTransport.initialize() runs before each transport is built, once per call, not
+			// once per factory.
+			DirectUcpTransport.initialize();
 			return new DirectUcpTransport(applicationName, loginId, password);
 		}
 
