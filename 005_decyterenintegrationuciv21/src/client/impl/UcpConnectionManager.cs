@@ -221,7 +221,7 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
         {
             bool flag = ((UcpServerConnection) this.ucpServer).login();
             if (!flag)
-                throw new UcpConnectionFailedException(5, "Could not login at UCP server.");
+                throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.LOGIN_FAILED, "Could not login at UCP server.");
             if (this.providedServices != null)
             {
                 try
@@ -231,7 +231,7 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
                 catch (UcpException)
                 {
                     // A UcpException here means the session ended between login and this call.
-                    throw new UcpConnectionFailedException(6, "Login at UCP server lost before setting provided services.");
+                    throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.SETTING_SERVICES_FAILED, "Login at UCP server lost before setting provided services.");
                 }
                 if (!flag)
                 {
@@ -242,7 +242,7 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
                     catch (RpcRuntimeException)
                     {
                     }
-                    throw new UcpConnectionFailedException(6, "Could not set provided services at UCP server.");
+                    throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.SETTING_SERVICES_FAILED, "Could not set provided services at UCP server.");
                 }
             }
             // flag is true here: either login succeeded with no services to set, or setting
@@ -253,12 +253,12 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
         {
             switch (ex.getCode())
             {
-                case 2:
-                    throw new UcpConnectionFailedException(4, "Transport is connected but there is no UCP server responding.", ex);
-                case 5:
-                    throw new UcpConnectionFailedException(3, "Authentication failed at UCP server.", ex);
+                case RpcException.Codes.Server.PROCEDURE_NOT_AVAILABLE:
+                    throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.NO_UCP_SERVER, "Transport is connected but there is no UCP server responding.", ex);
+                case RpcException.Codes.Server.AUTH_UNKNOWN:
+                    throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.AUTHENTICATION_FAILED, "Authentication failed at UCP server.", ex);
                 default:
-                    throw new UcpConnectionFailedException(1, "Failure during xml-rpc call.", ex);
+                    throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Failure during xml-rpc call.", ex);
             }
         }
     }

@@ -125,7 +125,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
                 // Closing here drops the client as well, so a later open starts again from a fresh
                 // client instead of reusing one whose proxy failed.
                 this.close();
-                throw new UcpConnectionFailedException(1, "Could not create RPC proxy", th);
+                throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create RPC proxy", th);
             }
         }
 

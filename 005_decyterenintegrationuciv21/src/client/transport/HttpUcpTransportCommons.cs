@@ -84,16 +84,16 @@ namespace de.cyteren.integration.uci.v21.client.transport
 							}
 							catch (RpcException ex)
 							{
-								throw new UcpConnectionFailedException(1, "Could not create XML-RPC proxy", ex);
+								throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create XML-RPC proxy", ex);
 							}
 							catch (Exception ex)
 							{
-								throw new UcpConnectionFailedException(1, "Could not start Jetty http servlet", ex);
+								throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not start Jetty http servlet", ex);
 							}
 						}
 						else
 						{
-							throw new UcpConnectionFailedException(1, "The HTTP transport has not been set up to allow reception of server events.");
+							throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "The HTTP transport has not been set up to allow reception of server events.");
 						}
 					}
 					// Every client's token gets the callback address, also when the server already runs.
@@ -104,11 +104,11 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			}
 			catch (RpcException ex)
 			{
-				throw new UcpConnectionFailedException(1, "Could not create XML-RPC proxy", ex);
+				throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create XML-RPC proxy", ex);
 			}
 			catch (Exception ex)
 			{
-				throw new UcpConnectionFailedException(1, "Could not start Jetty http servlet", ex);
+				throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not start Jetty http servlet", ex);
 			}
 		}
 

@@ -143,14 +143,14 @@ namespace de.cyteren.integration.uci.v21.client.transport
 					close();
 					// Connection error codes 2 and 3 are passed through unchanged; every other
 					// code, including unknown ones, is reported as 1.
-					code = 1;
+					code = UcpConnectionFailedException.Codes.TRANSPORT_FAILURE;
 					switch ( e.getCode() )
 					{
-						case 2:
-							code = 2;
+						case XmppConnectionException.Codes.UNKNOWN_HOST:
+							code = UcpConnectionFailedException.Codes.UNKNOWN_HOST;
 							break;
-						case 3:
-							code = 3;
+						case XmppConnectionException.Codes.AUTHENTICATION_FAILED:
+							code = UcpConnectionFailedException.Codes.AUTHENTICATION_FAILED;
 							break;
 					}
 					throw new UcpConnectionFailedException( code, "Could not start XMPP transport.", e );
@@ -185,7 +185,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 						// A null JID means the server address could not be resolved; close
 						// releases the client connection opened just before.
 						close();
-						throw new UcpConnectionFailedException( 1, "Could not create UCP server JID.");
+						throw new UcpConnectionFailedException( UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create UCP server JID.");
 					}
 					// The proxy is cached in m_ucpServer; while it is set, open skips client and
 					// proxy creation entirely.
@@ -194,7 +194,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 				catch ( RpcException e )
 				{
 					close();
-					throw new UcpConnectionFailedException( 1, "Could not create XML-RPC proxy", e);
+					throw new UcpConnectionFailedException( UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create XML-RPC proxy", e);
 				}
 			}
 		}
@@ -227,7 +227,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 					// Closes everything, including the client and proxy, so a callback server
 					// failure also drops the outgoing session.
 					close();
-					throw new UcpConnectionFailedException( 1, "Could not create XML-RPC server", e);
+					throw new UcpConnectionFailedException( UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create XML-RPC server", e);
 				}
 			}
 		}
