@@ -30,7 +30,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 
 		private const global::System.String DEFAULT_PROPERTIES_FILENAME = "ucp-transport.properties";
 
-		public abstract global::de.cyteren.integration.uci.v21.client.transport.UcpTransport createUcpTransport(global::System.String ucpUrl, global::System.String ucpTransportRsaCryptConfigurationId);
+		public abstract global::de.cyteren.integration.uci.v21.client.transport.UcpTransport createUcpTransport(global::System.String loginId, global::System.String password);
 
 		[LineNumberTable(new byte[]
 		{
