@@ -95,7 +95,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
             // the callback token names this caller's own server and carries the MD5 hex of loginId
             // + "*" + password as its credential; for login "u1" and password "pw" the digest
             // input is "u1*pw".
-            directRpcClient = DirectRpcClient.createWithDefaultAndCallbackServer(new DirectTransportToken("cyteren.direct.uci"), new DirectTransportToken(this.getCallbackServerName(), MD5.toMd5Digest(new StringBuilder().append(this.loginId).append("*").append(this.password).toString())));
+            directRpcClient = DirectRpcClient.createWithDefaultAndCallbackServer(new DirectTransportToken(UCI_DIRECT_SERVER_NAME), new DirectTransportToken(this.getCallbackServerName(), MD5.toMd5Digest(new StringBuilder().append(this.loginId).append("*").append(this.password).toString())));
         }
 
         [LineNumberTable(new byte[]

@@ -183,7 +183,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 		{
 			// Searched through the system class loader, so the file must be on the application's
 			// class path, not merely in the working directory.
-			global::java.io.InputStream inputStream = global::java.lang.ClassLoader.getSystemResourceAsStream("ucp-transport.properties");
+			global::java.io.InputStream inputStream = global::java.lang.ClassLoader.getSystemResourceAsStream(DEFAULT_PROPERTIES_FILENAME);
 			// A null stream means the resource is absent; this is turned into a configuration
 			// error instead of failing later on a null.
 			if (inputStream == null)
