@@ -60,8 +60,8 @@ return uciClientRequests.hangupCall(callId);
 [LineNumberTable((ushort)93)]
 [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
 [Throws(new string[] {"de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException"})]
-public string placeCallWithPhone(string phoneId, string target, string callId){
-return uciClientRequests.placeCallWithPhone(phoneId, target, callId);
+public string placeCallWithPhone(string destinationNumber, string phoneId, string callId){
+return uciClientRequests.placeCallWithPhone(destinationNumber, phoneId, callId);
 }
 
 
@@ -71,8 +71,8 @@ return uciClientRequests.placeCallWithPhone(phoneId, target, callId);
 [Obsolete]
 [Throws(new string[] {"de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException"})]
 [java.lang.DeprecatedAttribute(new object[] {(byte)64, "Ljava/lang/Deprecated;"})]
-public string placeCallWithNumber(string number, string target, string callId){
-return uciClientRequests.placeCallWithNumber(number, target, callId);
+public string placeCallWithNumber(string destinationNumber, string originatingNumber, string callId){
+return uciClientRequests.placeCallWithNumber(destinationNumber, originatingNumber, callId);
 }
 
 
@@ -90,17 +90,17 @@ return uciClientRequests.getFaxState(faxId);
 [LineNumberTable((ushort)123)]
 [MethodImpl(MethodImplOptions.NoInlining)]
 [Throws(new string[] {"de.cyteren.integration.uci.ucp.v20.UcpException", "de.cyteren.com.rpc.services.filetransfer.agent.FiletransferFailedException", "java.lang.IllegalArgumentException"})]
-public string sendFax(string faxId, string target, string title, string file){
+public string sendFax(string faxNumber, string faxId, string textFilename, string pdfFilename){
 // Same as the five-argument overload with a null listener.
-return sendFax(faxId, target, title, file, null);
+return sendFax(faxNumber, faxId, textFilename, pdfFilename, null);
 }
 
 
 [LineNumberTable((ushort)135)]
 [MethodImpl(MethodImplOptions.NoInlining)]
 [Throws(new string[] {"de.cyteren.integration.uci.ucp.v20.UcpException", "de.cyteren.com.rpc.services.filetransfer.agent.FiletransferFailedException", "java.lang.IllegalArgumentException"})]
-public string sendFax(string faxId, string target, string title, string file, de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener){
-return uciClientRequests.sendFax(faxId, target, title, file, listener);
+public string sendFax(string faxNumber, string faxId, string textFilename, string pdfFilename, de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener){
+return uciClientRequests.sendFax(faxNumber, faxId, textFilename, pdfFilename, listener);
 }
 
 
@@ -108,9 +108,9 @@ return uciClientRequests.sendFax(faxId, target, title, file, listener);
 [LineNumberTable((ushort)145)]
 [MethodImpl(MethodImplOptions.NoInlining)]
 [Throws(new string[] {"de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException"})]
-public string sendFaxAsync(string faxId, string target, string title, string file){
+public string sendFaxAsync(string faxNumber, string faxId, string textFilename, string pdfFilename){
 // Passes a null listener, so the caller gets no transfer events from this overload.
-string text = uciClientRequests.sendFaxAsync(faxId, target, title, file, null);
+string text = uciClientRequests.sendFaxAsync(faxNumber, faxId, textFilename, pdfFilename, null);
 return (string)text;
 }
 
@@ -119,8 +119,8 @@ return (string)text;
 [LineNumberTable((ushort)157)]
 [MethodImpl(MethodImplOptions.NoInlining)]
 [Throws(new string[] {"de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException"})]
-public string sendFaxAsync(string faxId, string target, string title, string file, de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener){
-string text = uciClientRequests.sendFaxAsync(faxId, target, title, file, listener);
+public string sendFaxAsync(string faxNumber, string faxId, string textFilename, string pdfFilename, de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener){
+string text = uciClientRequests.sendFaxAsync(faxNumber, faxId, textFilename, pdfFilename, listener);
 return (string)text;
 }
 

@@ -27,7 +27,7 @@ namespace de.cyteren.integration.uci.v21.client
         }
 
         // Fax sending, including the file transfer, is handed over whole to the helper. Checks on
-        // the number, file, type and cover text are the helper's. This variant declares
+        // the number, the fax id and the files are the helper's. This variant declares
         // FiletransferFailedException, and the async one does not.
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.ThrowsAttribute(new string[] {
@@ -35,9 +35,9 @@ namespace de.cyteren.integration.uci.v21.client
             "de.cyteren.com.rpc.services.filetransfer.agent.FiletransferFailedException",
             "java.lang.IllegalArgumentException"})]
         [global::IKVM.Attributes.LineNumberTableAttribute(153)]
-        public string sendFax(string destinationNumber, string sourceFile, string fileType, string coverText, global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener)
+        public string sendFax(string faxNumber, string faxId, string textFilename, string pdfFilename, global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener)
         {
-            return sendFaxHelper.sendFax(destinationNumber, sourceFile, fileType, coverText, listener);
+            return sendFaxHelper.sendFax(faxNumber, faxId, textFilename, pdfFilename, listener);
         }
 
         // Asynchronous send, handed to the helper unchanged. Unlike the synchronous variant, it
@@ -47,9 +47,9 @@ namespace de.cyteren.integration.uci.v21.client
         [global::IKVM.Attributes.ThrowsAttribute(new string[] {
             "de.cyteren.integration.uci.ucp.v20.UcpException",
             "java.lang.IllegalArgumentException"})]
-        public string sendFaxAsync(string destinationNumber, string sourceFile, string fileType, string coverText, global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener)
+        public string sendFaxAsync(string faxNumber, string faxId, string textFilename, string pdfFilename, global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener)
         {
-            return sendFaxHelper.sendFaxAsync(destinationNumber, sourceFile, fileType, coverText, listener);
+            return sendFaxHelper.sendFaxAsync(faxNumber, faxId, textFilename, pdfFilename, listener);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -103,7 +103,7 @@ namespace de.cyteren.integration.uci.v21.client
         [global::IKVM.Attributes.ThrowsAttribute(new string[] {
             "de.cyteren.integration.uci.ucp.v20.UcpException",
             "java.lang.IllegalArgumentException"})]
-        public string placeCallWithPhone(string destinationNumber, string phoneId, string callerId)
+        public string placeCallWithPhone(string destinationNumber, string phoneId, string callId)
         {
             global::org.apache.commons.lang.Validate.notEmpty(destinationNumber, "destinationNumber=empty");
             // A missing phone id becomes "" rather than null, so the server always receives a
@@ -112,16 +112,16 @@ namespace de.cyteren.integration.uci.v21.client
             {
                 phoneId = "";
             }
-            // Caller id is optional and is sent as "" when absent.
-            if (callerId == null)
+            // The call id is optional and is sent as "" when absent.
+            if (callId == null)
             {
-                callerId = "";
+                callId = "";
             }
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall)ucpServerProvider.getUcpServer()).placeCallWithPhone(destinationNumber, phoneId, callerId);
+            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall)ucpServerProvider.getUcpServer()).placeCallWithPhone(destinationNumber, phoneId, callId);
         }
 
         // Deprecated. Unlike placeCallWithPhone, the originating number is mandatory here, and
-        // only the caller id may be omitted.
+        // only the call id may be omitted.
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 66, 107, 107, 134, 135 })]
         [global::System.Obsolete]
@@ -129,17 +129,17 @@ namespace de.cyteren.integration.uci.v21.client
             "de.cyteren.integration.uci.ucp.v20.UcpException",
             "java.lang.IllegalArgumentException"})]
         [global::java.lang.DeprecatedAttribute(new object[] { (byte)64, "Ljava/lang/Deprecated;" })]
-        public string placeCallWithNumber(string destinationNumber, string originatingNumber, string callerId)
+        public string placeCallWithNumber(string destinationNumber, string originatingNumber, string callId)
         {
             global::org.apache.commons.lang.Validate.notEmpty(destinationNumber, "destinationNumber=empty");
             // Both numbers are checked before any server call, so a bad originating number fails
             // without contacting the server.
             global::org.apache.commons.lang.Validate.notEmpty(originatingNumber, "originatingNumber=empty");
-            if (callerId == null)
+            if (callId == null)
             {
-                callerId = "";
+                callId = "";
             }
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall)ucpServerProvider.getUcpServer()).placeCallWithNumber(destinationNumber, originatingNumber, callerId);
+            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall)ucpServerProvider.getUcpServer()).placeCallWithNumber(destinationNumber, originatingNumber, callId);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -160,11 +160,11 @@ namespace de.cyteren.integration.uci.v21.client
             "de.cyteren.integration.uci.ucp.v20.UcpException",
             "de.cyteren.com.rpc.services.filetransfer.agent.FiletransferFailedException",
             "java.lang.IllegalArgumentException"})]
-        public string sendFax(string destinationNumber, string sourceFile, string fileType, string coverText)
+        public string sendFax(string faxNumber, string faxId, string textFilename, string pdfFilename)
         {
             // Overload without a listener: it passes a null listener to the five-argument form, so
             // the helper decides how a missing listener is handled.
-            return sendFax(destinationNumber, sourceFile, fileType, coverText, null);
+            return sendFax(faxNumber, faxId, textFilename, pdfFilename, null);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -172,10 +172,10 @@ namespace de.cyteren.integration.uci.v21.client
         [global::IKVM.Attributes.ThrowsAttribute(new string[] {
             "de.cyteren.integration.uci.ucp.v20.UcpException",
             "java.lang.IllegalArgumentException"})]
-        public string sendFaxAsync(string destinationNumber, string sourceFile, string fileType, string coverText)
+        public string sendFaxAsync(string faxNumber, string faxId, string textFilename, string pdfFilename)
         {
             // Async overload without a listener: it delegates with a null listener.
-            return sendFaxAsync(destinationNumber, sourceFile, fileType, coverText, null);
+            return sendFaxAsync(faxNumber, faxId, textFilename, pdfFilename, null);
         }
 
         // Pages through the call list. Null dates, enums, a negative offset and a count below 1

@@ -11,12 +11,12 @@ namespace de.cyteren.integration.uci.v21.messages.requests
 		////
 		// * Place a call from a specific phone.
 		// * 
-		// * @param phoneId
-		// * Target phone.
-		// * @param destination
+		// * @param destinationNumber
 		// * Call destination as a string.
-		// * @param line
-		// * Which line to use to place the call.
+		// * @param phoneId
+		// * Phone to place the call from.
+		// * @param callId
+		// * Call identifier to use for the call.
 		// * @return The call identifier.
 		// * @throws de.cyteren.integration.uci.ucp.v20.UcpException
 		// * If any issue upon UCP method delegation.
@@ -24,17 +24,17 @@ namespace de.cyteren.integration.uci.v21.messages.requests
 		// * On invalid arguments.
 		// 
 		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException" })]
-		string placeCallWithPhone( string phoneId, string destination, string line);
+		string placeCallWithPhone( string destinationNumber, string phoneId, string callId);
 
 		////
 		// * Place a call destined to a specified remote phone.
 		// * 
-		// * @param remoteUri
-		// * URI of the remote phone to place a call.
-		// * @param destination
-		// * Call destination as a URI string.
-		// * @param line
-		// * Which line to use to place the call.
+		// * @param destinationNumber
+		// * Call destination as a string.
+		// * @param originatingNumber
+		// * Number of the phone to place the call from.
+		// * @param callId
+		// * Call identifier to use for the call.
 		// * @return The call identifier.
 		// * @throws de.cyteren.integration.uci.ucp.v20.UcpException
 		// * If any issue upon UCP method delegation.
@@ -44,7 +44,7 @@ namespace de.cyteren.integration.uci.v21.messages.requests
 		// 
 		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException" })]
 		[Obsolete]
-		string placeCallWithNumber( string remoteUri, string destination, string line);
+		string placeCallWithNumber( string destinationNumber, string originatingNumber, string callId);
 
 		////
 		// * Hang-up a call.

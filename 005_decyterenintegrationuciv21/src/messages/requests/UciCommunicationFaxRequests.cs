@@ -24,25 +24,25 @@ namespace de.cyteren.integration.uci.v21.messages.requests
 		// * Send a fax to a specified fax number.
 		// 
 		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException", "de.cyteren.com.rpc.services.filetransfer.agent.FiletransferFailedException", "java.lang.IllegalArgumentException" })]
-		string sendFax( string sender, string destination, string file, string description);
+		string sendFax( string faxNumber, string faxId, string textFilename, string pdfFilename);
 
 		////
 		// * Send a fax with a file transfer event listener providing state information (for example for displaying progress).
 		// 
 		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException", "de.cyteren.com.rpc.services.filetransfer.agent.FiletransferFailedException", "java.lang.IllegalArgumentException" })]
-		string sendFax( string sender, string destination, string file, string description, de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener);
+		string sendFax( string faxNumber, string faxId, string textFilename, string pdfFilename, de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener);
 
 		////
 		// * Send a fax to a specified fax number asynchronously.
 		// 
 		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException" })]
-		string sendFaxAsync( string sender, string destination, string file, string description);
+		string sendFaxAsync( string faxNumber, string faxId, string textFilename, string pdfFilename);
 
 		////
 		// * Send a fax to a specified fax number asynchronously with a file transfer event listener providing state information (for example for displaying progress).
 		// 
 		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException" })]
-		string sendFaxAsync( string sender, string destination, string file, string description, de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener);
+		string sendFaxAsync( string faxNumber, string faxId, string textFilename, string pdfFilename, de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener);
 
 
 	}
