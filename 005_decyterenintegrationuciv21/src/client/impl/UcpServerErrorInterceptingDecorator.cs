@@ -191,11 +191,11 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		/// offset and count are passed through as given, with no check here. Checking their range
 		/// is left to the server.
 		/// </summary>
-		public List getCallList(Date startDate, Date endDate, string filter1, string filter2, string filter3, string filter4, int offset, int count)
+		public List getCallList(Date startDate, Date endDate, string directionRestriction, string resultRestriction, string orderProperty, string orderDirection, int offset, int count)
 		{
 			try
 			{
-				return this.ucpServer.getCallList(startDate, endDate, filter1, filter2, filter3, filter4, offset, count);
+				return this.ucpServer.getCallList(startDate, endDate, directionRestriction, resultRestriction, orderProperty, orderDirection, offset, count);
 			}
 			catch (UcpException)
 			{
@@ -233,11 +233,11 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		/// Has one fewer filter than getCallList and getVoicemailList. The error handling is the
 		/// same.
 		/// </summary>
-		public List getFaxList(Date startDate, Date endDate, string filter1, string filter2, string filter3, int offset, int count)
+		public List getFaxList(Date startDate, Date endDate, string folderRestriction, string orderProperty, string orderDirection, int offset, int count)
 		{
 			try
 			{
-				return this.ucpServer.getFaxList(startDate, endDate, filter1, filter2, filter3, offset, count);
+				return this.ucpServer.getFaxList(startDate, endDate, folderRestriction, orderProperty, orderDirection, offset, count);
 			}
 			catch (UcpException)
 			{
@@ -309,11 +309,11 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				throw new UcpNotConnectedException(message, e);
 			}
 		}
-		public List getRedirectSettings(string filter1, string filter2, string filter3)
+		public List getRedirectSettings(string typeRestriction, string orderProperty, string orderDirection)
 		{
 			try
 			{
-				return this.ucpServer.getRedirectSettings(filter1, filter2, filter3);
+				return this.ucpServer.getRedirectSettings(typeRestriction, orderProperty, orderDirection);
 			}
 			catch (UcpException)
 			{
@@ -371,14 +371,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			}
 		}
 		/// <summary>
-		/// Uses the same argument layout as getCallList: a date range, four filters, then offset
-		/// and count.
+		/// Uses the same argument layout as getCallList: a date range, two restrictions and the
+		/// order, then offset and count.
 		/// </summary>
-		public List getVoicemailList(Date startDate, Date endDate, string filter1, string filter2, string filter3, string filter4, int offset, int count)
+		public List getVoicemailList(Date startDate, Date endDate, string mailboxRestriction, string folderRestriction, string orderProperty, string orderDirection, int offset, int count)
 		{
 			try
 			{
-				return this.ucpServer.getVoicemailList(startDate, endDate, filter1, filter2, filter3, filter4, offset, count);
+				return this.ucpServer.getVoicemailList(startDate, endDate, mailboxRestriction, folderRestriction, orderProperty, orderDirection, offset, count);
 			}
 			catch (UcpException)
 			{
@@ -546,14 +546,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			}
 		}
 		/// <summary>
-		/// Sends the document as a string argument in one RPC call. Large files use the transfer
-		/// methods further down instead.
+		/// Registers the fax under its fax id in one RPC call. Its files go through the transfer
+		/// methods further down.
 		/// </summary>
-		public string sendFax(string faxNumber, string document)
+		public string sendFax(string faxNumber, string faxId)
 		{
 			try
 			{
-				return this.ucpServer.sendFax(faxNumber, document);
+				return this.ucpServer.sendFax(faxNumber, faxId);
 			}
 			catch (UcpException)
 			{
@@ -598,9 +598,9 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		/// partway leaves the attached flag as it was, and the caller receives the raw RPC
 		/// exception.
 		/// </summary>
-		public string initializeTransfer(string value1, string value2, string value3, string value4, string value5)
+		public string initializeTransfer(string description, string fileName, string mimeType, string fileSize, string digestName)
 		{
-			return this.ucpServer.initializeTransfer(value1, value2, value3, value4, value5);
+			return this.ucpServer.initializeTransfer(description, fileName, mimeType, fileSize, digestName);
 		}
 		/// <summary>
 		/// Each block is sent along with its number and checksum. The decorator passes these on
