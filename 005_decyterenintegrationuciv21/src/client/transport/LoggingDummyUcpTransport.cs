@@ -16,11 +16,11 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
                 159, 174, 104, 103})]
-        internal LoggingDummyUcpTransport(string next) : 
+        internal LoggingDummyUcpTransport(string loginId) : 
                 base() {
             // The id is stored as given, without any check. Null or empty values reach the logger
             // name unchanged.
-            loginId = next;
+            this.loginId = loginId;
         }
         
         // Synchronized, so two threads can never both see a missing server here. The check and the

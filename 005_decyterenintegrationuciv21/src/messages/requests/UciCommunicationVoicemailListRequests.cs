@@ -88,26 +88,26 @@ namespace de.cyteren.integration.uci.v21.messages.requests
 		bool callMailboxWithPhone( string mailboxNumber, string destinationPhoneId);
 
 		////
-		// * Dial a specific phone number to listen to a specific voicemail box identified by the given number.
+		// * Dial a specific phone number to listen to a specific voicemail.
 		// * 
-		// * @param mailboxNumber The mailbox number.
+		// * @param voicemailId The voicemail list entry to listen to.
 		// * @param destinationNumber The destination number to dial.
 		// * @return Returns true for success, false otherwise.
 		// * @throws UcpException On failure to call the mailbox number through the given number.
 		// 
 		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
-		bool callVoicemailWithNumber( string mailboxNumber, string destinationNumber);
+		bool callVoicemailWithNumber( string voicemailId, string destinationNumber);
 
 		////
-		// * Dial a specific phone number to listen to a voicemail box.
+		// * Dial a specific phone number to listen to a voicemail.
 		// * 
-		// * @param mailboxNumber The mailbox number.
+		// * @param voicemailId The voicemail list entry to listen to.
 		// * @param destinationPhoneId The phone identifier of a destination phone.
 		// * @return Returns true for success, false otherwise.
 		// * @throws UcpException On failure to call the mailbox number through the given phone.
 		// 
 		[Throws( new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
-		bool callVoicemailWithPhone( string mailboxNumber, string destinationPhoneId);
+		bool callVoicemailWithPhone( string voicemailId, string destinationPhoneId);
 
 
 	}
