@@ -43,13 +43,13 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			{
 				// A missing key and an empty value both end in the configuration exception; a
 				// non-empty value still goes through the constructor's pattern check.
-				string text = (string)configuration.get(DirectUcpTransportFactory.Configurator.APPLICATION_NAME_PROPERTY);
-				if (StringUtils.isEmpty(text))
+				string applicationName = (string)configuration.get(DirectUcpTransportFactory.Configurator.APPLICATION_NAME_PROPERTY);
+				if (StringUtils.isEmpty(applicationName))
 				{
 					string text2 = "configuration property directUcpTransportFactory.applicationName is not set";
 					throw new UciProxyConfigurationFailedException(text2);
 				}
-				return new DirectUcpTransportFactory(text);
+				return new DirectUcpTransportFactory(applicationName);
 			}
 
 			public Configurator()

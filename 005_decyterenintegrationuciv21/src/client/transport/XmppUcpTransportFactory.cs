@@ -45,38 +45,38 @@ namespace de.cyteren.integration.uci.v21.client.transport
 		{
 			public virtual XmppUcpTransportFactory configureFromMap(Map configuration)
 			{
-				string text = (string)configuration.get(XmppUcpTransportFactory.Configurator.SERVER_HOST_PROPERTY);
-				string text2 = (string)configuration.get(XmppUcpTransportFactory.Configurator.SERVER_PORT_PROPERTY);
-				string text3 = (string)configuration.get(XmppUcpTransportFactory.Configurator.USE_SSL_PROPERTY);
-				string text4 = (string)configuration.get(XmppUcpTransportFactory.Configurator.APPLICATION_NAME_PROPERTY);
+				string serverHost = (string)configuration.get(XmppUcpTransportFactory.Configurator.SERVER_HOST_PROPERTY);
+				string serverPort = (string)configuration.get(XmppUcpTransportFactory.Configurator.SERVER_PORT_PROPERTY);
+				string useSsl = (string)configuration.get(XmppUcpTransportFactory.Configurator.USE_SSL_PROPERTY);
+				string applicationName = (string)configuration.get(XmppUcpTransportFactory.Configurator.APPLICATION_NAME_PROPERTY);
 				// All four properties are checked for presence before any parsing, so a missing
 				// host is reported ahead of a malformed port.
-				if (StringUtils.isEmpty(text))
+				if (StringUtils.isEmpty(serverHost))
 				{
 					string text5 = "configuration property xmppUcpTransportFactory.serverHost is not set";
 					throw new UciProxyConfigurationFailedException(text5);
 				}
-				if (StringUtils.isEmpty(text2))
+				if (StringUtils.isEmpty(serverPort))
 				{
 					string text6 = "configuration property xmppUcpTransportFactory.serverPort is not set";
 					throw new UciProxyConfigurationFailedException(text6);
 				}
-				if (StringUtils.isEmpty(text3))
+				if (StringUtils.isEmpty(useSsl))
 				{
 					string text7 = "configuration property xmppUcpTransportFactory.useSsl is not set";
 					throw new UciProxyConfigurationFailedException(text7);
 				}
-				if (StringUtils.isEmpty(text4))
+				if (StringUtils.isEmpty(applicationName))
 				{
 					string text8 = "configuration property xmppUcpTransportFactory.applicationName is not set";
 					throw new UciProxyConfigurationFailedException(text8);
 				}
-				int num;
+				int port;
 				try
 				{
 					// A port such as "5222" parses; "52a2", " 5222" or a value beyond the int
 					// range becomes a configuration exception rather than a NumberFormatException.
-					num = Integer.parseInt(text2);
+					port = Integer.parseInt(serverPort);
 				}
 				catch (NumberFormatException)
 				{
@@ -85,10 +85,10 @@ namespace de.cyteren.integration.uci.v21.client.transport
 				}
 				// Boolean.parseBoolean gives true only for "true" in any case; "yes" or "1"
 				// silently mean no SSL instead of failing.
-				int num2 = (java.lang.Boolean.parseBoolean(text3) ? 1 : 0);
+				int num2 = (java.lang.Boolean.parseBoolean(useSsl) ? 1 : 0);
 				// Range errors such as port "0" surface as IllegalArgumentException from the
 				// constructor, not as a configuration exception.
-				return new XmppUcpTransportFactory(text4, text, num, num2 != 0);
+				return new XmppUcpTransportFactory(applicationName, serverHost, port, num2 != 0);
 			}
 
 			public Configurator()

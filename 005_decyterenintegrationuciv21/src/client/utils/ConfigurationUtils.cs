@@ -48,18 +48,18 @@ namespace de.cyteren.integration.uci.v21.client.utils
 				// configuration error.
 				return result.newInstance(global::de.cyteren.integration.uci.v21.client.utils.ConfigurationUtils.getCallerID());
 			}
-			catch (global::System.Exception ex4)
+			catch (global::System.Exception caught)
 			{
 				// Only Java exceptions are wrapped. Anything else is rethrown unchanged.
-				global::java.lang.Exception ex6 = ex4 as global::java.lang.Exception;
-				if (ex6 == null)
+				global::java.lang.Exception exception = caught as global::java.lang.Exception;
+				if (exception == null)
 				{
 					throw;
 				}
 				// Appending the Class object gives its toString form, e.g. "class a.b.C", not the
 				// bare className.
 				string text3 = new global::java.lang.StringBuilder().append("Could not instantiate the class ").append(result).append(".").toString();
-				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(text3, ex6);
+				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(text3, exception);
 			}
 		}
 

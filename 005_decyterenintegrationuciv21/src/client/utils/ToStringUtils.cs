@@ -18,11 +18,11 @@ namespace de.cyteren.integration.uci.v21.client.utils
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static string callPropertiesToString(global::java.util.Map callProperties)
 		{
-			global::java.lang.StringBuilder ringBuilder = new global::java.lang.StringBuilder();
+			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder();
 			// Missing keys print as "null" through StringBuilder.append(Object) rather than
 			// failing, so partial call maps still produce a full bracketed line.
-			ringBuilder.append("[callId=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.id.name())).append(", callState=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.state.name())).append(", timestamp=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.timestamp.name())).append(", callerNumber=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.callerNumber.name())).append(", callerName=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.callerName.name())).append(", calledNumber=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.calledNumber.name())).append(", calledName=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.calledName.name())).append("]");
-			return ringBuilder.toString();
+			stringBuilder.append("[callId=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.id.name())).append(", callState=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.state.name())).append(", timestamp=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.timestamp.name())).append(", callerNumber=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.callerNumber.name())).append(", callerName=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.callerName.name())).append(", calledNumber=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.calledNumber.name())).append(", calledName=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.calledName.name())).append("]");
+			return stringBuilder.toString();
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(new byte[]
@@ -33,11 +33,11 @@ namespace de.cyteren.integration.uci.v21.client.utils
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static string faxPropertiesToString(global::java.util.Map faxProperties)
 		{
-			global::java.lang.StringBuilder ringBuilder = new global::java.lang.StringBuilder();
+			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder();
 			// Only id, state and timestamp are shown; any other fax property in the map is
 			// ignored.
-			ringBuilder.append("[faxId=").append((object)faxProperties.get((object)global::de.cyteren.integration.uci.v20.FaxProperties.id.name())).append(", faxState=").append((object)faxProperties.get((object)global::de.cyteren.integration.uci.v20.FaxProperties.state.name())).append(", timestamp=").append((object)faxProperties.get((object)global::de.cyteren.integration.uci.v20.FaxProperties.timestamp.name())).append("]");
-			return ringBuilder.toString();
+			stringBuilder.append("[faxId=").append((object)faxProperties.get((object)global::de.cyteren.integration.uci.v20.FaxProperties.id.name())).append(", faxState=").append((object)faxProperties.get((object)global::de.cyteren.integration.uci.v20.FaxProperties.state.name())).append(", timestamp=").append((object)faxProperties.get((object)global::de.cyteren.integration.uci.v20.FaxProperties.timestamp.name())).append("]");
+			return stringBuilder.toString();
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(45)]
@@ -211,21 +211,21 @@ namespace de.cyteren.integration.uci.v21.client.utils
 		})]
 		public static string redirectSettingToString(global::java.util.Map redirectSetting)
 		{
-			global::java.lang.StringBuilder ringBuilder = new global::java.lang.StringBuilder();
-			ringBuilder.append("[");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name())).append(", ");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name())).append(", ");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name())).append(", ");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name())).append(", ");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name())).append(", ");
-			ringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name()).append("=");
-			ringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name())).append("]");
-			return ringBuilder.toString();
+			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder();
+			stringBuilder.append("[");
+			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name()).append("=");
+			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name())).append(", ");
+			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name()).append("=");
+			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name())).append(", ");
+			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name()).append("=");
+			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name())).append(", ");
+			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name()).append("=");
+			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name())).append(", ");
+			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name()).append("=");
+			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name())).append(", ");
+			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name()).append("=");
+			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name())).append("]");
+			return stringBuilder.toString();
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(new byte[]
@@ -295,21 +295,21 @@ namespace de.cyteren.integration.uci.v21.client.utils
 		[global::IKVM.Attributes.Signature("(Ljava/util/List<Ljava/util/Map<Ljava/lang/String;Ljava/lang/String;>;>;)Ljava/lang/String;")]
 		public static string mailboxesToString(global::java.util.List mailboxes)
 		{
-			global::java.lang.StringBuilder ringBuilder = new global::java.lang.StringBuilder("[");
+			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder("[");
 			int index = 0;
 			while (index < mailboxes.size())
 			{
-				ringBuilder.append((string)((global::java.util.Map)mailboxes.get(index)).get((object)global::de.cyteren.integration.uci.v21.MailboxProperties.name.name()));
+				stringBuilder.append((string)((global::java.util.Map)mailboxes.get(index)).get((object)global::de.cyteren.integration.uci.v21.MailboxProperties.name.name()));
 				// The separator is skipped after the last element so the list does not end in ",
 				// ".
 				if (index < mailboxes.size() - 1)
 				{
-					ringBuilder.append(", ");
+					stringBuilder.append(", ");
 				}
 				index++;
 			}
-			ringBuilder.append("]");
-			return ringBuilder.toString();
+			stringBuilder.append("]");
+			return stringBuilder.toString();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -324,19 +324,19 @@ namespace de.cyteren.integration.uci.v21.client.utils
 		{
 			// Each element is cast to string, so the list must hold strings; a null element prints
 			// as "null".
-			global::java.lang.StringBuilder ringBuilder = new global::java.lang.StringBuilder("[");
+			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder("[");
 			int index = 0;
 			while (index < list.size())
 			{
-				ringBuilder.append((string)list.get(index));
+				stringBuilder.append((string)list.get(index));
 				if (index < list.size() - 1)
 				{
-					ringBuilder.append(", ");
+					stringBuilder.append(", ");
 				}
 				index++;
 			}
-			ringBuilder.append("]");
-			return ringBuilder.toString();
+			stringBuilder.append("]");
+			return stringBuilder.toString();
 		}
 	}
 }
