@@ -110,8 +110,7 @@ return uciClientRequests.sendFax(faxNumber, faxId, textFilename, pdfFilename, li
 [Throws(new string[] {"de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException"})]
 public string sendFaxAsync(string faxNumber, string faxId, string textFilename, string pdfFilename){
 // Passes a null listener, so the caller gets no transfer events from this overload.
-string text = uciClientRequests.sendFaxAsync(faxNumber, faxId, textFilename, pdfFilename, null);
-return (string)text;
+return uciClientRequests.sendFaxAsync(faxNumber, faxId, textFilename, pdfFilename, null);
 }
 
 
@@ -120,8 +119,7 @@ return (string)text;
 [MethodImpl(MethodImplOptions.NoInlining)]
 [Throws(new string[] {"de.cyteren.integration.uci.ucp.v20.UcpException", "java.lang.IllegalArgumentException"})]
 public string sendFaxAsync(string faxNumber, string faxId, string textFilename, string pdfFilename, de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener){
-string text = uciClientRequests.sendFaxAsync(faxNumber, faxId, textFilename, pdfFilename, listener);
-return (string)text;
+return uciClientRequests.sendFaxAsync(faxNumber, faxId, textFilename, pdfFilename, listener);
 }
 
 

@@ -111,8 +111,7 @@ namespace de.cyteren.integration.uci.v21.client
 			// The server adapter and the facade share this one connection, so closing through the
 			// facade affects the adapter as well.
 			global::de.cyteren.integration.uci.v21.client.UcpServerAdapter ucpServerAdapter = new UcpServerAdapter(ucpConnection);
-			global::de.cyteren.integration.uci.v21.client.UciProxyFacade result = new UciProxyFacade(ucpServerAdapter, ucpConnection);
-			return result;
+			return new UciProxyFacade(ucpServerAdapter, ucpConnection);
 		}
 
 		[LineNumberTable(57)]

@@ -31,8 +31,7 @@ transport.UcpTransport ucpTransport = ucpTransportFactory.createUcpTransport(log
 // The manager's static initialize runs before every construction, so it is called again for each
 // new connection.
 UcpConnectionManager.initialize();
-UcpConnectionManager result = new UcpConnectionManager(ucpEventListener, connectionEventListener, ucpTransport);
-return result;
+return new UcpConnectionManager(ucpEventListener, connectionEventListener, ucpTransport);
 }
 
 

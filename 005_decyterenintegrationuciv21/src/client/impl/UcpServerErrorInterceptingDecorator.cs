@@ -61,11 +61,10 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// The detach happens before the new exception is thrown, so anything reacting to
 				// that exception already sees the manager marked as not attached.
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
 				// The RPC transport error is turned into a UcpNotConnectedException, which is a
 				// UcpException type. Callers therefore only have to handle UCP exceptions, and the
 				// RPC cause is still chained for diagnosis.
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public Map getCallState(string callId)
@@ -83,8 +82,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("getCallState: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public List getPhoneIds()
@@ -102,8 +100,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("getPhoneIds: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public bool hangupCall(string callId)
@@ -121,8 +118,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("hangupCall: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public string placeCallWithPhone(string number, string phoneId, string callId)
@@ -140,8 +136,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("placeCallWithPhone: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		/// <summary>
@@ -164,8 +159,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("placeCallWithNumber: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public Map getFaxState(string faxId)
@@ -183,8 +177,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("getFaxState: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		/// <summary>
@@ -206,8 +199,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("getCallList: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public bool deleteCallListEntry(string entryId)
@@ -225,8 +217,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("deleteCallListEntry: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		/// <summary>
@@ -248,8 +239,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("getFaxList: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public string getFaxFileUrl(string faxId)
@@ -267,8 +257,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("getFaxFileUrl: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public bool deleteFaxListEntry(string entryId)
@@ -286,8 +275,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("deleteFaxListEntry: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public bool moveFaxListEntry(string entryId, string folder)
@@ -305,8 +293,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("moveFaxListEntry: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public List getRedirectSettings(string typeRestriction, string orderProperty, string orderDirection)
@@ -324,8 +311,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("getRedirectSettings: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		/// <summary>
@@ -347,8 +333,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("setRedirectSetting: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public bool setRedirectSettings(List settings)
@@ -366,8 +351,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("setRedirectSettings: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		/// <summary>
@@ -389,8 +373,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("getVoicemailList: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public bool deleteVoicemailListEntry(string entryId)
@@ -408,8 +391,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("deleteVoicemailListEntry: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public bool moveVoicemailListEntry(string entryId, string folder)
@@ -427,8 +409,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("moveVoicemailListEntry: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public string getVoicemailFileUrl(string voicemailId)
@@ -446,8 +427,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("getVoicemailFileUrl: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public List getMailboxes()
@@ -465,8 +445,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("getMailboxes: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public bool callMailboxWithNumber(string mailboxId, string number)
@@ -484,8 +463,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("callMailboxWithNumber: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public bool callMailboxWithPhone(string mailboxId, string phoneId)
@@ -503,8 +481,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("callMailboxWithPhone: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public bool callVoicemailWithNumber(string voicemailId, string number)
@@ -522,8 +499,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("callVoicemailWithNumber: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		public bool callVoicemailWithPhone(string voicemailId, string phoneId)
@@ -541,8 +517,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("callVoicemailWithPhone: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		/// <summary>
@@ -564,8 +539,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				UcpServerErrorInterceptingDecorator.log.info("sendFax: UCP server is no longer available.", e);
 				this.ucpConnectionManager.setAttached(false);
-				string message = "UCI Proxy is not connected to UCP server.";
-				throw new UcpNotConnectedException(message, e);
+				throw new UcpNotConnectedException("UCI Proxy is not connected to UCP server.", e);
 			}
 		}
 		/// <summary>

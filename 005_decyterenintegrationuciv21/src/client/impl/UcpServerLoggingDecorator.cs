@@ -59,8 +59,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// The reply line is guarded because the ToStringUtils call walks the whole returned
 			// list. That work is skipped when debug is off. The level is read again after the
 			// call, not reused from before it.
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) ("getCallIds: UCI Proxy  <---  UCP # getCallIds() : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.callIdsToString(callIds)));
 			}
@@ -75,16 +74,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			// The guard keeps String.format and its argument array from running when debug is off.
 			// The call to the server happens either way.
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// The %1$s form prints a null callId as "null", so a missing id is still visible
 				// in the log.
 				log.debug((object) java.lang.String.format("getCallState: UCI Proxy  --->  UCP # getCallState(callId=%1$s)", (object[]) new object[]{callId}));
 			}
 			java.util.Map callState = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).getCallState(callId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) ("getCallState: UCI Proxy  <---  UCP # getCallState(...) : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.callPropertiesToString(callState)));
 			}
@@ -99,8 +96,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			log.debug((object) @"getPhoneIds: UCI Proxy  --->  UCP # getPhoneIds()");
 			java.util.List phoneIds = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).getPhoneIds();
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) ("getPhoneIds: UCI Proxy  <---  UCP # getPhoneIds() : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.phoneIdsToString(phoneIds)));
 			}
@@ -112,14 +108,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public bool hangupCall(string callId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("hangupCall: UCI Proxy  --->  UCP # hangupCall(callId=%1$s)", (object[]) new object[]{callId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).hangupCall(callId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				// The boolean is boxed for the Java-style format. The %1$b form prints "true" or
 				// "false".
@@ -133,16 +127,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.LineNumberTable(new byte[]{69, 143, 223, 7, 111, 143, 190})]
 		public string placeCallWithPhone(string destinationNumber, string phoneId, string callId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("placeCallWithPhone: UCI Proxy  --->  UCP # placeCallWithPhone(destinationNumber=%1$s, phoneId=%2$s, callId=%3$s)", (object[]) new object[]{destinationNumber, phoneId, callId}));
 			}
 			// The returned string is forwarded unchanged. The log line shows it through %1$s, so a
 			// null result appears as "null".
 			string result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).placeCallWithPhone(destinationNumber, phoneId, callId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("placeCallWithPhone: UCI Proxy  <---  UCP # placeCallWithPhone(...) : %1$s", (object[]) new object[]{result}));
 			}
@@ -156,16 +148,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[System.Obsolete()]
 		public string placeCallWithNumber(string destinationNumber, string originatingNumber, string callId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("placeCallWithNumber: UCI Proxy  --->  UCP # placeCallWithNumber(destinationNumber=%1$s, originatingNumber=%2$s, callId=%3$s)", (object[]) new object[]{destinationNumber, originatingNumber, callId}));
 			}
 			// Forwarded like any other call. Being deprecated does not change what is logged or
 			// returned.
 			string result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).placeCallWithNumber(destinationNumber, originatingNumber, callId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("placeCallWithNumber: UCI Proxy  <---  UCP # placeCallWithNumber(...) : %1$s", (object[]) new object[]{result}));
 			}
@@ -178,14 +168,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.LineNumberTable(new byte[]{112, 143, 158, 109, 143, 191, 10})]
 		public java.util.Map getFaxState(string faxId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("getFaxState: UCI Proxy  --->  UCP # getFaxState(faxId=%1$s)", (object[]) new object[]{faxId}));
 			}
 			java.util.Map faxState = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFax) this.ucpServer).getFaxState(faxId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) ("getFaxState: UCI Proxy  <---  UCP # getFaxState(...) : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.faxPropertiesToString(faxState)));
 			}
@@ -198,8 +186,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Signature(@"(Ljava/util/Date;Ljava/util/Date;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;II)Ljava/util/List<Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;>;")]
 		public java.util.List getCallList(java.util.Date startBefore, java.util.Date startAfter, string directionRestriction, string resultRestriction, string orderProperty, string orderDirection, int countOffset, int countLimit)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// The int paging values are boxed to fit the format arguments. A call with
 				// countOffset 20 and countLimit 10 logs "countOffset=20, countLimit=10". The dates
@@ -207,8 +194,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				log.debug((object) java.lang.String.format("getCallList: UCI Proxy  --->  UCP # getCallList(startBefore=%1$s, startAfter=%2$s, directionRestriction=%3$s, resultRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s)", (object[]) new object[]{startBefore, startAfter, directionRestriction, resultRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
 			}
 			java.util.List callList = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCallList) this.ucpServer).getCallList(startBefore, startAfter, directionRestriction, resultRestriction, orderProperty, orderDirection, countOffset, countLimit);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				// The list text starts on a new line because callListToString can span several
 				// lines. This keeps the header apart from the first entry.
@@ -222,14 +208,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.LineNumberTable(new byte[]{160, 93, 143, 190, 109, 143, 191, 4})]
 		public bool deleteCallListEntry(string callId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("deleteCallListEntry: UCI Proxy  --->  UCP # deleteCallListEntry(callId=%1$s)", (object[]) new object[]{callId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCallList) this.ucpServer).deleteCallListEntry(callId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("deleteCallListEntry: UCI Proxy  <---  UCP # deleteCallListEntry(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -242,14 +226,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public java.util.List getFaxList(java.util.Date receivedBefore, java.util.Date receivedAfter, string folderRestriction, string orderProperty, string orderDirection, int countOffset, int countLimit)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("getFaxList: UCI Proxy  --->  UCP # getFaxList(receivedBefore=%1$s, receivedAfter=%2$s, folderRestriction=%3$s, orderProperty=%4$s, orderDirection=%5$s, countOffset=%6$s, countLimit=%7$s)", (object[]) new object[]{receivedBefore, receivedAfter, folderRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
 			}
 			java.util.List faxList = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).getFaxList(receivedBefore, receivedAfter, folderRestriction, orderProperty, orderDirection, countOffset, countLimit);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				// Same layout as the call list: a header line, then the formatted fax entries
 				// below it.
@@ -263,14 +245,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public string getFaxFileUrl(string faxId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("getFaxFileUrl: UCI Proxy  --->  UCP # getFaxFileUrl(faxId=%1$s)", (object[]) new object[]{faxId}));
 			}
 			string fileUrl = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).getFaxFileUrl(faxId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				// String.valueOf turns a null URL into "null" instead of failing the concatenation
 				// output. The value returned to the caller is not changed.
@@ -284,14 +264,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public bool deleteFaxListEntry(string faxId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("deleteFaxListEntry: UCI Proxy  --->  UCP # deleteFaxListEntry(faxId=%1$s)", (object[]) new object[]{faxId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).deleteFaxListEntry(faxId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("deleteFaxListEntry: UCI Proxy  <---  UCP # deleteFaxListEntry(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -303,16 +281,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.LineNumberTable(new byte[]{160, 174, 143, 223, 3, 110, 143, 191, 4})]
 		public bool moveFaxListEntry(string faxId, string destinationFolder)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// Both arguments are logged in the order the server method takes them. This lets
 				// you check from the log which folder an entry was sent to.
 				log.debug((object) java.lang.String.format("moveFaxListEntry: UCI Proxy  --->  UCP # moveFaxListEntry(faxId=%1$s, destinationFolder=%2$s)", (object[]) new object[]{faxId, destinationFolder}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).moveFaxListEntry(faxId, destinationFolder);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("moveFaxListEntry: UCI Proxy  <---  UCP # moveFaxListEntry(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -325,14 +301,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public java.util.List getRedirectSettings(string typeRestriction, string orderProperty, string orderDirection)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("getRedirectSettings: UCI Proxy  --->  UCP # getRedirectSettings(typeRestriction=%1$s, orderProperty=%2$s, orderDirection=%3$s)", (object[]) new object[]{typeRestriction, orderProperty, orderDirection}));
 			}
 			java.util.List redirectSettings = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect) this.ucpServer).getRedirectSettings(typeRestriction, orderProperty, orderDirection);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				// Multi-line reply, so the formatted settings start on their own line.
 				log.debug((object) ("getRedirectSettings: UCI Proxy  <---  UCP # getRedirectSettings(...) :\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.redirectSettingsToString(redirectSettings)));
@@ -346,16 +320,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public bool setRedirectSetting(java.util.Map redirectSetting)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// The map is turned into text only inside the guard. It is passed as one %1$s
 				// argument, so the single setting appears on the request line itself.
 				log.debug((object) java.lang.String.format("setRedirectSetting: UCI Proxy  --->  UCP # setRedirectSetting(redirectSetting=%1$s)", (object[]) new object[]{(de.cyteren.integration.uci.v21.client.utils.ToStringUtils.redirectSettingToString(redirectSetting))}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect) this.ucpServer).setRedirectSetting(redirectSetting);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("setRedirectSetting: UCI Proxy  <---  UCP # setRedirectSetting(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -368,8 +340,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public bool setRedirectSettings(java.util.List redirectSettings)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// The list is multi-line, so the request header says "see below" and the formatted
 				// settings follow on the next lines. No format string is used, so percent signs in
@@ -378,8 +349,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			}
 			// The list is passed through unchanged. Only its text form is built for the log.
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect) this.ucpServer).setRedirectSettings(redirectSettings);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("setRedirectSettings: UCI Proxy  <---  UCP # setRedirectSettings(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -392,16 +362,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public java.util.List getVoicemailList(java.util.Date startBefore, java.util.Date startAfter, string mailboxRestriction, string folderRestriction, string orderProperty, string orderDirection, int countOffset, int countLimit)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// Same argument layout as getCallList, with a mailbox filter in place of the
 				// direction filter. The paging ints are boxed for %s.
 				log.debug((object) java.lang.String.format("getVoicemailList: UCI Proxy  --->  UCP # getVoicemailList(startBefore=%1$s, startAfter=%2$s, mailboxRestriction=%3$s, folderRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s)", (object[]) new object[]{startBefore, startAfter, mailboxRestriction, folderRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
 			}
 			java.util.List voicemailList = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).getVoicemailList(startBefore, startAfter, mailboxRestriction, folderRestriction, orderProperty, orderDirection, countOffset, countLimit);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) ("getVoicemailList: UCI Proxy  <---  UCP # getVoicemailList(...) :\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.voicemailListToString(voicemailList)));
 			}
@@ -413,16 +381,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public bool deleteVoicemailListEntry(string voicemailId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// The id is logged under the parameter label written in this format string. Tools
 				// that search the log must match that label exactly as it is spelled here.
 				log.debug((object) java.lang.String.format("deleteVoicemailListEntry: UCI Proxy  --->  UCP # deleteVoicemailListEntry(voicemamilId=%1$s)", (object[]) new object[]{voicemailId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).deleteVoicemailListEntry(voicemailId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("deleteVoicemailListEntry: UCI Proxy  <---  UCP # deleteVoicemailListEntry(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -434,14 +400,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.LineNumberTable(new byte[]{161, 48, 143, 223, 3, 110, 143, 191, 4})]
 		public bool moveVoicemailListEntry(string voicemailId, string destinationFolder)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("moveVoicemailListEntry: UCI Proxy  --->  UCP # moveVoicemailListEntry(voicemamilId=%1$s, destinationFolder=%2$s)", (object[]) new object[]{voicemailId, destinationFolder}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).moveVoicemailListEntry(voicemailId, destinationFolder);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("moveVoicemailListEntry: UCI Proxy  <---  UCP # moveVoicemailListEntry(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -453,16 +417,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.LineNumberTable(new byte[]{161, 68, 143, 190, 109, 143, 159, 5})]
 		public string getVoicemailFileUrl(string voicemailId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("getVoicemailFileUrl: UCI Proxy  --->  UCP # getVoicemailFileUrl(voicemamilId=%1$s)", (object[]) new object[]{voicemailId}));
 			}
 			// The returned URL is passed back unchanged. The log copy uses String.valueOf, so a
 			// null URL shows as "null".
 			string fileUrl = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).getVoicemailFileUrl(voicemailId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) ("getVoicemailFileUrl: UCI Proxy  <---  UCP # getVoicemailFileUrl(...) : " + java.lang.String.valueOf(fileUrl)));
 			}
@@ -479,8 +441,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// in the reply line is skipped when debug is off.
 			log.debug((object) @"getMailboxes: UCI Proxy  --->  UCP # getMailboxes()");
 			java.util.List mailboxes = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).getMailboxes();
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) ("getMailboxes: UCI Proxy  <---  UCP # getMailboxes() : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.mailboxesToString(mailboxes)));
 			}
@@ -492,16 +453,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.LineNumberTable(new byte[]{161, 102, 143, 223, 3, 110, 143, 191, 4})]
 		public bool callMailboxWithNumber(string mailboxId, string originatingNumber)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// The mailbox id and the number dialling out are logged in argument order before
 				// the server places the call.
 				log.debug((object) java.lang.String.format("callMailboxWithNumber: UCI Proxy  --->  UCP # callMailboxWithNumber(mailboxId=%1$s, originatingNumber=%2$s)", (object[]) new object[]{mailboxId, originatingNumber}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callMailboxWithNumber(mailboxId, originatingNumber);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("callMailboxWithNumber: UCI Proxy  <---  UCP # callMailboxWithNumber(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -513,14 +472,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public bool callMailboxWithPhone(string mailboxId, string phoneId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("callMailboxWithPhone: UCI Proxy  --->  UCP # callMailboxWithPhone(mailboxId=%1$s, phoneId=%2$s)", (object[]) new object[]{mailboxId, phoneId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callMailboxWithPhone(mailboxId, phoneId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("callMailboxWithPhone: UCI Proxy  <---  UCP # callMailboxWithPhone(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -532,14 +489,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public bool callVoicemailWithNumber(string voicemailId, string originatingNumber)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("callVoicemailWithNumber: UCI Proxy  --->  UCP # callVoicemailWithNumber(voicemailId=%1$s, originatingNumber=%2$s)", (object[]) new object[]{voicemailId, originatingNumber}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callVoicemailWithNumber(voicemailId, originatingNumber);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("callVoicemailWithNumber: UCI Proxy  <---  UCP # callVoicemailWithNumber(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -551,14 +506,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.integration.uci.ucp.v20.UcpException"})]
 		public bool callVoicemailWithPhone(string voicemailId, string phoneId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("callVoicemailWithPhone: UCI Proxy  --->  UCP # callVoicemailWithPhone(voicemailId=%1$s, phoneId=%2$s)", (object[]) new object[]{voicemailId, phoneId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callVoicemailWithPhone(voicemailId, phoneId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("callVoicemailWithPhone: UCI Proxy  <---  UCP # callVoicemailWithPhone(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -570,15 +523,13 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.LineNumberTable(new byte[]{161, 186, 143, 191, 3, 110, 143, 158})]
 		public string sendFax(string faxNumber, string faxId)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("sendFax: UCI Proxy  --->  UCP # sendFax(faxNumber=%1$s, faxId=%2$s)", (object[]) new object[]{faxNumber, faxId}));
 			}
 			// The returned string is logged as is. The wrapper does not inspect or change it.
 			string result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFax) this.ucpServer).sendFax(faxNumber, faxId);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("sendFax: UCI Proxy  <---  UCP # sendFax(...) : %1$s", (object[]) new object[]{result}));
 			}
@@ -594,8 +545,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// without a reply line.
 			log.debug((object) @"login: UCI Proxy  --->  UCP # login()");
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).login();
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// The boolean result is boxed for %1$b. A failed login is logged as "false", not
 				// as an error.
@@ -612,8 +562,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// is on.
 			log.debug((object) @"logout: UCI Proxy  --->  UCP # logout()");
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).logout();
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("logout: UCI Proxy  <---  UCP # logout() : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -630,8 +579,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			log.trace((object) @"probe: UCI Proxy  --->  UCP # probe()");
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).probe();
 			// The reply is checked against trace, not debug, to match the request line above.
-			bool isTraceEnabled = log.isTraceEnabled();
-			if (isTraceEnabled)
+			if (log.isTraceEnabled())
 			{
 				log.trace((object) java.lang.String.format("probe: UCI Proxy  <---  UCP # probe() : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -644,16 +592,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Signature(@"(Ljava/util/List<Ljava/lang/String;>;)Z")]
 		public bool setProvidedServices(java.util.List services)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// The service list is turned into text only when debug is on. It is printed
 				// without a parameter name, unlike the other request lines.
 				log.debug((object) java.lang.String.format("setProvidedServices: UCI Proxy  --->  UCP # setProvidedServices(%1$s)", (object[]) new object[]{(de.cyteren.integration.uci.v21.client.utils.ToStringUtils.listToString(services))}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).setProvidedServices(services);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("setProvidedServices: UCI Proxy  <---  UCP # setProvidedServices(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
@@ -667,8 +613,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			// File transfer calls declare RpcException instead of UcpException. The wrapper adds
 			// no error handling for either one.
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// fileSize arrives as a string and is logged exactly as given, with no parsing or
 				// range check here.
@@ -678,8 +623,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// calls carry. Logging it lets the start, the blocks and the finish of one upload be
 			// matched in the log.
 			string transferId = ((de.cyteren.com.rpc.services.filetransfer.RpcFiletransfer) this.ucpServer).initializeTransfer(description, fileName, mimeType, fileSize, digestName);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				log.debug((object) java.lang.String.format("initializeTransfer: UCI Proxy  <---  UCP # initializeTransfer(...) : %1$s", (object[]) new object[]{transferId}));
 			}
@@ -695,16 +639,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// Turning on debug does not flood the log with blocks. The byte arrays are replaced by
 			// fixed placeholder text so binary content never reaches the log. Only the id and the
 			// block number appear, for example "blockNumber=3".
-			bool isTraceEnabled = log.isTraceEnabled();
-			if (isTraceEnabled)
+			if (log.isTraceEnabled())
 			{
 				// The placeholders are plain strings passed as format arguments %3$s and %4$s. The
 				// real arrays are never converted to text, not even when trace is on.
 				log.trace((object) java.lang.String.format("sendBlock: UCI Proxy  --->  UCP # sendBlock(id=%1$s, blockNumber=%2$s, block=%3$s, blockDigest=%4$s)", (object[]) new object[]{id, (java.lang.Integer.valueOf(blockNumber)), @"<huge block of binary data>", @"<more binary data>"}));
 			}
 			bool result = ((de.cyteren.com.rpc.services.filetransfer.RpcFiletransfer) this.ucpServer).sendBlock(id, blockNumber, block, blockDigest);
-			bool isTraceEnabled2 = log.isTraceEnabled();
-			if (isTraceEnabled2)
+			if (log.isTraceEnabled())
 			{
 				// Reply line for a block, also at trace level. It pairs with the request line
 				// above through the method name only, not the block number.
@@ -718,16 +660,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.Throws(new string[] {@"de.cyteren.com.rpc.RpcException"})]
 		public bool finishTransfer(string id, byte[] fileDigest)
 		{
-			bool debugEnabled = log.isDebugEnabled();
-			if (debugEnabled)
+			if (log.isDebugEnabled())
 			{
 				// The file digest is also replaced by a placeholder. Only the transfer id
 				// identifies the upload in the log.
 				log.debug((object) java.lang.String.format("finishTransfer: UCI Proxy  --->  UCP # finishTransfer(id=%1$s, fileDigest=%2$s)", (object[]) new object[]{id, @"<some binary data>"}));
 			}
 			bool result = ((de.cyteren.com.rpc.services.filetransfer.RpcFiletransfer) this.ucpServer).finishTransfer(id, fileDigest);
-			bool debugEnabled2 = log.isDebugEnabled();
-			if (debugEnabled2)
+			if (log.isDebugEnabled())
 			{
 				// The reply shows only whether the server accepted the finish. The digest itself
 				// is never written out.

@@ -31,8 +31,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			// "crm-app.v2" passes, "crm app" or "app/1" throws.
 			if (!Pattern.matches("\\A[\\-\\w\\.]+\\z", applicationName))
 			{
-				string text = "applicationName must not contain any characters other than word charactrs, the hyphen and the dot";
-				throw new IllegalArgumentException(text);
+				throw new IllegalArgumentException("applicationName must not contain any characters other than word charactrs, the hyphen and the dot");
 			}
 			this.applicationName = applicationName;
 		}
@@ -46,8 +45,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 				string applicationName = (string)configuration.get(DirectUcpTransportFactory.Configurator.APPLICATION_NAME_PROPERTY);
 				if (StringUtils.isEmpty(applicationName))
 				{
-					string text2 = "configuration property directUcpTransportFactory.applicationName is not set";
-					throw new UciProxyConfigurationFailedException(text2);
+					throw new UciProxyConfigurationFailedException("configuration property directUcpTransportFactory.applicationName is not set");
 				}
 				return new DirectUcpTransportFactory(applicationName);
 			}

@@ -50,19 +50,16 @@ namespace de.cyteren.integration.uci.v21.client.transport
                 String keyStorePassword = (String) configuration.get(KEYSTORE_PASSWORD_PROPERTY);
                 if (StringUtils.isEmpty(serverHost))
                 {
-                    String msg = "configuration property httpUcpTransportFactory.serverHost is not set";
-                    throw new UciProxyConfigurationFailedException(msg);
+                    throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.serverHost is not set");
                 }
                 if (StringUtils.isEmpty(serverPort))
                 {
-                    String msg = "configuration property httpUcpTransportFactory.serverPort is not set";
-                    throw new UciProxyConfigurationFailedException(msg);
+                    throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.serverPort is not set");
                 }
                 // This must be present even though any text parses as a boolean below.
                 if (StringUtils.isEmpty(useSsl))
                 {
-                    String msg = "configuration property httpUcpTransportFactory.useSsl is not set";
-                    throw new UciProxyConfigurationFailedException(msg);
+                    throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.useSsl is not set");
                 }
                 int serverPort1;
                 try
@@ -73,8 +70,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
                 }
                 catch (java.lang.NumberFormatException)
                 {
-                    String msg = "configuration property httpUcpTransportFactory.serverPort is not set to a port number";
-                    throw new UciProxyConfigurationFailedException(msg);
+                    throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.serverPort is not set to a port number");
                 }
                 // Only "true", in any letter case, enables SSL. Values such as "yes" or "1" yield
                 // false without an error.
@@ -83,15 +79,13 @@ namespace de.cyteren.integration.uci.v21.client.transport
                 {
                     if (StringUtils.isEmpty(keyStorePath))
                     {
-                        String msg = "configuration property httpUcpTransportFactory.keyStorePath is not set";
-                        throw new UciProxyConfigurationFailedException(msg);
+                        throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.keyStorePath is not set");
                     }
                     // Only null is rejected, so an empty password is accepted, unlike an empty
                     // keystore path.
                     if (keyStorePassword == null)
                     {
-                        String msg = "configuration property httpUcpTransportFactory.keyStorePassword is not set";
-                        throw new UciProxyConfigurationFailedException(msg);
+                        throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.keyStorePassword is not set");
                     }
                 }
                 // An application host selects the constructor that also takes the keystore
@@ -100,8 +94,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
                 {
                     if (StringUtils.isEmpty(applicationPort))
                     {
-                        String msg = "configuration property httpUcpTransportFactory.applicationPort is not set";
-                        throw new UciProxyConfigurationFailedException(msg);
+                        throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.applicationPort is not set");
                     }
                     int applicationPort1;
                     try
@@ -110,8 +103,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
                     }
                     catch (java.lang.NumberFormatException)
                     {
-                        String msg = "configuration property httpUcpTransportFactory.applicationPort is not set to a port number";
-                        throw new UciProxyConfigurationFailedException(msg);
+                        throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.applicationPort is not set to a port number");
                     }
                     return new HttpUcpTransportFactory(applicationHost, applicationPort1, serverHost, serverPort1, useSsl1, keyStorePath, keyStorePassword);
                 }

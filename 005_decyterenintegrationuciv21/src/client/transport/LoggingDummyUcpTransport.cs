@@ -33,8 +33,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
             // A transport that was never opened, or was closed since, has no server. Callers get
             // UcpNotConnectedException then, never a null server.
             if (ucpServer == null) {
-                string message = "This UCP connection transport has not been opended.";
-                throw new global::de.cyteren.integration.uci.ucp.v20.UcpNotConnectedException(message);
+                throw new global::de.cyteren.integration.uci.ucp.v20.UcpNotConnectedException("This UCP connection transport has not been opended.");
             }
             return ucpServer;
         }

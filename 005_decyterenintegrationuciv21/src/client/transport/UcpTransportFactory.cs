@@ -78,8 +78,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			{
 				// The absolute path is reported so a relative name can be traced to the folder
 				// that was searched.
-				string message = new global::java.lang.StringBuilder().append("Could not find properties file ").append(file.getAbsolutePath()).toString();
-				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(message);
+				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(new global::java.lang.StringBuilder().append("Could not find properties file ").append(file.getAbsolutePath()).toString());
 			}
 			// The opened stream is passed on; createFromPropertiesFileStream closes it.
 			return createFromPropertiesFileStream(fileInputStream);
@@ -107,14 +106,12 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			// tried.
 			if (StringUtils.isEmpty(ucpTransportFactoryConfigurator))
 			{
-				global::System.String message = "The configuration property ucpTransportFactory.configuratorClass is not set.";
-				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(message);
+				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException("The configuration property ucpTransportFactory.configuratorClass is not set.");
 			}
 			// The class named in the setting is loaded and must implement Configurator; it
 			// receives the whole map, so its own keys sit beside the selector key.
 			global::de.cyteren.integration.uci.v21.client.transport.UcpTransportFactory.Configurator configurator = (global::de.cyteren.integration.uci.v21.client.transport.UcpTransportFactory.Configurator)global::de.cyteren.integration.uci.v21.client.utils.ConfigurationUtils.getInterfaceImplementationForClassName(ucpTransportFactoryConfigurator, ClassLiteral<global::de.cyteren.integration.uci.v21.client.transport.UcpTransportFactory.Configurator>.Value);
-			global::de.cyteren.integration.uci.v21.client.transport.UcpTransportFactory ucpTransportFactory = configurator.configureFromMap(properties);
-			return ucpTransportFactory;
+			return configurator.configureFromMap(properties);
 		}
 
 		[LineNumberTable(new byte[]
@@ -145,8 +142,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 				}
 				catch (global::java.io.IOException ex)
 				{
-					global::System.String message = "Could not load configuration properties from file.";
-					throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(message, ex);
+					throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException("Could not load configuration properties from file.", ex);
 				}
 				finally
 				{
@@ -188,8 +184,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			// error instead of failing later on a null.
 			if (inputStream == null)
 			{
-				global::System.String message = "The default configuration file ucp-transport.properties could not be found in the classpath.";
-				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(message);
+				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException("The default configuration file ucp-transport.properties could not be found in the classpath.");
 			}
 			return createFromPropertiesFileStream(inputStream);
 		}

@@ -19,26 +19,22 @@ namespace de.cyteren.integration.uci.v21.client.transport
 
 		public XmppUcpTransportFactory(string applicationName, string serverHost, int serverPort, bool useSsl)
 		{
-			// The flag is kept as 0 or 1 and turned back into a bool on assignment.
-			int num = (useSsl ? 1 : 0);
 			Validate.notEmpty(applicationName, "applicationName=empty");
 			// Same name rule as the direct factory: word characters, hyphen and dot only.
 			if (!Pattern.matches("\\A[\\-\\w\\.]+\\z", applicationName))
 			{
-				string text = "applicationName must not contain any characters other than word charactrs, the hyphen and the dot";
-				throw new IllegalArgumentException(text);
+				throw new IllegalArgumentException("applicationName must not contain any characters other than word charactrs, the hyphen and the dot");
 			}
 			Validate.notEmpty(serverHost, "host=empty");
 			// Only zero and negatives are rejected; there is no upper bound, so 70000 is accepted.
 			if (serverPort <= 0)
 			{
-				string text2 = "port must not be less or equal to zero";
-				throw new IllegalArgumentException(text2);
+				throw new IllegalArgumentException("port must not be less or equal to zero");
 			}
 			this.applicationName = applicationName;
 			host = serverHost;
 			port = serverPort;
-			this.useSsl = num != 0;
+			this.useSsl = useSsl;
 		}
 
 		public partial class Configurator : global::java.lang.Object, UcpTransportFactory.Configurator
@@ -53,23 +49,19 @@ namespace de.cyteren.integration.uci.v21.client.transport
 				// host is reported ahead of a malformed port.
 				if (StringUtils.isEmpty(serverHost))
 				{
-					string text5 = "configuration property xmppUcpTransportFactory.serverHost is not set";
-					throw new UciProxyConfigurationFailedException(text5);
+					throw new UciProxyConfigurationFailedException("configuration property xmppUcpTransportFactory.serverHost is not set");
 				}
 				if (StringUtils.isEmpty(serverPort))
 				{
-					string text6 = "configuration property xmppUcpTransportFactory.serverPort is not set";
-					throw new UciProxyConfigurationFailedException(text6);
+					throw new UciProxyConfigurationFailedException("configuration property xmppUcpTransportFactory.serverPort is not set");
 				}
 				if (StringUtils.isEmpty(useSsl))
 				{
-					string text7 = "configuration property xmppUcpTransportFactory.useSsl is not set";
-					throw new UciProxyConfigurationFailedException(text7);
+					throw new UciProxyConfigurationFailedException("configuration property xmppUcpTransportFactory.useSsl is not set");
 				}
 				if (StringUtils.isEmpty(applicationName))
 				{
-					string text8 = "configuration property xmppUcpTransportFactory.applicationName is not set";
-					throw new UciProxyConfigurationFailedException(text8);
+					throw new UciProxyConfigurationFailedException("configuration property xmppUcpTransportFactory.applicationName is not set");
 				}
 				int port;
 				try
@@ -80,15 +72,13 @@ namespace de.cyteren.integration.uci.v21.client.transport
 				}
 				catch (NumberFormatException)
 				{
-					string text9 = "configuration property xmppUcpTransportFactory.serverPort is not set to a port number";
-					throw new UciProxyConfigurationFailedException(text9);
+					throw new UciProxyConfigurationFailedException("configuration property xmppUcpTransportFactory.serverPort is not set to a port number");
 				}
 				// Boolean.parseBoolean gives true only for "true" in any case; "yes" or "1"
 				// silently mean no SSL instead of failing.
-				int num2 = (java.lang.Boolean.parseBoolean(useSsl) ? 1 : 0);
 				// Range errors such as port "0" surface as IllegalArgumentException from the
 				// constructor, not as a configuration exception.
-				return new XmppUcpTransportFactory(applicationName, serverHost, port, num2 != 0);
+				return new XmppUcpTransportFactory(applicationName, serverHost, port, java.lang.Boolean.parseBoolean(useSsl));
 			}
 
 			public Configurator()

@@ -32,15 +32,13 @@ namespace de.cyteren.integration.uci.v21.client.utils
 				// is not a ClassNotFoundException, so it passes through the catch below as is.
 				if (!interfaceClass.isAssignableFrom(@class))
 				{
-					string text = new global::java.lang.StringBuilder().append("The class ").append(className).append(" does not an assignable form of ").append(interfaceClass.getCanonicalName()).append(".").toString();
-					throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(text);
+					throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(new global::java.lang.StringBuilder().append("The class ").append(className).append(" does not an assignable form of ").append(interfaceClass.getCanonicalName()).append(".").toString());
 				}
 				result = @class;
 			}
 			catch (global::java.lang.ClassNotFoundException ex)
 			{
-				string text2 = new global::java.lang.StringBuilder().append("The configured class ").append(className).append(" could not be loaded.").toString();
-				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(text2, ex);
+				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(new global::java.lang.StringBuilder().append("The configured class ").append(className).append(" could not be loaded.").toString(), ex);
 			}
 			try
 			{
@@ -58,8 +56,7 @@ namespace de.cyteren.integration.uci.v21.client.utils
 				}
 				// Appending the Class object gives its toString form, e.g. "class a.b.C", not the
 				// bare className.
-				string text3 = new global::java.lang.StringBuilder().append("Could not instantiate the class ").append(result).append(".").toString();
-				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(text3, exception);
+				throw new global::de.cyteren.integration.uci.v21.client.UciProxyConfigurationFailedException(new global::java.lang.StringBuilder().append("Could not instantiate the class ").append(result).append(".").toString(), exception);
 			}
 		}
 

@@ -28,8 +28,7 @@ namespace de.cyteren.integration.uci.v21.client.utils
 			{
 				// Only reached if the runtime has no MD5 provider; rethrown unchecked so callers
 				// need not declare it.
-				string message = "Mesage Digest MD5 is not present";
-				throw new IllegalStateException(message, cause);
+				throw new IllegalStateException("Mesage Digest MD5 is not present", cause);
 			}
 		}
 
