@@ -44,7 +44,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// mapException turns the .NET exception into its Java form so the Commons Logging
 				// call receives a throwable it can log with stack trace.
 				global::System.Exception exception = global::ikvm.runtime.Util.mapException(caught);
-				global::de.cyteren.integration.uci.v21.client.impl.UcpConnectionManager.getLog().error((object)"reconnectTimer.TimerTask.run: Caught unexpected exception/error.", exception);
+				global::de.cyteren.integration.uci.v21.client.impl.UcpConnectionManager.getLog().error("reconnectTimer.TimerTask.run: Caught unexpected exception/error.", exception);
 			}
 		}
 	}

@@ -53,9 +53,9 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
                     ucpEventListener.getClass()
                 });
             if (this.providedServices.isEmpty())
-                this.providedServices = (global::java.util.List) null;
+                this.providedServices = null;
             else
-                this.providedServices.addAll((Collection) UcpServices.getServiceNames(new Class[1]
+                this.providedServices.addAll(UcpServices.getServiceNames(new Class[1]
                       {
                           Ikvm.ClassLiteral<UcpClientConnection>.Value
                       }));
@@ -109,16 +109,16 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
             // rethrown.
             if (!(mapped is global::java.lang.Exception))
                 throw;
-            UcpConnectionManager.log.warn((object) "sendReceiveConnectionState: Error while sending event to client.", mapped);
+            UcpConnectionManager.log.warn("sendReceiveConnectionState: Error while sending event to client.", mapped);
         }
     }
 
     private void connect()
     {
-        UcpConnectionManager.log.debug((object) "connect: Connecting to UCP server...");
+        UcpConnectionManager.log.debug("connect: Connecting to UCP server...");
         try
         {
-            UcpClient client = (UcpClient) null;
+            UcpClient client = null;
             if (this.providedServices != null)
             {
                 client = UcpClientErrorInterceptingDecorator.decorateUcpClient(this.ucpEventListener, this);
@@ -144,32 +144,32 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
     {
         if (this.reconnectTimer != null)
             return;
-        UcpConnectionManager.log.debug((object) "startReconnectTimer: Activating reconnect timer.");
+        UcpConnectionManager.log.debug("startReconnectTimer: Activating reconnect timer.");
         // open has just tried to connect, so its first timer run waits a full interval; openAsync
         // passes false so the first connect happens immediately on the timer thread.
         long delay = delayFirstRun ? PROBE_INTERVAL : 0L;
         // Daemon thread, so a running timer does not keep the process alive.
         this.reconnectTimer = new global::java.util.Timer("UcpConnectionManager.reconnectTimer", true);
-        this.reconnectTimer.schedule((TimerTask) new ReconnectTask(this), delay, PROBE_INTERVAL);
+        this.reconnectTimer.schedule(new ReconnectTask(this), delay, PROBE_INTERVAL);
     }
 
     private void stopReconnectTimer()
     {
         if (this.reconnectTimer == null)
             return;
-        UcpConnectionManager.log.debug((object) "stopReconnectTimer: Deactivating reconnect timer.");
+        UcpConnectionManager.log.debug("stopReconnectTimer: Deactivating reconnect timer.");
         this.reconnectTimer.cancel();
-        this.reconnectTimer = (global::java.util.Timer) null;
+        this.reconnectTimer = null;
     }
 
     private void disconnect()
     {
-        UcpConnectionManager.log.debug((object) "disconnect: Disconnecting from UCP server...");
+        UcpConnectionManager.log.debug("disconnect: Disconnecting from UCP server...");
         // detach runs before the transport closes so logout can still go over the transport.
         this.detach();
         this.ucpTransport.close();
-        this.ucpServer = (UcpServer) null;
-        UcpConnectionManager.log.info((object) "disconnect: Successfully disconected from UCP server.");
+        this.ucpServer = null;
+        UcpConnectionManager.log.info("disconnect: Successfully disconected from UCP server.");
     }
 
     private bool isAttached()
@@ -190,7 +190,7 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
         {
             this.setAttached(false);
             if (this.getLogConnectionError())
-                UcpConnectionManager.log.debug((object) "probe: UCP server is no longer available.", ex);
+                UcpConnectionManager.log.debug("probe: UCP server is no longer available.", ex);
         }
     }
 
@@ -266,16 +266,16 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
     private void onConnectionEstablished()
     {
         this.failedAttempts = 0;
-        UcpConnectionManager.log.info((object) "onConnectionEstablished: Connection to UCP server successfully initialized.");
+        UcpConnectionManager.log.info("onConnectionEstablished: Connection to UCP server successfully initialized.");
     }
 
     private void onConnectionFailed(
       UcpConnectionFailedException ex)
     {
         if (this.getLogConnectionError())
-            UcpConnectionManager.log.error((object) "onConnectionFailed: Connecting to UCP server failed.", ex);
+            UcpConnectionManager.log.error("onConnectionFailed: Connecting to UCP server failed.", ex);
         else
-            UcpConnectionManager.log.debug((object) "onConnectionFailed: Connection to UCP server is not available.");
+            UcpConnectionManager.log.debug("onConnectionFailed: Connection to UCP server is not available.");
         // The counter wraps at 60, so with the 30 second timer a failure is logged at error level
         // about once every 30 minutes and at debug level otherwise.
         ++this.failedAttempts;
@@ -319,7 +319,7 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
             System.Exception mapped = global::ikvm.runtime.Util.mapException(ex);
             if (!(mapped is global::java.lang.Exception))
                 throw;
-            UcpConnectionManager.log.warn((object) "sendReceiveConnectionState: Error while sending event to client.", mapped);
+            UcpConnectionManager.log.warn("sendReceiveConnectionState: Error while sending event to client.", mapped);
         }
     }
 

@@ -41,7 +41,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			// Rejects a null target at construction time with the message "ucpServer=null". No
 			// method here checks the field again, so every forwarding call depends on this check.
-			org.apache.commons.lang.Validate.notNull((object) ucpServer, @"ucpServer=null");
+			org.apache.commons.lang.Validate.notNull(ucpServer, @"ucpServer=null");
 			this.ucpServer = ucpServer;
 		}
 		
@@ -54,14 +54,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// The request line is a constant with no arguments, so nothing is built when debug is
 			// off and no level check is needed. Methods that take arguments guard their request
 			// line instead.
-			log.debug((object) @"getCallIds: UCI Proxy  --->  UCP # getCallIds()");
+			log.debug(@"getCallIds: UCI Proxy  --->  UCP # getCallIds()");
 			java.util.List callIds = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).getCallIds();
 			// The reply line is guarded because the ToStringUtils call walks the whole returned
 			// list. That work is skipped when debug is off. The level is read again after the
 			// call, not reused from before it.
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) ("getCallIds: UCI Proxy  <---  UCP # getCallIds() : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.callIdsToString(callIds)));
+				log.debug(("getCallIds: UCI Proxy  <---  UCP # getCallIds() : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.callIdsToString(callIds)));
 			}
 			return callIds;
 		}
@@ -78,12 +78,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				// The %1$s form prints a null callId as "null", so a missing id is still visible
 				// in the log.
-				log.debug((object) java.lang.String.format("getCallState: UCI Proxy  --->  UCP # getCallState(callId=%1$s)", (object[]) new object[]{callId}));
+				log.debug(java.lang.String.format("getCallState: UCI Proxy  --->  UCP # getCallState(callId=%1$s)", new object[]{callId}));
 			}
 			java.util.Map callState = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).getCallState(callId);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) ("getCallState: UCI Proxy  <---  UCP # getCallState(...) : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.callPropertiesToString(callState)));
+				log.debug(("getCallState: UCI Proxy  <---  UCP # getCallState(...) : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.callPropertiesToString(callState)));
 			}
 			return callState;
 		}
@@ -94,11 +94,11 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		[IKVM.Attributes.LineNumberTable(new byte[]{35, 111, 108, 143, 191, 10})]
 		public java.util.List getPhoneIds()
 		{
-			log.debug((object) @"getPhoneIds: UCI Proxy  --->  UCP # getPhoneIds()");
+			log.debug(@"getPhoneIds: UCI Proxy  --->  UCP # getPhoneIds()");
 			java.util.List phoneIds = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).getPhoneIds();
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) ("getPhoneIds: UCI Proxy  <---  UCP # getPhoneIds() : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.phoneIdsToString(phoneIds)));
+				log.debug(("getPhoneIds: UCI Proxy  <---  UCP # getPhoneIds() : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.phoneIdsToString(phoneIds)));
 			}
 			return phoneIds;
 		}
@@ -110,14 +110,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("hangupCall: UCI Proxy  --->  UCP # hangupCall(callId=%1$s)", (object[]) new object[]{callId}));
+				log.debug(java.lang.String.format("hangupCall: UCI Proxy  --->  UCP # hangupCall(callId=%1$s)", new object[]{callId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).hangupCall(callId);
 			if (log.isDebugEnabled())
 			{
 				// The boolean is boxed for the Java-style format. The %1$b form prints "true" or
 				// "false".
-				log.debug((object) java.lang.String.format("hangupCall: UCI Proxy  <---  UCP # hangupCall(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("hangupCall: UCI Proxy  <---  UCP # hangupCall(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -129,14 +129,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("placeCallWithPhone: UCI Proxy  --->  UCP # placeCallWithPhone(destinationNumber=%1$s, phoneId=%2$s, callId=%3$s)", (object[]) new object[]{destinationNumber, phoneId, callId}));
+				log.debug(java.lang.String.format("placeCallWithPhone: UCI Proxy  --->  UCP # placeCallWithPhone(destinationNumber=%1$s, phoneId=%2$s, callId=%3$s)", new object[]{destinationNumber, phoneId, callId}));
 			}
 			// The returned string is forwarded unchanged. The log line shows it through %1$s, so a
 			// null result appears as "null".
 			string result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).placeCallWithPhone(destinationNumber, phoneId, callId);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("placeCallWithPhone: UCI Proxy  <---  UCP # placeCallWithPhone(...) : %1$s", (object[]) new object[]{result}));
+				log.debug(java.lang.String.format("placeCallWithPhone: UCI Proxy  <---  UCP # placeCallWithPhone(...) : %1$s", new object[]{result}));
 			}
 			return result;
 		}
@@ -150,14 +150,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("placeCallWithNumber: UCI Proxy  --->  UCP # placeCallWithNumber(destinationNumber=%1$s, originatingNumber=%2$s, callId=%3$s)", (object[]) new object[]{destinationNumber, originatingNumber, callId}));
+				log.debug(java.lang.String.format("placeCallWithNumber: UCI Proxy  --->  UCP # placeCallWithNumber(destinationNumber=%1$s, originatingNumber=%2$s, callId=%3$s)", new object[]{destinationNumber, originatingNumber, callId}));
 			}
 			// Forwarded like any other call. Being deprecated does not change what is logged or
 			// returned.
 			string result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).placeCallWithNumber(destinationNumber, originatingNumber, callId);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("placeCallWithNumber: UCI Proxy  <---  UCP # placeCallWithNumber(...) : %1$s", (object[]) new object[]{result}));
+				log.debug(java.lang.String.format("placeCallWithNumber: UCI Proxy  <---  UCP # placeCallWithNumber(...) : %1$s", new object[]{result}));
 			}
 			return result;
 		}
@@ -170,12 +170,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("getFaxState: UCI Proxy  --->  UCP # getFaxState(faxId=%1$s)", (object[]) new object[]{faxId}));
+				log.debug(java.lang.String.format("getFaxState: UCI Proxy  --->  UCP # getFaxState(faxId=%1$s)", new object[]{faxId}));
 			}
 			java.util.Map faxState = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFax) this.ucpServer).getFaxState(faxId);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) ("getFaxState: UCI Proxy  <---  UCP # getFaxState(...) : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.faxPropertiesToString(faxState)));
+				log.debug(("getFaxState: UCI Proxy  <---  UCP # getFaxState(...) : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.faxPropertiesToString(faxState)));
 			}
 			return faxState;
 		}
@@ -191,14 +191,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// The int paging values are boxed to fit the format arguments. A call with
 				// countOffset 20 and countLimit 10 logs "countOffset=20, countLimit=10". The dates
 				// print through their own toString, and a null date prints "null".
-				log.debug((object) java.lang.String.format("getCallList: UCI Proxy  --->  UCP # getCallList(startBefore=%1$s, startAfter=%2$s, directionRestriction=%3$s, resultRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s)", (object[]) new object[]{startBefore, startAfter, directionRestriction, resultRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
+				log.debug(java.lang.String.format("getCallList: UCI Proxy  --->  UCP # getCallList(startBefore=%1$s, startAfter=%2$s, directionRestriction=%3$s, resultRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s)", new object[]{startBefore, startAfter, directionRestriction, resultRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
 			}
 			java.util.List callList = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCallList) this.ucpServer).getCallList(startBefore, startAfter, directionRestriction, resultRestriction, orderProperty, orderDirection, countOffset, countLimit);
 			if (log.isDebugEnabled())
 			{
 				// The list text starts on a new line because callListToString can span several
 				// lines. This keeps the header apart from the first entry.
-				log.debug((object) ("getCallList: UCI Proxy  <---  UCP # getCallList(...) : \n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.callListToString(callList)));
+				log.debug(("getCallList: UCI Proxy  <---  UCP # getCallList(...) : \n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.callListToString(callList)));
 			}
 			return callList;
 		}
@@ -210,12 +210,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("deleteCallListEntry: UCI Proxy  --->  UCP # deleteCallListEntry(callId=%1$s)", (object[]) new object[]{callId}));
+				log.debug(java.lang.String.format("deleteCallListEntry: UCI Proxy  --->  UCP # deleteCallListEntry(callId=%1$s)", new object[]{callId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCallList) this.ucpServer).deleteCallListEntry(callId);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("deleteCallListEntry: UCI Proxy  <---  UCP # deleteCallListEntry(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("deleteCallListEntry: UCI Proxy  <---  UCP # deleteCallListEntry(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -228,14 +228,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("getFaxList: UCI Proxy  --->  UCP # getFaxList(receivedBefore=%1$s, receivedAfter=%2$s, folderRestriction=%3$s, orderProperty=%4$s, orderDirection=%5$s, countOffset=%6$s, countLimit=%7$s)", (object[]) new object[]{receivedBefore, receivedAfter, folderRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
+				log.debug(java.lang.String.format("getFaxList: UCI Proxy  --->  UCP # getFaxList(receivedBefore=%1$s, receivedAfter=%2$s, folderRestriction=%3$s, orderProperty=%4$s, orderDirection=%5$s, countOffset=%6$s, countLimit=%7$s)", new object[]{receivedBefore, receivedAfter, folderRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
 			}
 			java.util.List faxList = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).getFaxList(receivedBefore, receivedAfter, folderRestriction, orderProperty, orderDirection, countOffset, countLimit);
 			if (log.isDebugEnabled())
 			{
 				// Same layout as the call list: a header line, then the formatted fax entries
 				// below it.
-				log.debug((object) ("getFaxList: UCI Proxy  <---  UCP # getFaxList(...) :\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.faxListToString(faxList)));
+				log.debug(("getFaxList: UCI Proxy  <---  UCP # getFaxList(...) :\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.faxListToString(faxList)));
 			}
 			return faxList;
 		}
@@ -247,14 +247,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("getFaxFileUrl: UCI Proxy  --->  UCP # getFaxFileUrl(faxId=%1$s)", (object[]) new object[]{faxId}));
+				log.debug(java.lang.String.format("getFaxFileUrl: UCI Proxy  --->  UCP # getFaxFileUrl(faxId=%1$s)", new object[]{faxId}));
 			}
 			string fileUrl = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).getFaxFileUrl(faxId);
 			if (log.isDebugEnabled())
 			{
 				// String.valueOf turns a null URL into "null" instead of failing the concatenation
 				// output. The value returned to the caller is not changed.
-				log.debug((object) ("getFaxFileUrl: UCI Proxy  <---  UCP # getFaxFileUrl(...) : " + java.lang.String.valueOf(fileUrl)));
+				log.debug(("getFaxFileUrl: UCI Proxy  <---  UCP # getFaxFileUrl(...) : " + java.lang.String.valueOf(fileUrl)));
 			}
 			return fileUrl;
 		}
@@ -266,12 +266,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("deleteFaxListEntry: UCI Proxy  --->  UCP # deleteFaxListEntry(faxId=%1$s)", (object[]) new object[]{faxId}));
+				log.debug(java.lang.String.format("deleteFaxListEntry: UCI Proxy  --->  UCP # deleteFaxListEntry(faxId=%1$s)", new object[]{faxId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).deleteFaxListEntry(faxId);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("deleteFaxListEntry: UCI Proxy  <---  UCP # deleteFaxListEntry(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("deleteFaxListEntry: UCI Proxy  <---  UCP # deleteFaxListEntry(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -285,12 +285,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				// Both arguments are logged in the order the server method takes them. This lets
 				// you check from the log which folder an entry was sent to.
-				log.debug((object) java.lang.String.format("moveFaxListEntry: UCI Proxy  --->  UCP # moveFaxListEntry(faxId=%1$s, destinationFolder=%2$s)", (object[]) new object[]{faxId, destinationFolder}));
+				log.debug(java.lang.String.format("moveFaxListEntry: UCI Proxy  --->  UCP # moveFaxListEntry(faxId=%1$s, destinationFolder=%2$s)", new object[]{faxId, destinationFolder}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).moveFaxListEntry(faxId, destinationFolder);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("moveFaxListEntry: UCI Proxy  <---  UCP # moveFaxListEntry(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("moveFaxListEntry: UCI Proxy  <---  UCP # moveFaxListEntry(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -303,13 +303,13 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("getRedirectSettings: UCI Proxy  --->  UCP # getRedirectSettings(typeRestriction=%1$s, orderProperty=%2$s, orderDirection=%3$s)", (object[]) new object[]{typeRestriction, orderProperty, orderDirection}));
+				log.debug(java.lang.String.format("getRedirectSettings: UCI Proxy  --->  UCP # getRedirectSettings(typeRestriction=%1$s, orderProperty=%2$s, orderDirection=%3$s)", new object[]{typeRestriction, orderProperty, orderDirection}));
 			}
 			java.util.List redirectSettings = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect) this.ucpServer).getRedirectSettings(typeRestriction, orderProperty, orderDirection);
 			if (log.isDebugEnabled())
 			{
 				// Multi-line reply, so the formatted settings start on their own line.
-				log.debug((object) ("getRedirectSettings: UCI Proxy  <---  UCP # getRedirectSettings(...) :\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.redirectSettingsToString(redirectSettings)));
+				log.debug(("getRedirectSettings: UCI Proxy  <---  UCP # getRedirectSettings(...) :\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.redirectSettingsToString(redirectSettings)));
 			}
 			return redirectSettings;
 		}
@@ -324,12 +324,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				// The map is turned into text only inside the guard. It is passed as one %1$s
 				// argument, so the single setting appears on the request line itself.
-				log.debug((object) java.lang.String.format("setRedirectSetting: UCI Proxy  --->  UCP # setRedirectSetting(redirectSetting=%1$s)", (object[]) new object[]{(de.cyteren.integration.uci.v21.client.utils.ToStringUtils.redirectSettingToString(redirectSetting))}));
+				log.debug(java.lang.String.format("setRedirectSetting: UCI Proxy  --->  UCP # setRedirectSetting(redirectSetting=%1$s)", new object[]{(de.cyteren.integration.uci.v21.client.utils.ToStringUtils.redirectSettingToString(redirectSetting))}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect) this.ucpServer).setRedirectSetting(redirectSetting);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("setRedirectSetting: UCI Proxy  <---  UCP # setRedirectSetting(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("setRedirectSetting: UCI Proxy  <---  UCP # setRedirectSetting(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -345,13 +345,13 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// The list is multi-line, so the request header says "see below" and the formatted
 				// settings follow on the next lines. No format string is used, so percent signs in
 				// the settings text are printed literally.
-				log.debug((object) ("setRedirectSettings: UCI Proxy  --->  UCP # setRedirectSettings(see below)\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.redirectSettingsToString(redirectSettings)));
+				log.debug(("setRedirectSettings: UCI Proxy  --->  UCP # setRedirectSettings(see below)\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.redirectSettingsToString(redirectSettings)));
 			}
 			// The list is passed through unchanged. Only its text form is built for the log.
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect) this.ucpServer).setRedirectSettings(redirectSettings);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("setRedirectSettings: UCI Proxy  <---  UCP # setRedirectSettings(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("setRedirectSettings: UCI Proxy  <---  UCP # setRedirectSettings(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -366,12 +366,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				// Same argument layout as getCallList, with a mailbox filter in place of the
 				// direction filter. The paging ints are boxed for %s.
-				log.debug((object) java.lang.String.format("getVoicemailList: UCI Proxy  --->  UCP # getVoicemailList(startBefore=%1$s, startAfter=%2$s, mailboxRestriction=%3$s, folderRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s)", (object[]) new object[]{startBefore, startAfter, mailboxRestriction, folderRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
+				log.debug(java.lang.String.format("getVoicemailList: UCI Proxy  --->  UCP # getVoicemailList(startBefore=%1$s, startAfter=%2$s, mailboxRestriction=%3$s, folderRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s)", new object[]{startBefore, startAfter, mailboxRestriction, folderRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
 			}
 			java.util.List voicemailList = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).getVoicemailList(startBefore, startAfter, mailboxRestriction, folderRestriction, orderProperty, orderDirection, countOffset, countLimit);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) ("getVoicemailList: UCI Proxy  <---  UCP # getVoicemailList(...) :\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.voicemailListToString(voicemailList)));
+				log.debug(("getVoicemailList: UCI Proxy  <---  UCP # getVoicemailList(...) :\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.voicemailListToString(voicemailList)));
 			}
 			return voicemailList;
 		}
@@ -385,12 +385,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				// The id is logged under the parameter label written in this format string. Tools
 				// that search the log must match that label exactly as it is spelled here.
-				log.debug((object) java.lang.String.format("deleteVoicemailListEntry: UCI Proxy  --->  UCP # deleteVoicemailListEntry(voicemamilId=%1$s)", (object[]) new object[]{voicemailId}));
+				log.debug(java.lang.String.format("deleteVoicemailListEntry: UCI Proxy  --->  UCP # deleteVoicemailListEntry(voicemamilId=%1$s)", new object[]{voicemailId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).deleteVoicemailListEntry(voicemailId);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("deleteVoicemailListEntry: UCI Proxy  <---  UCP # deleteVoicemailListEntry(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("deleteVoicemailListEntry: UCI Proxy  <---  UCP # deleteVoicemailListEntry(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -402,12 +402,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("moveVoicemailListEntry: UCI Proxy  --->  UCP # moveVoicemailListEntry(voicemamilId=%1$s, destinationFolder=%2$s)", (object[]) new object[]{voicemailId, destinationFolder}));
+				log.debug(java.lang.String.format("moveVoicemailListEntry: UCI Proxy  --->  UCP # moveVoicemailListEntry(voicemamilId=%1$s, destinationFolder=%2$s)", new object[]{voicemailId, destinationFolder}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).moveVoicemailListEntry(voicemailId, destinationFolder);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("moveVoicemailListEntry: UCI Proxy  <---  UCP # moveVoicemailListEntry(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("moveVoicemailListEntry: UCI Proxy  <---  UCP # moveVoicemailListEntry(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -419,14 +419,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("getVoicemailFileUrl: UCI Proxy  --->  UCP # getVoicemailFileUrl(voicemamilId=%1$s)", (object[]) new object[]{voicemailId}));
+				log.debug(java.lang.String.format("getVoicemailFileUrl: UCI Proxy  --->  UCP # getVoicemailFileUrl(voicemamilId=%1$s)", new object[]{voicemailId}));
 			}
 			// The returned URL is passed back unchanged. The log copy uses String.valueOf, so a
 			// null URL shows as "null".
 			string fileUrl = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).getVoicemailFileUrl(voicemailId);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) ("getVoicemailFileUrl: UCI Proxy  <---  UCP # getVoicemailFileUrl(...) : " + java.lang.String.valueOf(fileUrl)));
+				log.debug(("getVoicemailFileUrl: UCI Proxy  <---  UCP # getVoicemailFileUrl(...) : " + java.lang.String.valueOf(fileUrl)));
 			}
 			return fileUrl;
 		}
@@ -439,11 +439,11 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			// The request line has no arguments and so is not guarded. Only the mailbox formatting
 			// in the reply line is skipped when debug is off.
-			log.debug((object) @"getMailboxes: UCI Proxy  --->  UCP # getMailboxes()");
+			log.debug(@"getMailboxes: UCI Proxy  --->  UCP # getMailboxes()");
 			java.util.List mailboxes = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).getMailboxes();
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) ("getMailboxes: UCI Proxy  <---  UCP # getMailboxes() : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.mailboxesToString(mailboxes)));
+				log.debug(("getMailboxes: UCI Proxy  <---  UCP # getMailboxes() : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.mailboxesToString(mailboxes)));
 			}
 			return mailboxes;
 		}
@@ -457,12 +457,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				// The mailbox id and the number dialling out are logged in argument order before
 				// the server places the call.
-				log.debug((object) java.lang.String.format("callMailboxWithNumber: UCI Proxy  --->  UCP # callMailboxWithNumber(mailboxId=%1$s, originatingNumber=%2$s)", (object[]) new object[]{mailboxId, originatingNumber}));
+				log.debug(java.lang.String.format("callMailboxWithNumber: UCI Proxy  --->  UCP # callMailboxWithNumber(mailboxId=%1$s, originatingNumber=%2$s)", new object[]{mailboxId, originatingNumber}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callMailboxWithNumber(mailboxId, originatingNumber);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("callMailboxWithNumber: UCI Proxy  <---  UCP # callMailboxWithNumber(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("callMailboxWithNumber: UCI Proxy  <---  UCP # callMailboxWithNumber(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -474,12 +474,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("callMailboxWithPhone: UCI Proxy  --->  UCP # callMailboxWithPhone(mailboxId=%1$s, phoneId=%2$s)", (object[]) new object[]{mailboxId, phoneId}));
+				log.debug(java.lang.String.format("callMailboxWithPhone: UCI Proxy  --->  UCP # callMailboxWithPhone(mailboxId=%1$s, phoneId=%2$s)", new object[]{mailboxId, phoneId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callMailboxWithPhone(mailboxId, phoneId);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("callMailboxWithPhone: UCI Proxy  <---  UCP # callMailboxWithPhone(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("callMailboxWithPhone: UCI Proxy  <---  UCP # callMailboxWithPhone(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -491,12 +491,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("callVoicemailWithNumber: UCI Proxy  --->  UCP # callVoicemailWithNumber(voicemailId=%1$s, originatingNumber=%2$s)", (object[]) new object[]{voicemailId, originatingNumber}));
+				log.debug(java.lang.String.format("callVoicemailWithNumber: UCI Proxy  --->  UCP # callVoicemailWithNumber(voicemailId=%1$s, originatingNumber=%2$s)", new object[]{voicemailId, originatingNumber}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callVoicemailWithNumber(voicemailId, originatingNumber);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("callVoicemailWithNumber: UCI Proxy  <---  UCP # callVoicemailWithNumber(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("callVoicemailWithNumber: UCI Proxy  <---  UCP # callVoicemailWithNumber(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -508,12 +508,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("callVoicemailWithPhone: UCI Proxy  --->  UCP # callVoicemailWithPhone(voicemailId=%1$s, phoneId=%2$s)", (object[]) new object[]{voicemailId, phoneId}));
+				log.debug(java.lang.String.format("callVoicemailWithPhone: UCI Proxy  --->  UCP # callVoicemailWithPhone(voicemailId=%1$s, phoneId=%2$s)", new object[]{voicemailId, phoneId}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callVoicemailWithPhone(voicemailId, phoneId);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("callVoicemailWithPhone: UCI Proxy  <---  UCP # callVoicemailWithPhone(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("callVoicemailWithPhone: UCI Proxy  <---  UCP # callVoicemailWithPhone(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -525,13 +525,13 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("sendFax: UCI Proxy  --->  UCP # sendFax(faxNumber=%1$s, faxId=%2$s)", (object[]) new object[]{faxNumber, faxId}));
+				log.debug(java.lang.String.format("sendFax: UCI Proxy  --->  UCP # sendFax(faxNumber=%1$s, faxId=%2$s)", new object[]{faxNumber, faxId}));
 			}
 			// The returned string is logged as is. The wrapper does not inspect or change it.
 			string result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFax) this.ucpServer).sendFax(faxNumber, faxId);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("sendFax: UCI Proxy  <---  UCP # sendFax(...) : %1$s", (object[]) new object[]{result}));
+				log.debug(java.lang.String.format("sendFax: UCI Proxy  <---  UCP # sendFax(...) : %1$s", new object[]{result}));
 			}
 			return result;
 		}
@@ -543,13 +543,13 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// login, logout and probe declare no UcpException. Any failure other than a false
 			// result comes from the wrapped object's runtime exceptions, which pass through
 			// without a reply line.
-			log.debug((object) @"login: UCI Proxy  --->  UCP # login()");
+			log.debug(@"login: UCI Proxy  --->  UCP # login()");
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).login();
 			if (log.isDebugEnabled())
 			{
 				// The boolean result is boxed for %1$b. A failed login is logged as "false", not
 				// as an error.
-				log.debug((object) java.lang.String.format("login: UCI Proxy  <---  UCP # login() : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("login: UCI Proxy  <---  UCP # login() : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -560,11 +560,11 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		{
 			// Logged at debug like login, so a session's start and end both show up whenever debug
 			// is on.
-			log.debug((object) @"logout: UCI Proxy  --->  UCP # logout()");
+			log.debug(@"logout: UCI Proxy  --->  UCP # logout()");
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).logout();
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("logout: UCI Proxy  <---  UCP # logout() : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("logout: UCI Proxy  <---  UCP # logout() : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -576,12 +576,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// Probe runs at trace level, like sendBlock, so enabling debug alone does not log
 			// connection probes. The request text is a constant, so it is logged without a level
 			// check.
-			log.trace((object) @"probe: UCI Proxy  --->  UCP # probe()");
+			log.trace(@"probe: UCI Proxy  --->  UCP # probe()");
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).probe();
 			// The reply is checked against trace, not debug, to match the request line above.
 			if (log.isTraceEnabled())
 			{
-				log.trace((object) java.lang.String.format("probe: UCI Proxy  <---  UCP # probe() : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.trace(java.lang.String.format("probe: UCI Proxy  <---  UCP # probe() : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -596,12 +596,12 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				// The service list is turned into text only when debug is on. It is printed
 				// without a parameter name, unlike the other request lines.
-				log.debug((object) java.lang.String.format("setProvidedServices: UCI Proxy  --->  UCP # setProvidedServices(%1$s)", (object[]) new object[]{(de.cyteren.integration.uci.v21.client.utils.ToStringUtils.listToString(services))}));
+				log.debug(java.lang.String.format("setProvidedServices: UCI Proxy  --->  UCP # setProvidedServices(%1$s)", new object[]{(de.cyteren.integration.uci.v21.client.utils.ToStringUtils.listToString(services))}));
 			}
 			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).setProvidedServices(services);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("setProvidedServices: UCI Proxy  <---  UCP # setProvidedServices(...) : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("setProvidedServices: UCI Proxy  <---  UCP # setProvidedServices(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -617,7 +617,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				// fileSize arrives as a string and is logged exactly as given, with no parsing or
 				// range check here.
-				log.debug((object) java.lang.String.format("initializeTransfer: UCI Proxy  --->  UCP # initializeTransfer(description=%1$s, fileName=%2$s, mimeType=%3$s, fileSize=%4$s, digestName=%5$s)", (object[]) new object[]{description, fileName, mimeType, fileSize, digestName}));
+				log.debug(java.lang.String.format("initializeTransfer: UCI Proxy  --->  UCP # initializeTransfer(description=%1$s, fileName=%2$s, mimeType=%3$s, fileSize=%4$s, digestName=%5$s)", new object[]{description, fileName, mimeType, fileSize, digestName}));
 			}
 			// The transfer id returned here is the id that later sendBlock and finishTransfer
 			// calls carry. Logging it lets the start, the blocks and the finish of one upload be
@@ -625,7 +625,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			string transferId = ((de.cyteren.com.rpc.services.filetransfer.RpcFiletransfer) this.ucpServer).initializeTransfer(description, fileName, mimeType, fileSize, digestName);
 			if (log.isDebugEnabled())
 			{
-				log.debug((object) java.lang.String.format("initializeTransfer: UCI Proxy  <---  UCP # initializeTransfer(...) : %1$s", (object[]) new object[]{transferId}));
+				log.debug(java.lang.String.format("initializeTransfer: UCI Proxy  <---  UCP # initializeTransfer(...) : %1$s", new object[]{transferId}));
 			}
 			return transferId;
 		}
@@ -643,14 +643,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				// The placeholders are plain strings passed as format arguments %3$s and %4$s. The
 				// real arrays are never converted to text, not even when trace is on.
-				log.trace((object) java.lang.String.format("sendBlock: UCI Proxy  --->  UCP # sendBlock(id=%1$s, blockNumber=%2$s, block=%3$s, blockDigest=%4$s)", (object[]) new object[]{id, (java.lang.Integer.valueOf(blockNumber)), @"<huge block of binary data>", @"<more binary data>"}));
+				log.trace(java.lang.String.format("sendBlock: UCI Proxy  --->  UCP # sendBlock(id=%1$s, blockNumber=%2$s, block=%3$s, blockDigest=%4$s)", new object[]{id, (java.lang.Integer.valueOf(blockNumber)), @"<huge block of binary data>", @"<more binary data>"}));
 			}
 			bool result = ((de.cyteren.com.rpc.services.filetransfer.RpcFiletransfer) this.ucpServer).sendBlock(id, blockNumber, block, blockDigest);
 			if (log.isTraceEnabled())
 			{
 				// Reply line for a block, also at trace level. It pairs with the request line
 				// above through the method name only, not the block number.
-				log.trace((object) java.lang.String.format("sendBlock: UCI Proxy  <---  UCP # sendBlock() : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.trace(java.lang.String.format("sendBlock: UCI Proxy  <---  UCP # sendBlock() : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}
@@ -664,14 +664,14 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				// The file digest is also replaced by a placeholder. Only the transfer id
 				// identifies the upload in the log.
-				log.debug((object) java.lang.String.format("finishTransfer: UCI Proxy  --->  UCP # finishTransfer(id=%1$s, fileDigest=%2$s)", (object[]) new object[]{id, @"<some binary data>"}));
+				log.debug(java.lang.String.format("finishTransfer: UCI Proxy  --->  UCP # finishTransfer(id=%1$s, fileDigest=%2$s)", new object[]{id, @"<some binary data>"}));
 			}
 			bool result = ((de.cyteren.com.rpc.services.filetransfer.RpcFiletransfer) this.ucpServer).finishTransfer(id, fileDigest);
 			if (log.isDebugEnabled())
 			{
 				// The reply shows only whether the server accepted the finish. The digest itself
 				// is never written out.
-				log.debug((object) java.lang.String.format("finishTransfer: UCI Proxy  <---  UCP # finishTransfer() : %1$b", (object[]) new object[]{(java.lang.Boolean.valueOf(result))}));
+				log.debug(java.lang.String.format("finishTransfer: UCI Proxy  <---  UCP # finishTransfer() : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
 			}
 			return result;
 		}

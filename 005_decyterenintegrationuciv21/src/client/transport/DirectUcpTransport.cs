@@ -60,13 +60,13 @@ namespace de.cyteren.integration.uci.v21.client.transport
             catch (RpcException th)
             {
                 // A failed shutdown is only logged, so close never throws from here.
-                DirectUcpTransport.log.info((object) "close: Could not shut down directRpcServer.", th);
+                DirectUcpTransport.log.info("close: Could not shut down directRpcServer.", th);
             }
             finally
             {
                 // Cleared even when shutdown throws, so the next createServer builds a new server
                 // instead of keeping one in an unknown state.
-                directRpcServer = (RpcServer) null;
+                directRpcServer = null;
             }
         }
 
@@ -74,7 +74,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
         {
             if (directRpcClient == null)
                 return;
-            directRpcClient = (RpcClient) null;
+            directRpcClient = null;
         }
 
         [LineNumberTable(new byte[]
@@ -164,7 +164,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
                 this.directRpcServer.setRegistry(processorRegistry);
             }
             else
-                this.directRpcServer.setRegistry((RpcProcessorRegistry) null);
+                this.directRpcServer.setRegistry(null);
         }
 
         // The callback server name is applicationName/loginId, e.g. "app/u1"; two transports with
@@ -183,7 +183,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
         public virtual void close()
         {
             // The proxy is dropped first so a following open rebuilds both client and proxy.
-            this.ucpServer = (UcpServer) null;
+            this.ucpServer = null;
             this.closeServer();
             this.closeClient();
         }

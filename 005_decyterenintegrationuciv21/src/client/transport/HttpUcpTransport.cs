@@ -33,7 +33,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
             // Release is keyed by the auth token, so every transport built with the same token is
             // affected by it.
             this.transportCommons.releaseServer(this.authToken);
-            this.ucpServer = (UcpServer)null;
+            this.ucpServer = null;
         }
 
         [Throws(new string[] { "de.cyteren.integration.uci.v21.client.UcpConnectionFailedException" })]

@@ -23,18 +23,18 @@ namespace de.cyteren.integration.uci.v21.client.transport
 		{
 			if (client != null)
 			{
-				((global::java.util.Map)this.clients).put(authToken, client);
+				this.clients.put(authToken, client);
 			}
 		}
 
 		internal void removeUcpClient(LoginUrlAuthToken authToken)
 		{
-			((global::java.util.Map)this.clients).remove(authToken);
+			this.clients.remove(authToken);
 		}
 
 		internal bool isEmpty()
 		{
-			return ((global::java.util.Map)this.clients).isEmpty();
+			return this.clients.isEmpty();
 		}
 
 		public void reset()
@@ -49,7 +49,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 
 		private UcpClient getUcpClient(LoginUrlAuthToken authToken)
 		{
-			return (UcpClient)((global::java.util.Map)this.clients).get(authToken);
+			return (UcpClient)this.clients.get(authToken);
 		}
 
 		[Signature("(Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;)V")]

@@ -35,7 +35,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
         [global::IKVM.Attributes.SignatureAttribute("()Ljava/util/List<Ljava/lang/String;>;")]
         public virtual global::java.util.List getPhoneIds() {
-            log.info((object)"CALLED: getPhoneIds() : emptyList");
+            log.info("CALLED: getPhoneIds() : emptyList");
             // Collections.emptyList() is shared and immutable. A caller that tries to add to it
             // gets UnsupportedOperationException.
             return global::java.util.Collections.emptyList();
@@ -47,7 +47,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
         [global::IKVM.Attributes.SignatureAttribute("()Ljava/util/List<Ljava/lang/String;>;")]
         public virtual global::java.util.List getCallIds() {
-            log.info((object)"CALLED: getCallIds() : emptyList");
+            log.info("CALLED: getCallIds() : emptyList");
             // Same shared immutable empty list as for phone ids, so no call id is ever reported as
             // active.
             return global::java.util.Collections.emptyList();
@@ -61,7 +61,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual global::java.util.Map getCallState(string callId) {
             // The %1$s placeholder prints null as "null". A missing callId is logged rather than
             // rejected.
-            log.info((object)global::java.lang.String.format("CALLED: getCallState(callId=%1$s) : emptyMap", new object[] { callId }));
+            log.info(global::java.lang.String.format("CALLED: getCallState(callId=%1$s) : emptyMap", new object[] { callId }));
             // The empty map is immutable. Callers reading state keys get null for every key.
             return global::java.util.Collections.emptyMap();
         }
@@ -73,7 +73,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual string placeCallWithPhone(string destinationNumber, string phoneId, string callId) {
             // An empty string is returned instead of a call id. Callers that check only for null
             // will treat the call as placed.
-            log.info((object)global::java.lang.String.format("CALLED: placeCall(destinationNumber=%1$s, phoneId=%2$s, callId=%3$s) : \"\"", new object[] { destinationNumber, phoneId, callId }));
+            log.info(global::java.lang.String.format("CALLED: placeCall(destinationNumber=%1$s, phoneId=%2$s, callId=%3$s) : \"\"", new object[] { destinationNumber, phoneId, callId }));
             return "";
         }
         
@@ -86,7 +86,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual string placeCallWithNumber(string destinationNumber, string originatingNumber, string callId) {
             // This variant is marked deprecated and obsolete. It logs and returns exactly like the
             // phone-based variant.
-            log.info((object)global::java.lang.String.format("CALLED: placeCallWithNumber(destinationNumber=%1$s, originatingNumber=%2$s, callId=%3$s) : \"\"", new object[] { destinationNumber, originatingNumber, callId }));
+            log.info(global::java.lang.String.format("CALLED: placeCallWithNumber(destinationNumber=%1$s, originatingNumber=%2$s, callId=%3$s) : \"\"", new object[] { destinationNumber, originatingNumber, callId }));
             return "";
         }
         
@@ -95,7 +95,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
                 48, 127, 0})]
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
         public virtual bool hangupCall(string callId) {
-            log.info((object)global::java.lang.String.format("CALLED: hangupCall(callId=%1$s) : true", new object[] { callId }));
+            log.info(global::java.lang.String.format("CALLED: hangupCall(callId=%1$s) : true", new object[] { callId }));
             // Always true, whatever the id, including ids never handed out by this server.
             return true;
         }
@@ -107,7 +107,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.SignatureAttribute("(Ljava/lang/String;)Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;")]
         public virtual global::java.util.Map getFaxState(string faxId) {
             // No fax is ever tracked, so every id yields the same empty, immutable map.
-            log.info((object)global::java.lang.String.format("CALLED: getFaxState(faxid=%1$s) : emptyMap", new object[] { faxId }));
+            log.info(global::java.lang.String.format("CALLED: getFaxState(faxid=%1$s) : emptyMap", new object[] { faxId }));
             return global::java.util.Collections.emptyMap();
         }
         
@@ -118,7 +118,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual string sendFax(string faxNumber, string faxId) {
             // Returns an empty string as the fax id, in the same way placeCallWithPhone returns
             // one for calls.
-            log.info((object)global::java.lang.String.format("CALLED: sendFax(faxNumber=%1$s, faxid=%2$s) : \"\"", new object[] { faxNumber, faxId }));
+            log.info(global::java.lang.String.format("CALLED: sendFax(faxNumber=%1$s, faxid=%2$s) : \"\"", new object[] { faxNumber, faxId }));
             return "";
         }
         
@@ -128,7 +128,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual bool login() {
             // login, logout and probe always succeed and change nothing, so they can be called in
             // any order and any number of times.
-            log.info((object)"CALLED: login() : true");
+            log.info("CALLED: login() : true");
             return true;
         }
         
@@ -136,7 +136,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
                 85, 112})]
         public virtual bool logout() {
-            log.info((object)"CALLED: logout() : true");
+            log.info("CALLED: logout() : true");
             return true;
         }
         
@@ -144,7 +144,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {
                 94, 112})]
         public virtual bool probe() {
-            log.info((object)"CALLED: probe() : true");
+            log.info("CALLED: probe() : true");
             return true;
         }
         
@@ -156,7 +156,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual bool setProvidedServices(global::java.util.List serviceNames) {
             // The list is printed through its own toString, so a large list gives a long log line.
             // A null list logs as "null".
-            log.info((object)global::java.lang.String.format("CALLED: setProvidedServices(serviceNames=%1$s) : true", new object[] { serviceNames }));
+            log.info(global::java.lang.String.format("CALLED: setProvidedServices(serviceNames=%1$s) : true", new object[] { serviceNames }));
             return true;
         }
         
@@ -167,7 +167,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual string initializeTransfer(string description, string fileName, string mimeType, string fileSize, string digestName) {
             // Every transfer gets the same fixed id. Concurrent transfers cannot be told apart by
             // id, and later sendBlock and finishTransfer calls accept any id anyway.
-            log.info((object)global::java.lang.String.format("CALLED: initializeTransfer(description=%1$s, fileName=%2$s, mimeType=%3$s, fileSize=%4$s, digestName=%5$s) : \"LoggingUcpServerTransferId\"", new object[] { description, fileName, mimeType, fileSize, digestName }));
+            log.info(global::java.lang.String.format("CALLED: initializeTransfer(description=%1$s, fileName=%2$s, mimeType=%3$s, fileSize=%4$s, digestName=%5$s) : \"LoggingUcpServerTransferId\"", new object[] { description, fileName, mimeType, fileSize, digestName }));
             return "LoggingUcpServerTransferId";
         }
         
@@ -178,7 +178,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual bool sendBlock(string id, int blockNumber, byte[] block, byte[] blockDigest) {
             // The byte arrays are replaced by fixed placeholder text so block contents never reach
             // the log. The int is boxed with Integer.valueOf so the Java formatter gets an object.
-            log.info((object)global::java.lang.String.format("CALLED: sendBlock(id=%1$s, blockNumber=%2$s, block=%3$s, blockDigest=%4$s) : true", new object[] { id, global::java.lang.Integer.valueOf(blockNumber), "<huge block of binary data>", "<more binary data>" }));
+            log.info(global::java.lang.String.format("CALLED: sendBlock(id=%1$s, blockNumber=%2$s, block=%3$s, blockDigest=%4$s) : true", new object[] { id, global::java.lang.Integer.valueOf(blockNumber), "<huge block of binary data>", "<more binary data>" }));
             return true;
         }
         
@@ -189,7 +189,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual bool finishTransfer(string id, byte[] fileDigest) {
             // The digest is replaced by placeholder text for the same reason as in sendBlock. The
             // transfer is always reported as finished, even if no block was sent.
-            log.info((object)global::java.lang.String.format("CALLED: finishTransfer(id=%1$s, fileDigest=%2$s) : true", new object[] { id, "<some binary data>" }));
+            log.info(global::java.lang.String.format("CALLED: finishTransfer(id=%1$s, fileDigest=%2$s) : true", new object[] { id, "<some binary data>" }));
             return true;
         }
         
@@ -202,7 +202,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
             // The offset and limit are boxed for the formatter. Dates print through
             // java.util.Date.toString, in the default time zone. Restrictions are not checked, and
             // the list is always empty.
-            log.info((object)global::java.lang.String.format("CALLED: getCallList(startBefore=%1$s, startAfter=%2$s, directionRestriction=%3$s, resultRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s) : emptyList", new object[] { startBefore, startAfter, directionRestriction, resultRestriction, orderProperty, orderDirection, global::java.lang.Integer.valueOf(countOffset), global::java.lang.Integer.valueOf(countLimit) }));
+            log.info(global::java.lang.String.format("CALLED: getCallList(startBefore=%1$s, startAfter=%2$s, directionRestriction=%3$s, resultRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s) : emptyList", new object[] { startBefore, startAfter, directionRestriction, resultRestriction, orderProperty, orderDirection, global::java.lang.Integer.valueOf(countOffset), global::java.lang.Integer.valueOf(countLimit) }));
             return global::java.util.Collections.emptyList();
         }
         
@@ -212,7 +212,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
         public virtual bool deleteCallListEntry(string callId) {
             // Reports a deletion even though the call list is always empty.
-            log.info((object)global::java.lang.String.format("CALLED: deleteCallListEntry(callId=%1$s) : true", new object[] { callId }));
+            log.info(global::java.lang.String.format("CALLED: deleteCallListEntry(callId=%1$s) : true", new object[] { callId }));
             return true;
         }
         
@@ -224,7 +224,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual global::java.util.List getFaxList(global::java.util.Date receivedBefore, global::java.util.Date receivedAfter, string folderRestriction, string orderProperty, string orderDirection, int countOffset, int countLimit) {
             // All seven filters are only logged, and the result is the shared empty list however
             // they are set.
-            log.info((object)global::java.lang.String.format("CALLED: getFaxList(receivedBefore=%1$s, receivedAfter=%2$s, folderRestriction=%3$s, orderProperty=%4$s, orderDirection=%5$s, countOffset=%6$s, countLimit=%7$s) : emptyList", new object[] { receivedBefore, receivedAfter, folderRestriction, orderProperty, orderDirection, global::java.lang.Integer.valueOf(countOffset), global::java.lang.Integer.valueOf(countLimit) }));
+            log.info(global::java.lang.String.format("CALLED: getFaxList(receivedBefore=%1$s, receivedAfter=%2$s, folderRestriction=%3$s, orderProperty=%4$s, orderDirection=%5$s, countOffset=%6$s, countLimit=%7$s) : emptyList", new object[] { receivedBefore, receivedAfter, folderRestriction, orderProperty, orderDirection, global::java.lang.Integer.valueOf(countOffset), global::java.lang.Integer.valueOf(countLimit) }));
             return global::java.util.Collections.emptyList();
         }
         
@@ -235,7 +235,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual string getFaxFileUrl(string faxId) {
             // The same fixed URL is returned for every fax id. Nothing is served at it, so code
             // that fetches it will fail.
-            log.info((object)global::java.lang.String.format("CALLED: getFaxFileUrl(faxId=%1$s) : 'xxx://invalid.test.url/forFax'", new object[] { faxId }));
+            log.info(global::java.lang.String.format("CALLED: getFaxFileUrl(faxId=%1$s) : 'xxx://invalid.test.url/forFax'", new object[] { faxId }));
             return "xxx://invalid.test.url/forFax";
         }
         
@@ -245,7 +245,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
         public virtual bool deleteFaxListEntry(string faxId) {
             // Succeeds for any id, although getFaxList never lists one.
-            log.info((object)global::java.lang.String.format("CALLED: deleteFaxListEntry(faxId=%1$s) : true", new object[] { faxId }));
+            log.info(global::java.lang.String.format("CALLED: deleteFaxListEntry(faxId=%1$s) : true", new object[] { faxId }));
             return true;
         }
         
@@ -255,7 +255,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
         public virtual bool moveFaxListEntry(string faxId, string destinationFolder) {
             // The destination folder is not checked, so any folder name, or null, is accepted.
-            log.info((object)global::java.lang.String.format("CALLED: moveFaxListEntry(faxId=%1$s, destinationFolder=%2$s) : true", new object[] { faxId, destinationFolder }));
+            log.info(global::java.lang.String.format("CALLED: moveFaxListEntry(faxId=%1$s, destinationFolder=%2$s) : true", new object[] { faxId, destinationFolder }));
             return true;
         }
         
@@ -267,7 +267,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual global::java.util.List getVoicemailList(global::java.util.Date startBefore, global::java.util.Date startAfter, string mailboxRestriction, string folderRestriction, string orderProperty, string orderDirection, int countOffset, int countLimit) {
             // Mailbox and folder restrictions are logged as given. The eight arguments map to
             // placeholders %1$s to %8$s in parameter order.
-            log.info((object)global::java.lang.String.format("CALLED: getVoicemailList(startBefore=%1$s, startAfter=%2$s, mailboxRestriction=%3$s, folderRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s) : emptyList", new object[] { startBefore, startAfter, mailboxRestriction, folderRestriction, orderProperty, orderDirection, global::java.lang.Integer.valueOf(countOffset), global::java.lang.Integer.valueOf(countLimit) }));
+            log.info(global::java.lang.String.format("CALLED: getVoicemailList(startBefore=%1$s, startAfter=%2$s, mailboxRestriction=%3$s, folderRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s) : emptyList", new object[] { startBefore, startAfter, mailboxRestriction, folderRestriction, orderProperty, orderDirection, global::java.lang.Integer.valueOf(countOffset), global::java.lang.Integer.valueOf(countLimit) }));
             return global::java.util.Collections.emptyList();
         }
         
@@ -277,7 +277,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
         public virtual bool deleteVoicemailListEntry(string voicemailId) {
             // Succeeds for any id, although getVoicemailList never lists one.
-            log.info((object)global::java.lang.String.format("CALLED: deleteVoicemailListEntry(voicemailId=%1$s) : true", new object[] { voicemailId }));
+            log.info(global::java.lang.String.format("CALLED: deleteVoicemailListEntry(voicemailId=%1$s) : true", new object[] { voicemailId }));
             return true;
         }
         
@@ -287,7 +287,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
         public virtual bool moveVoicemailListEntry(string voicemailId, string destinationFolder) {
             // As with moveFaxListEntry, the folder is neither checked nor remembered.
-            log.info((object)global::java.lang.String.format("CALLED: moveVoicemailListEntry(voicemailId=%1$s, destinationFolder=%2$s) : true", new object[] { voicemailId, destinationFolder }));
+            log.info(global::java.lang.String.format("CALLED: moveVoicemailListEntry(voicemailId=%1$s, destinationFolder=%2$s) : true", new object[] { voicemailId, destinationFolder }));
             return true;
         }
         
@@ -298,7 +298,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual string getVoicemailFileUrl(string voicemailId) {
             // A fixed URL like the fax one, but with its own path, so logs and tests can tell the
             // two kinds of link apart.
-            log.info((object)global::java.lang.String.format("CALLED: getVoicemailFileUrl(voicemailId=%1$s) : 'xxx://invalid.test.url/forVoicemail'", new object[] { voicemailId }));
+            log.info(global::java.lang.String.format("CALLED: getVoicemailFileUrl(voicemailId=%1$s) : 'xxx://invalid.test.url/forVoicemail'", new object[] { voicemailId }));
             return "xxx://invalid.test.url/forVoicemail";
         }
         
@@ -310,7 +310,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual global::java.util.List getMailboxes() {
             // No mailboxes exist here, so callers have no real mailbox id to pass to the mailbox
             // call methods.
-            log.info((object)"CALLED: getMailboxes() : emptyList");
+            log.info("CALLED: getMailboxes() : emptyList");
             return global::java.util.Collections.emptyList();
         }
         
@@ -321,7 +321,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual bool callMailboxWithNumber(string mailboxId, string originatingNumber) {
             // Always true, and no call is set up. Only the log line shows that the request was
             // made.
-            log.info((object)global::java.lang.String.format("CALLED: callMailboxWithNumber(mailboxId=%1$s, originatingNumber=%2$s) : true", new object[] { mailboxId, originatingNumber }));
+            log.info(global::java.lang.String.format("CALLED: callMailboxWithNumber(mailboxId=%1$s, originatingNumber=%2$s) : true", new object[] { mailboxId, originatingNumber }));
             return true;
         }
         
@@ -330,7 +330,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
                 160, 221, 159, 4})]
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
         public virtual bool callMailboxWithPhone(string mailboxId, string phoneId) {
-            log.info((object)global::java.lang.String.format("CALLED: callMailboxWithPhone(mailboxId=%1$s, phoneId=%2$s) : true", new object[] { mailboxId, phoneId }));
+            log.info(global::java.lang.String.format("CALLED: callMailboxWithPhone(mailboxId=%1$s, phoneId=%2$s) : true", new object[] { mailboxId, phoneId }));
             return true;
         }
         
@@ -340,7 +340,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
         public virtual bool callVoicemailWithNumber(string voicemailId, string originatingNumber) {
             // Voicemail playback by number is only logged. The id is not looked up.
-            log.info((object)global::java.lang.String.format("CALLED: callVoicemailWithNumber(voicemailId=%1$s, originatingNumber=%2$s) : true", new object[] { voicemailId, originatingNumber }));
+            log.info(global::java.lang.String.format("CALLED: callVoicemailWithNumber(voicemailId=%1$s, originatingNumber=%2$s) : true", new object[] { voicemailId, originatingNumber }));
             return true;
         }
         
@@ -349,7 +349,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
                 160, 243, 159, 4})]
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.integration.uci.ucp.v20.UcpException" })]
         public virtual bool callVoicemailWithPhone(string voicemailId, string phoneId) {
-            log.info((object)global::java.lang.String.format("CALLED: callVoicemailWithPhone(voicemailId=%1$s, phoneId=%2$s) : true", new object[] { voicemailId, phoneId }));
+            log.info(global::java.lang.String.format("CALLED: callVoicemailWithPhone(voicemailId=%1$s, phoneId=%2$s) : true", new object[] { voicemailId, phoneId }));
             return true;
         }
         
@@ -361,7 +361,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual global::java.util.List getRedirectSettings(string typeRestriction, string orderProperty, string orderDirection) {
             // Forwarding settings are always empty, whatever was passed to setRedirectSetting
             // before.
-            log.info((object)global::java.lang.String.format("CALLED: getRedirectSettings(typeRestriction=%1$s, orderProperty=%2$s, orderDirection=%3$s) : emptyList", new object[] { typeRestriction, orderProperty, orderDirection }));
+            log.info(global::java.lang.String.format("CALLED: getRedirectSettings(typeRestriction=%1$s, orderProperty=%2$s, orderDirection=%3$s) : emptyList", new object[] { typeRestriction, orderProperty, orderDirection }));
             return global::java.util.Collections.emptyList();
         }
         
@@ -373,7 +373,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         public virtual bool setRedirectSetting(global::java.util.Map redirectSetting) {
             // The map is printed through its toString and then discarded. A later
             // getRedirectSettings does not return it.
-            log.info((object)global::java.lang.String.format("CALLED: setRedirectSetting(redirectSetting=%1$s) : true", new object[] { redirectSetting }));
+            log.info(global::java.lang.String.format("CALLED: setRedirectSetting(redirectSetting=%1$s) : true", new object[] { redirectSetting }));
             return true;
         }
         
@@ -384,7 +384,7 @@ namespace de.cyteren.integration.uci.v21.client.transport {
         [global::IKVM.Attributes.SignatureAttribute("(Ljava/util/List<Ljava/util/Map<Ljava/lang/String;Ljava/lang/Object;>;>;)Z")]
         public virtual bool setRedirectSettings(global::java.util.List redirectSettings) {
             // The whole list is logged in one line and discarded, just like a single setting.
-            log.info((object)global::java.lang.String.format("CALLED: setRedirectSettings(redirectSettings=%1$s) : true", new object[] { redirectSettings }));
+            log.info(global::java.lang.String.format("CALLED: setRedirectSettings(redirectSettings=%1$s) : true", new object[] { redirectSettings }));
             return true;
         }
     }

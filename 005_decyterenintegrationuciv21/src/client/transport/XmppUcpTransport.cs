@@ -256,7 +256,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			{
 				// Removing the registry stops callbacks from being dispatched while the server
 				// itself keeps running.
-				m_xmppXmlRpcServer.setRegistry( (RpcProcessorRegistry) null);
+				m_xmppXmlRpcServer.setRegistry( null);
 			}
 		}
 

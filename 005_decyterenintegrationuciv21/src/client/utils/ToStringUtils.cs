@@ -21,7 +21,7 @@ namespace de.cyteren.integration.uci.v21.client.utils
 			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder();
 			// Missing keys print as "null" through StringBuilder.append(Object) rather than
 			// failing, so partial call maps still produce a full bracketed line.
-			stringBuilder.append("[callId=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.id.name())).append(", callState=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.state.name())).append(", timestamp=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.timestamp.name())).append(", callerNumber=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.callerNumber.name())).append(", callerName=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.callerName.name())).append(", calledNumber=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.calledNumber.name())).append(", calledName=").append((object)callProperties.get((object)global::de.cyteren.integration.uci.v20.CallProperties.calledName.name())).append("]");
+			stringBuilder.append("[callId=").append(callProperties.get(global::de.cyteren.integration.uci.v20.CallProperties.id.name())).append(", callState=").append(callProperties.get(global::de.cyteren.integration.uci.v20.CallProperties.state.name())).append(", timestamp=").append(callProperties.get(global::de.cyteren.integration.uci.v20.CallProperties.timestamp.name())).append(", callerNumber=").append(callProperties.get(global::de.cyteren.integration.uci.v20.CallProperties.callerNumber.name())).append(", callerName=").append(callProperties.get(global::de.cyteren.integration.uci.v20.CallProperties.callerName.name())).append(", calledNumber=").append(callProperties.get(global::de.cyteren.integration.uci.v20.CallProperties.calledNumber.name())).append(", calledName=").append(callProperties.get(global::de.cyteren.integration.uci.v20.CallProperties.calledName.name())).append("]");
 			return stringBuilder.toString();
 		}
 
@@ -36,7 +36,7 @@ namespace de.cyteren.integration.uci.v21.client.utils
 			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder();
 			// Only id, state and timestamp are shown; any other fax property in the map is
 			// ignored.
-			stringBuilder.append("[faxId=").append((object)faxProperties.get((object)global::de.cyteren.integration.uci.v20.FaxProperties.id.name())).append(", faxState=").append((object)faxProperties.get((object)global::de.cyteren.integration.uci.v20.FaxProperties.state.name())).append(", timestamp=").append((object)faxProperties.get((object)global::de.cyteren.integration.uci.v20.FaxProperties.timestamp.name())).append("]");
+			stringBuilder.append("[faxId=").append(faxProperties.get(global::de.cyteren.integration.uci.v20.FaxProperties.id.name())).append(", faxState=").append(faxProperties.get(global::de.cyteren.integration.uci.v20.FaxProperties.state.name())).append(", timestamp=").append(faxProperties.get(global::de.cyteren.integration.uci.v20.FaxProperties.timestamp.name())).append("]");
 			return stringBuilder.toString();
 		}
 
@@ -95,11 +95,11 @@ namespace de.cyteren.integration.uci.v21.client.utils
 				// "1234 sec".
 				stringBuilder.append(global::java.lang.String.format("%1$19.19s | %2$9.9s | %3$16.16s | %4$16.16s | %5$4.4s sec\n", new object[]
 				{
-					map.get((object)global::de.cyteren.integration.uci.v21.CallListEntryProperties.startTime.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.CallListEntryProperties.direction.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.CallListEntryProperties.callerNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.CallListEntryProperties.calledNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.CallListEntryProperties.duration.name())
+					map.get(global::de.cyteren.integration.uci.v21.CallListEntryProperties.startTime.name()),
+					map.get(global::de.cyteren.integration.uci.v21.CallListEntryProperties.direction.name()),
+					map.get(global::de.cyteren.integration.uci.v21.CallListEntryProperties.callerNumber.name()),
+					map.get(global::de.cyteren.integration.uci.v21.CallListEntryProperties.calledNumber.name()),
+					map.get(global::de.cyteren.integration.uci.v21.CallListEntryProperties.duration.name())
 				}));
 			}
 			stringBuilder.append("--------------------+-----------+------------------+------------------+---------\n");
@@ -138,11 +138,11 @@ namespace de.cyteren.integration.uci.v21.client.utils
 				// identically.
 				stringBuilder.append(global::java.lang.String.format("%1$19.19s | %2$8.8s | %3$16.16s | %4$16.16s | %5$9.9s\n", new object[]
 				{
-					map.get((object)global::de.cyteren.integration.uci.v21.FaxListEntryProperties.receptionTime.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.FaxListEntryProperties.folder.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.FaxListEntryProperties.callerNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.FaxListEntryProperties.calledNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.FaxListEntryProperties.isPartial.name())
+					map.get(global::de.cyteren.integration.uci.v21.FaxListEntryProperties.receptionTime.name()),
+					map.get(global::de.cyteren.integration.uci.v21.FaxListEntryProperties.folder.name()),
+					map.get(global::de.cyteren.integration.uci.v21.FaxListEntryProperties.callerNumber.name()),
+					map.get(global::de.cyteren.integration.uci.v21.FaxListEntryProperties.calledNumber.name()),
+					map.get(global::de.cyteren.integration.uci.v21.FaxListEntryProperties.isPartial.name())
 				}));
 			}
 			stringBuilder.append("--------------------+----------+------------------+------------------+----------\n");
@@ -182,12 +182,12 @@ namespace de.cyteren.integration.uci.v21.client.utils
 				// cell; a timeout of 1200 shows as "120 sec".
 				stringBuilder.append(global::java.lang.String.format("%1$7.7s | %2$16.16s | %3$11.11s | %4$15.15s | %5$3.3s sec | %6$9.9s\n", new object[]
 				{
-					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name())
+					map.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name()),
+					map.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name()),
+					map.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name()),
+					map.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name()),
+					map.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name()),
+					map.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name())
 				}));
 			}
 			stringBuilder.append("--------+------------------+-------------+-----------------+---------+----------\n");
@@ -214,17 +214,17 @@ namespace de.cyteren.integration.uci.v21.client.utils
 			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder();
 			stringBuilder.append("[");
 			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name()).append("=");
-			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name())).append(", ");
+			stringBuilder.append(redirectSetting.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.type.name())).append(", ");
 			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name()).append("=");
-			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name())).append(", ");
+			stringBuilder.append(redirectSetting.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.calledNumber.name())).append(", ");
 			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name()).append("=");
-			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name())).append(", ");
+			stringBuilder.append(redirectSetting.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destinationType.name())).append(", ");
 			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name()).append("=");
-			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name())).append(", ");
+			stringBuilder.append(redirectSetting.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.destination.name())).append(", ");
 			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name()).append("=");
-			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name())).append(", ");
+			stringBuilder.append(redirectSetting.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.timeout.name())).append(", ");
 			stringBuilder.append(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name()).append("=");
-			stringBuilder.append((object)redirectSetting.get((object)global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name())).append("]");
+			stringBuilder.append(redirectSetting.get(global::de.cyteren.integration.uci.v21.RedirectSettingProperties.isEnabled.name())).append("]");
 			return stringBuilder.toString();
 		}
 
@@ -270,11 +270,11 @@ namespace de.cyteren.integration.uci.v21.client.utils
 				// header cell.
 				stringBuilder.append(global::java.lang.String.format("%1$19.19s | %2$8.8s | %3$16.16s | %4$17.17s | %5$4.4s sec\n", new object[]
 				{
-					map.get((object)global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.startTime.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.folder.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.callerNumber.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.mailboxName.name()),
-					map.get((object)global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.duration.name())
+					map.get(global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.startTime.name()),
+					map.get(global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.folder.name()),
+					map.get(global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.callerNumber.name()),
+					map.get(global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.mailboxName.name()),
+					map.get(global::de.cyteren.integration.uci.v21.VoicemailListEntryProperties.duration.name())
 				}));
 			}
 			stringBuilder.append("--------------------+----------+------------------+-------------------+---------\n");
@@ -299,7 +299,7 @@ namespace de.cyteren.integration.uci.v21.client.utils
 			int index = 0;
 			while (index < mailboxes.size())
 			{
-				stringBuilder.append((string)((global::java.util.Map)mailboxes.get(index)).get((object)global::de.cyteren.integration.uci.v21.MailboxProperties.name.name()));
+				stringBuilder.append((string)((global::java.util.Map)mailboxes.get(index)).get(global::de.cyteren.integration.uci.v21.MailboxProperties.name.name()));
 				// The separator is skipped after the last element so the list does not end in ",
 				// ".
 				if (index < mailboxes.size() - 1)
