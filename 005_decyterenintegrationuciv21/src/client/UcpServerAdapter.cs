@@ -60,7 +60,7 @@ namespace de.cyteren.integration.uci.v21.client
         public global::java.util.List getCallIds()
         {
             // No arguments to check. The list comes straight from the server.
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall)ucpServerProvider.getUcpServer()).getCallIds();
+            return ucpServerProvider.getUcpServer().getCallIds();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -74,7 +74,7 @@ namespace de.cyteren.integration.uci.v21.client
             // Validate.notEmpty rejects both null and "" with IllegalArgumentException, so the
             // server never sees a blank call id.
             global::org.apache.commons.lang.Validate.notEmpty(callId, "callId=empty");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall)ucpServerProvider.getUcpServer()).getCallState(callId);
+            return ucpServerProvider.getUcpServer().getCallState(callId);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -84,7 +84,7 @@ namespace de.cyteren.integration.uci.v21.client
             "de.cyteren.integration.uci.ucp.v20.UcpException"})]
         public global::java.util.List getPhoneIds()
         {
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall)ucpServerProvider.getUcpServer()).getPhoneIds();
+            return ucpServerProvider.getUcpServer().getPhoneIds();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -95,7 +95,7 @@ namespace de.cyteren.integration.uci.v21.client
         public bool hangupCall(string callId)
         {
             global::org.apache.commons.lang.Validate.notEmpty(callId, "callId=empty");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall)ucpServerProvider.getUcpServer()).hangupCall(callId);
+            return ucpServerProvider.getUcpServer().hangupCall(callId);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -117,7 +117,7 @@ namespace de.cyteren.integration.uci.v21.client
             {
                 callId = "";
             }
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall)ucpServerProvider.getUcpServer()).placeCallWithPhone(destinationNumber, phoneId, callId);
+            return ucpServerProvider.getUcpServer().placeCallWithPhone(destinationNumber, phoneId, callId);
         }
 
         // Deprecated. Unlike placeCallWithPhone, the originating number is mandatory here, and
@@ -139,7 +139,7 @@ namespace de.cyteren.integration.uci.v21.client
             {
                 callId = "";
             }
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall)ucpServerProvider.getUcpServer()).placeCallWithNumber(destinationNumber, originatingNumber, callId);
+            return ucpServerProvider.getUcpServer().placeCallWithNumber(destinationNumber, originatingNumber, callId);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -151,7 +151,7 @@ namespace de.cyteren.integration.uci.v21.client
         public global::java.util.Map getFaxState(string faxId)
         {
             global::org.apache.commons.lang.Validate.notEmpty(faxId, "faxId=empty");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFax)ucpServerProvider.getUcpServer()).getFaxState(faxId);
+            return ucpServerProvider.getUcpServer().getFaxState(faxId);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -224,10 +224,7 @@ namespace de.cyteren.integration.uci.v21.client
             {
                 count = 1;
             }
-            // The cast fails at run time if the provider's server object does not implement the
-            // call-list interface. Every method here uses the same provider but casts to the
-            // interface for its own request group.
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCallList)ucpServerProvider.getUcpServer()).getCallList(fromDate, toDate, directionName, resultName, sortPropertyName, orderDirectionName, offset, count);
+            return ucpServerProvider.getUcpServer().getCallList(fromDate, toDate, directionName, resultName, sortPropertyName, orderDirectionName, offset, count);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -237,7 +234,7 @@ namespace de.cyteren.integration.uci.v21.client
         public bool deleteCallListEntry(string callId)
         {
             global::org.apache.commons.lang.Validate.notEmpty(callId, "callId=empty");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCallList)ucpServerProvider.getUcpServer()).deleteCallListEntry(callId);
+            return ucpServerProvider.getUcpServer().deleteCallListEntry(callId);
         }
 
         // Same defaulting rules as getCallList: now back to the epoch, enum names or "", offset at
@@ -273,7 +270,7 @@ namespace de.cyteren.integration.uci.v21.client
             {
                 count = 1;
             }
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList)ucpServerProvider.getUcpServer()).getFaxList(fromDate, toDate, folderName, sortPropertyName, orderDirectionName, offset, count);
+            return ucpServerProvider.getUcpServer().getFaxList(fromDate, toDate, folderName, sortPropertyName, orderDirectionName, offset, count);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -283,7 +280,7 @@ namespace de.cyteren.integration.uci.v21.client
         public string getFaxFileUrl(string faxId)
         {
             global::org.apache.commons.lang.Validate.notEmpty(faxId, "faxId=empty");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList)ucpServerProvider.getUcpServer()).getFaxFileUrl(faxId);
+            return ucpServerProvider.getUcpServer().getFaxFileUrl(faxId);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -293,7 +290,7 @@ namespace de.cyteren.integration.uci.v21.client
         public bool deleteFaxListEntry(string faxId)
         {
             global::org.apache.commons.lang.Validate.notEmpty(faxId, "faxId=empty");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList)ucpServerProvider.getUcpServer()).deleteFaxListEntry(faxId);
+            return ucpServerProvider.getUcpServer().deleteFaxListEntry(faxId);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -307,7 +304,7 @@ namespace de.cyteren.integration.uci.v21.client
             global::org.apache.commons.lang.Validate.notEmpty(faxId, "faxId=empty");
             global::org.apache.commons.lang.Validate.notNull(destinationFolder, "destinationFolder=null");
             // The folder crosses as its enum constant name.
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList)ucpServerProvider.getUcpServer()).moveFaxListEntry(faxId, destinationFolder.name());
+            return ucpServerProvider.getUcpServer().moveFaxListEntry(faxId, destinationFolder.name());
         }
 
         // Every filter is optional. Null type, sort property or order direction go out as "", so
@@ -324,7 +321,7 @@ namespace de.cyteren.integration.uci.v21.client
             string typeName = type != null ? type.name() : "";
             string sortPropertyName = sortProperty != null ? sortProperty.name() : "";
             string orderDirectionName = orderDirection != null ? orderDirection.name() : "";
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect)ucpServerProvider.getUcpServer()).getRedirectSettings(typeName, sortPropertyName, orderDirectionName);
+            return ucpServerProvider.getUcpServer().getRedirectSettings(typeName, sortPropertyName, orderDirectionName);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -337,7 +334,7 @@ namespace de.cyteren.integration.uci.v21.client
             // Only null is rejected. The map's keys and values are not checked here, so an empty
             // map reaches the server.
             global::org.apache.commons.lang.Validate.notNull(redirectSetting, "redirectSetting=null");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect)ucpServerProvider.getUcpServer()).setRedirectSetting(redirectSetting);
+            return ucpServerProvider.getUcpServer().setRedirectSetting(redirectSetting);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -350,7 +347,7 @@ namespace de.cyteren.integration.uci.v21.client
             // Only a null list is rejected. An empty list or null elements are passed through as
             // they are.
             global::org.apache.commons.lang.Validate.notNull(redirectSettings, "redirectSettings=null");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect)ucpServerProvider.getUcpServer()).setRedirectSettings(redirectSettings);
+            return ucpServerProvider.getUcpServer().setRedirectSettings(redirectSettings);
         }
 
         // Same defaulting as the other list queries, plus an optional mailbox id that is sent as
@@ -390,7 +387,7 @@ namespace de.cyteren.integration.uci.v21.client
             {
                 count = 1;
             }
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList)ucpServerProvider.getUcpServer()).getVoicemailList(fromDate, toDate, mailboxId, folderName, sortPropertyName, orderDirectionName, offset, count);
+            return ucpServerProvider.getUcpServer().getVoicemailList(fromDate, toDate, mailboxId, folderName, sortPropertyName, orderDirectionName, offset, count);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -402,7 +399,7 @@ namespace de.cyteren.integration.uci.v21.client
             // Null or empty ids are rejected with IllegalArgumentException before the server is
             // contacted.
             global::org.apache.commons.lang.Validate.notEmpty(voicemailId, "voicemamilId=empty");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList)ucpServerProvider.getUcpServer()).deleteVoicemailListEntry(voicemailId);
+            return ucpServerProvider.getUcpServer().deleteVoicemailListEntry(voicemailId);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -414,7 +411,7 @@ namespace de.cyteren.integration.uci.v21.client
             global::org.apache.commons.lang.Validate.notEmpty(voicemailId, "voicemamilId=empty");
             // The destination folder must be non-null, because its name() is sent.
             global::org.apache.commons.lang.Validate.notNull(destinationFolder, "destinationFolder=null");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList)ucpServerProvider.getUcpServer()).moveVoicemailListEntry(voicemailId, destinationFolder.name());
+            return ucpServerProvider.getUcpServer().moveVoicemailListEntry(voicemailId, destinationFolder.name());
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -424,7 +421,7 @@ namespace de.cyteren.integration.uci.v21.client
         public string getVoicemailFileUrl(string voicemailId)
         {
             global::org.apache.commons.lang.Validate.notEmpty(voicemailId, "voicemamilId=empty");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList)ucpServerProvider.getUcpServer()).getVoicemailFileUrl(voicemailId);
+            return ucpServerProvider.getUcpServer().getVoicemailFileUrl(voicemailId);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -435,7 +432,7 @@ namespace de.cyteren.integration.uci.v21.client
         public global::java.util.List getMailboxes()
         {
             // No arguments. The list of mailboxes comes straight from the server.
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList)ucpServerProvider.getUcpServer()).getMailboxes();
+            return ucpServerProvider.getUcpServer().getMailboxes();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -448,7 +445,7 @@ namespace de.cyteren.integration.uci.v21.client
             // absent.
             global::org.apache.commons.lang.Validate.notEmpty(mailboxId, "mailboxId=empty");
             global::org.apache.commons.lang.Validate.notEmpty(originatingNumber, "originatingNumber=empty");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList)ucpServerProvider.getUcpServer()).callMailboxWithNumber(mailboxId, originatingNumber);
+            return ucpServerProvider.getUcpServer().callMailboxWithNumber(mailboxId, originatingNumber);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -463,7 +460,7 @@ namespace de.cyteren.integration.uci.v21.client
             {
                 phoneId = "";
             }
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList)ucpServerProvider.getUcpServer()).callMailboxWithPhone(mailboxId, phoneId);
+            return ucpServerProvider.getUcpServer().callMailboxWithPhone(mailboxId, phoneId);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -475,7 +472,7 @@ namespace de.cyteren.integration.uci.v21.client
             // The voicemail id and originating number must both be non-empty.
             global::org.apache.commons.lang.Validate.notEmpty(voicemailId, "voicemailId=empty");
             global::org.apache.commons.lang.Validate.notEmpty(originatingNumber, "originatingNumber=empty");
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList)ucpServerProvider.getUcpServer()).callVoicemailWithNumber(voicemailId, originatingNumber);
+            return ucpServerProvider.getUcpServer().callVoicemailWithNumber(voicemailId, originatingNumber);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -490,7 +487,7 @@ namespace de.cyteren.integration.uci.v21.client
             {
                 phoneId = "";
             }
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList)ucpServerProvider.getUcpServer()).callVoicemailWithPhone(voicemailId, phoneId);
+            return ucpServerProvider.getUcpServer().callVoicemailWithPhone(voicemailId, phoneId);
         }
     }
 }

@@ -67,7 +67,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
             org.apache.commons.lang.Validate.notEmpty(faxNumber, "faxNumber=empty");
             // A null faxId is sent as an empty string, so the server never receives null.
             faxId = (faxId == null) ? "" : faxId;
-            return ((global::de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFax) this.ucpServerProvider.getUcpServer()).sendFax(faxNumber, faxId);
+            return this.ucpServerProvider.getUcpServer().sendFax(faxNumber, faxId);
         }
         
         private void sendFileToServer(string filename, string serverFaxId, global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener) {
@@ -76,7 +76,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
             global::java.io.File file = new global::java.io.File(filename);
             // A new transfer agent is built for each file, so a listener added here sees the
             // events of this one file only.
-            global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgent sender = new global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgent((global::de.cyteren.com.rpc.services.filetransfer.RpcFiletransfer) ucpServerProvider.getUcpServer());
+            global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgent sender = new global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgent(ucpServerProvider.getUcpServer());
             if (listener != null) {
                 sender.addEventListener(listener);
             }

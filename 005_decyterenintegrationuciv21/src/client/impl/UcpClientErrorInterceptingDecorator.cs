@@ -30,7 +30,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
         public void reset() {
             try {
                 try {
-                    ((global::de.cyteren.integration.uci.ucp.v21.client.UcpClientConnection) ucpClient).reset();
+                    ucpClient.reset();
                 }
                 catch (global::System.Exception t) {
                     global::java.lang.Exception ex;
@@ -52,7 +52,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
         /// </summary>
         public void receiveCallState(global::java.util.Map callProperties) {
             try {
-                ((global::de.cyteren.integration.uci.ucp.v21.client.UcpClientCommunicationCall) ucpClient).receiveCallState(callProperties);
+                ucpClient.receiveCallState(callProperties);
             }
             catch (global::System.Exception t) {
                 global::java.lang.Exception ex;
@@ -70,7 +70,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
         /// </summary>
         public void receiveFaxState(global::java.util.Map faxProperties) {
             try {
-                ((global::de.cyteren.integration.uci.ucp.v21.client.UcpClientCommunicationFax) ucpClient).receiveFaxState(faxProperties);
+                ucpClient.receiveFaxState(faxProperties);
             }
             catch (global::System.Exception t) {
                 global::java.lang.Exception ex;
@@ -107,7 +107,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
         
         public void reset() {
             log.debug("reset: UCI Proxy  <---  UCP # reset()");
-            ((global::de.cyteren.integration.uci.ucp.v21.client.UcpClientConnection) ucpClient).reset();
+            ucpClient.reset();
             log.trace("reset: UCI Proxy  --->  UCP # reset() returned");
         }
         
@@ -117,7 +117,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
             if (log.isDebugEnabled()) {
                 log.debug("receiveCallState: UCI Proxy  <---  UCP # receiveCallState" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.callPropertiesToString(callProperties));
             }
-            ((global::de.cyteren.integration.uci.ucp.v21.client.UcpClientCommunicationCall) ucpClient).receiveCallState(callProperties);
+            ucpClient.receiveCallState(callProperties);
             if (log.isTraceEnabled()) {
                 log.trace("receiveCallState: UCI Proxy  --->  UCP # receiveCallState(...) returned");
             }
@@ -128,7 +128,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
             if (log.isDebugEnabled()) {
                 log.debug("ReceiveFaxState: UCI Proxy  <---  UCP # ReceiveFaxState" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.faxPropertiesToString(faxProperties));
             }
-            ((global::de.cyteren.integration.uci.ucp.v21.client.UcpClientCommunicationFax) ucpClient).receiveFaxState(faxProperties);
+            ucpClient.receiveFaxState(faxProperties);
             if (log.isTraceEnabled()) {
                 log.trace("ReceiveFaxState: UCI Proxy  --->  UCP # ReceiveFaxState(...) : returned");
             }

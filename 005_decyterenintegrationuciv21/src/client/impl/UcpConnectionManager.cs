@@ -184,7 +184,7 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
         try
         {
             // A false result from probe counts as disconnected just like an exception.
-            this.setAttached(((UcpServerConnection) this.ucpServer).probe());
+            this.setAttached(this.ucpServer.probe());
         }
         catch (RpcRuntimeException ex)
         {
@@ -219,14 +219,14 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
             return;
         try
         {
-            bool flag = ((UcpServerConnection) this.ucpServer).login();
+            bool flag = this.ucpServer.login();
             if (!flag)
                 throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.LOGIN_FAILED, "Could not login at UCP server.");
             if (this.providedServices != null)
             {
                 try
                 {
-                    flag = ((UcpServerConnection) this.ucpServer).setProvidedServices(this.providedServices);
+                    flag = this.ucpServer.setProvidedServices(this.providedServices);
                 }
                 catch (UcpException)
                 {
@@ -237,7 +237,7 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
                 {
                     try
                     {
-                        ((UcpServerConnection) this.ucpServer).logout();
+                        this.ucpServer.logout();
                     }
                     catch (RpcRuntimeException)
                     {
@@ -293,7 +293,7 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
             return;
         try
         {
-            ((UcpServerConnection) this.ucpServer).logout();
+            this.ucpServer.logout();
         }
         catch (RpcRuntimeException)
         {

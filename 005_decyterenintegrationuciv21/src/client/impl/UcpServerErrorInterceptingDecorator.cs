@@ -21,8 +21,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		private UcpConnectionManager ucpConnectionManager;
 		private static readonly Log log;
 		/// <summary>
-		/// The only way to build the decorator, since the constructor is private. The return type
-		/// is UcpServer, so callers that need one of the other interfaces must cast the result.
+		/// The only way to build the decorator, since the constructor is private.
 		/// </summary>
 		internal static UcpServer decorateUcpServer(UcpServer ucpServer, UcpConnectionManager ucpConnectionManager)
 		{

@@ -1,9 +1,8 @@
 namespace de.cyteren.integration.uci.v21.client.impl
 {
 	/// <summary>
-	/// Logging wrapper around one UcpServer. Every method forwards to that same object, cast to the
-	/// sub-interface that declares the call. Each call writes one line before forwarding and one
-	/// line after the reply comes back. If the wrapped call throws, the exception passes through
+	/// Logging wrapper around one UcpServer. Every method forwards to that same object. Each call
+	/// writes one line before forwarding and one line after the reply comes back. If the wrapped call throws, the exception passes through
 	/// unchanged and no reply line is written. A request line with no reply line in the log
 	/// therefore marks a failed or hanging call.
 	/// </summary>
@@ -11,9 +10,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 	[IKVM.Attributes.Implements(new string[] {@"de.cyteren.integration.uci.ucp.v21.server.UcpServer"})]
 	internal sealed class UcpServerLoggingDecorator : java.lang.Object, de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall, de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFax, de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCallList, de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList, de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect, de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList, de.cyteren.com.rpc.services.filetransfer.RpcFiletransfer, de.cyteren.integration.uci.ucp.v21.server.UcpServer, de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection, de.cyteren.integration.uci.ucp.v21.server.UcpServerFiletransfer
 	{
-		// Set only in the constructor. Every method reads it, casting it to whichever interface
-		// owns the call. The wrapped object must implement all the interfaces this class lists, or
-		// the cast for that call fails at runtime.
+		// Set only in the constructor. Every method reads it to forward its call.
 		private de.cyteren.integration.uci.ucp.v21.server.UcpServer ucpServer;
 		
 		[IKVM.Attributes.Modifiers(IKVM.Attributes.Modifiers.Private | IKVM.Attributes.Modifiers.Static | IKVM.Attributes.Modifiers.Final)]
@@ -55,7 +52,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// off and no level check is needed. Methods that take arguments guard their request
 			// line instead.
 			log.debug(@"getCallIds: UCI Proxy  --->  UCP # getCallIds()");
-			java.util.List callIds = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).getCallIds();
+			java.util.List callIds = this.ucpServer.getCallIds();
 			// The reply line is guarded because the ToStringUtils call walks the whole returned
 			// list. That work is skipped when debug is off. The level is read again after the
 			// call, not reused from before it.
@@ -80,7 +77,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// in the log.
 				log.debug(java.lang.String.format("getCallState: UCI Proxy  --->  UCP # getCallState(callId=%1$s)", new object[]{callId}));
 			}
-			java.util.Map callState = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).getCallState(callId);
+			java.util.Map callState = this.ucpServer.getCallState(callId);
 			if (log.isDebugEnabled())
 			{
 				log.debug(("getCallState: UCI Proxy  <---  UCP # getCallState(...) : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.callPropertiesToString(callState)));
@@ -95,7 +92,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 		public java.util.List getPhoneIds()
 		{
 			log.debug(@"getPhoneIds: UCI Proxy  --->  UCP # getPhoneIds()");
-			java.util.List phoneIds = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).getPhoneIds();
+			java.util.List phoneIds = this.ucpServer.getPhoneIds();
 			if (log.isDebugEnabled())
 			{
 				log.debug(("getPhoneIds: UCI Proxy  <---  UCP # getPhoneIds() : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.phoneIdsToString(phoneIds)));
@@ -112,7 +109,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				log.debug(java.lang.String.format("hangupCall: UCI Proxy  --->  UCP # hangupCall(callId=%1$s)", new object[]{callId}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).hangupCall(callId);
+			bool result = this.ucpServer.hangupCall(callId);
 			if (log.isDebugEnabled())
 			{
 				// The boolean is boxed for the Java-style format. The %1$b form prints "true" or
@@ -133,7 +130,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			}
 			// The returned string is forwarded unchanged. The log line shows it through %1$s, so a
 			// null result appears as "null".
-			string result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).placeCallWithPhone(destinationNumber, phoneId, callId);
+			string result = this.ucpServer.placeCallWithPhone(destinationNumber, phoneId, callId);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("placeCallWithPhone: UCI Proxy  <---  UCP # placeCallWithPhone(...) : %1$s", new object[]{result}));
@@ -154,7 +151,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			}
 			// Forwarded like any other call. Being deprecated does not change what is logged or
 			// returned.
-			string result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCall) this.ucpServer).placeCallWithNumber(destinationNumber, originatingNumber, callId);
+			string result = this.ucpServer.placeCallWithNumber(destinationNumber, originatingNumber, callId);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("placeCallWithNumber: UCI Proxy  <---  UCP # placeCallWithNumber(...) : %1$s", new object[]{result}));
@@ -172,7 +169,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				log.debug(java.lang.String.format("getFaxState: UCI Proxy  --->  UCP # getFaxState(faxId=%1$s)", new object[]{faxId}));
 			}
-			java.util.Map faxState = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFax) this.ucpServer).getFaxState(faxId);
+			java.util.Map faxState = this.ucpServer.getFaxState(faxId);
 			if (log.isDebugEnabled())
 			{
 				log.debug(("getFaxState: UCI Proxy  <---  UCP # getFaxState(...) : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.faxPropertiesToString(faxState)));
@@ -193,7 +190,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// print through their own toString, and a null date prints "null".
 				log.debug(java.lang.String.format("getCallList: UCI Proxy  --->  UCP # getCallList(startBefore=%1$s, startAfter=%2$s, directionRestriction=%3$s, resultRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s)", new object[]{startBefore, startAfter, directionRestriction, resultRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
 			}
-			java.util.List callList = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCallList) this.ucpServer).getCallList(startBefore, startAfter, directionRestriction, resultRestriction, orderProperty, orderDirection, countOffset, countLimit);
+			java.util.List callList = this.ucpServer.getCallList(startBefore, startAfter, directionRestriction, resultRestriction, orderProperty, orderDirection, countOffset, countLimit);
 			if (log.isDebugEnabled())
 			{
 				// The list text starts on a new line because callListToString can span several
@@ -212,7 +209,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				log.debug(java.lang.String.format("deleteCallListEntry: UCI Proxy  --->  UCP # deleteCallListEntry(callId=%1$s)", new object[]{callId}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationCallList) this.ucpServer).deleteCallListEntry(callId);
+			bool result = this.ucpServer.deleteCallListEntry(callId);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("deleteCallListEntry: UCI Proxy  <---  UCP # deleteCallListEntry(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -230,7 +227,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				log.debug(java.lang.String.format("getFaxList: UCI Proxy  --->  UCP # getFaxList(receivedBefore=%1$s, receivedAfter=%2$s, folderRestriction=%3$s, orderProperty=%4$s, orderDirection=%5$s, countOffset=%6$s, countLimit=%7$s)", new object[]{receivedBefore, receivedAfter, folderRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
 			}
-			java.util.List faxList = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).getFaxList(receivedBefore, receivedAfter, folderRestriction, orderProperty, orderDirection, countOffset, countLimit);
+			java.util.List faxList = this.ucpServer.getFaxList(receivedBefore, receivedAfter, folderRestriction, orderProperty, orderDirection, countOffset, countLimit);
 			if (log.isDebugEnabled())
 			{
 				// Same layout as the call list: a header line, then the formatted fax entries
@@ -249,7 +246,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				log.debug(java.lang.String.format("getFaxFileUrl: UCI Proxy  --->  UCP # getFaxFileUrl(faxId=%1$s)", new object[]{faxId}));
 			}
-			string fileUrl = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).getFaxFileUrl(faxId);
+			string fileUrl = this.ucpServer.getFaxFileUrl(faxId);
 			if (log.isDebugEnabled())
 			{
 				// String.valueOf turns a null URL into "null" instead of failing the concatenation
@@ -268,7 +265,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				log.debug(java.lang.String.format("deleteFaxListEntry: UCI Proxy  --->  UCP # deleteFaxListEntry(faxId=%1$s)", new object[]{faxId}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).deleteFaxListEntry(faxId);
+			bool result = this.ucpServer.deleteFaxListEntry(faxId);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("deleteFaxListEntry: UCI Proxy  <---  UCP # deleteFaxListEntry(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -287,7 +284,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// you check from the log which folder an entry was sent to.
 				log.debug(java.lang.String.format("moveFaxListEntry: UCI Proxy  --->  UCP # moveFaxListEntry(faxId=%1$s, destinationFolder=%2$s)", new object[]{faxId, destinationFolder}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFaxList) this.ucpServer).moveFaxListEntry(faxId, destinationFolder);
+			bool result = this.ucpServer.moveFaxListEntry(faxId, destinationFolder);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("moveFaxListEntry: UCI Proxy  <---  UCP # moveFaxListEntry(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -305,7 +302,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				log.debug(java.lang.String.format("getRedirectSettings: UCI Proxy  --->  UCP # getRedirectSettings(typeRestriction=%1$s, orderProperty=%2$s, orderDirection=%3$s)", new object[]{typeRestriction, orderProperty, orderDirection}));
 			}
-			java.util.List redirectSettings = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect) this.ucpServer).getRedirectSettings(typeRestriction, orderProperty, orderDirection);
+			java.util.List redirectSettings = this.ucpServer.getRedirectSettings(typeRestriction, orderProperty, orderDirection);
 			if (log.isDebugEnabled())
 			{
 				// Multi-line reply, so the formatted settings start on their own line.
@@ -326,7 +323,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// argument, so the single setting appears on the request line itself.
 				log.debug(java.lang.String.format("setRedirectSetting: UCI Proxy  --->  UCP # setRedirectSetting(redirectSetting=%1$s)", new object[]{(de.cyteren.integration.uci.v21.client.utils.ToStringUtils.redirectSettingToString(redirectSetting))}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect) this.ucpServer).setRedirectSetting(redirectSetting);
+			bool result = this.ucpServer.setRedirectSetting(redirectSetting);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("setRedirectSetting: UCI Proxy  <---  UCP # setRedirectSetting(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -348,7 +345,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				log.debug(("setRedirectSettings: UCI Proxy  --->  UCP # setRedirectSettings(see below)\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.redirectSettingsToString(redirectSettings)));
 			}
 			// The list is passed through unchanged. Only its text form is built for the log.
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationRedirect) this.ucpServer).setRedirectSettings(redirectSettings);
+			bool result = this.ucpServer.setRedirectSettings(redirectSettings);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("setRedirectSettings: UCI Proxy  <---  UCP # setRedirectSettings(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -368,7 +365,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// direction filter. The paging ints are boxed for %s.
 				log.debug(java.lang.String.format("getVoicemailList: UCI Proxy  --->  UCP # getVoicemailList(startBefore=%1$s, startAfter=%2$s, mailboxRestriction=%3$s, folderRestriction=%4$s, orderProperty=%5$s, orderDirection=%6$s, countOffset=%7$s, countLimit=%8$s)", new object[]{startBefore, startAfter, mailboxRestriction, folderRestriction, orderProperty, orderDirection, (java.lang.Integer.valueOf(countOffset)), (java.lang.Integer.valueOf(countLimit))}));
 			}
-			java.util.List voicemailList = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).getVoicemailList(startBefore, startAfter, mailboxRestriction, folderRestriction, orderProperty, orderDirection, countOffset, countLimit);
+			java.util.List voicemailList = this.ucpServer.getVoicemailList(startBefore, startAfter, mailboxRestriction, folderRestriction, orderProperty, orderDirection, countOffset, countLimit);
 			if (log.isDebugEnabled())
 			{
 				log.debug(("getVoicemailList: UCI Proxy  <---  UCP # getVoicemailList(...) :\n" + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.voicemailListToString(voicemailList)));
@@ -387,7 +384,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// that search the log must match that label exactly as it is spelled here.
 				log.debug(java.lang.String.format("deleteVoicemailListEntry: UCI Proxy  --->  UCP # deleteVoicemailListEntry(voicemamilId=%1$s)", new object[]{voicemailId}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).deleteVoicemailListEntry(voicemailId);
+			bool result = this.ucpServer.deleteVoicemailListEntry(voicemailId);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("deleteVoicemailListEntry: UCI Proxy  <---  UCP # deleteVoicemailListEntry(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -404,7 +401,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				log.debug(java.lang.String.format("moveVoicemailListEntry: UCI Proxy  --->  UCP # moveVoicemailListEntry(voicemamilId=%1$s, destinationFolder=%2$s)", new object[]{voicemailId, destinationFolder}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).moveVoicemailListEntry(voicemailId, destinationFolder);
+			bool result = this.ucpServer.moveVoicemailListEntry(voicemailId, destinationFolder);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("moveVoicemailListEntry: UCI Proxy  <---  UCP # moveVoicemailListEntry(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -423,7 +420,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			}
 			// The returned URL is passed back unchanged. The log copy uses String.valueOf, so a
 			// null URL shows as "null".
-			string fileUrl = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).getVoicemailFileUrl(voicemailId);
+			string fileUrl = this.ucpServer.getVoicemailFileUrl(voicemailId);
 			if (log.isDebugEnabled())
 			{
 				log.debug(("getVoicemailFileUrl: UCI Proxy  <---  UCP # getVoicemailFileUrl(...) : " + java.lang.String.valueOf(fileUrl)));
@@ -440,7 +437,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// The request line has no arguments and so is not guarded. Only the mailbox formatting
 			// in the reply line is skipped when debug is off.
 			log.debug(@"getMailboxes: UCI Proxy  --->  UCP # getMailboxes()");
-			java.util.List mailboxes = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).getMailboxes();
+			java.util.List mailboxes = this.ucpServer.getMailboxes();
 			if (log.isDebugEnabled())
 			{
 				log.debug(("getMailboxes: UCI Proxy  <---  UCP # getMailboxes() : " + de.cyteren.integration.uci.v21.client.utils.ToStringUtils.mailboxesToString(mailboxes)));
@@ -459,7 +456,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// the server places the call.
 				log.debug(java.lang.String.format("callMailboxWithNumber: UCI Proxy  --->  UCP # callMailboxWithNumber(mailboxId=%1$s, originatingNumber=%2$s)", new object[]{mailboxId, originatingNumber}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callMailboxWithNumber(mailboxId, originatingNumber);
+			bool result = this.ucpServer.callMailboxWithNumber(mailboxId, originatingNumber);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("callMailboxWithNumber: UCI Proxy  <---  UCP # callMailboxWithNumber(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -476,7 +473,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				log.debug(java.lang.String.format("callMailboxWithPhone: UCI Proxy  --->  UCP # callMailboxWithPhone(mailboxId=%1$s, phoneId=%2$s)", new object[]{mailboxId, phoneId}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callMailboxWithPhone(mailboxId, phoneId);
+			bool result = this.ucpServer.callMailboxWithPhone(mailboxId, phoneId);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("callMailboxWithPhone: UCI Proxy  <---  UCP # callMailboxWithPhone(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -493,7 +490,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				log.debug(java.lang.String.format("callVoicemailWithNumber: UCI Proxy  --->  UCP # callVoicemailWithNumber(voicemailId=%1$s, originatingNumber=%2$s)", new object[]{voicemailId, originatingNumber}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callVoicemailWithNumber(voicemailId, originatingNumber);
+			bool result = this.ucpServer.callVoicemailWithNumber(voicemailId, originatingNumber);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("callVoicemailWithNumber: UCI Proxy  <---  UCP # callVoicemailWithNumber(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -510,7 +507,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			{
 				log.debug(java.lang.String.format("callVoicemailWithPhone: UCI Proxy  --->  UCP # callVoicemailWithPhone(voicemailId=%1$s, phoneId=%2$s)", new object[]{voicemailId, phoneId}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationVoicemailList) this.ucpServer).callVoicemailWithPhone(voicemailId, phoneId);
+			bool result = this.ucpServer.callVoicemailWithPhone(voicemailId, phoneId);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("callVoicemailWithPhone: UCI Proxy  <---  UCP # callVoicemailWithPhone(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -528,7 +525,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				log.debug(java.lang.String.format("sendFax: UCI Proxy  --->  UCP # sendFax(faxNumber=%1$s, faxId=%2$s)", new object[]{faxNumber, faxId}));
 			}
 			// The returned string is logged as is. The wrapper does not inspect or change it.
-			string result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerCommunicationFax) this.ucpServer).sendFax(faxNumber, faxId);
+			string result = this.ucpServer.sendFax(faxNumber, faxId);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("sendFax: UCI Proxy  <---  UCP # sendFax(...) : %1$s", new object[]{result}));
@@ -544,7 +541,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// result comes from the wrapped object's runtime exceptions, which pass through
 			// without a reply line.
 			log.debug(@"login: UCI Proxy  --->  UCP # login()");
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).login();
+			bool result = this.ucpServer.login();
 			if (log.isDebugEnabled())
 			{
 				// The boolean result is boxed for %1$b. A failed login is logged as "false", not
@@ -561,7 +558,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// Logged at debug like login, so a session's start and end both show up whenever debug
 			// is on.
 			log.debug(@"logout: UCI Proxy  --->  UCP # logout()");
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).logout();
+			bool result = this.ucpServer.logout();
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("logout: UCI Proxy  <---  UCP # logout() : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -577,7 +574,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// connection probes. The request text is a constant, so it is logged without a level
 			// check.
 			log.trace(@"probe: UCI Proxy  --->  UCP # probe()");
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).probe();
+			bool result = this.ucpServer.probe();
 			// The reply is checked against trace, not debug, to match the request line above.
 			if (log.isTraceEnabled())
 			{
@@ -598,7 +595,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// without a parameter name, unlike the other request lines.
 				log.debug(java.lang.String.format("setProvidedServices: UCI Proxy  --->  UCP # setProvidedServices(%1$s)", new object[]{(de.cyteren.integration.uci.v21.client.utils.ToStringUtils.listToString(services))}));
 			}
-			bool result = ((de.cyteren.integration.uci.ucp.v21.server.UcpServerConnection) this.ucpServer).setProvidedServices(services);
+			bool result = this.ucpServer.setProvidedServices(services);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("setProvidedServices: UCI Proxy  <---  UCP # setProvidedServices(...) : %1$b", new object[]{(java.lang.Boolean.valueOf(result))}));
@@ -622,7 +619,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 			// The transfer id returned here is the id that later sendBlock and finishTransfer
 			// calls carry. Logging it lets the start, the blocks and the finish of one upload be
 			// matched in the log.
-			string transferId = ((de.cyteren.com.rpc.services.filetransfer.RpcFiletransfer) this.ucpServer).initializeTransfer(description, fileName, mimeType, fileSize, digestName);
+			string transferId = this.ucpServer.initializeTransfer(description, fileName, mimeType, fileSize, digestName);
 			if (log.isDebugEnabled())
 			{
 				log.debug(java.lang.String.format("initializeTransfer: UCI Proxy  <---  UCP # initializeTransfer(...) : %1$s", new object[]{transferId}));
@@ -645,7 +642,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// real arrays are never converted to text, not even when trace is on.
 				log.trace(java.lang.String.format("sendBlock: UCI Proxy  --->  UCP # sendBlock(id=%1$s, blockNumber=%2$s, block=%3$s, blockDigest=%4$s)", new object[]{id, (java.lang.Integer.valueOf(blockNumber)), @"<huge block of binary data>", @"<more binary data>"}));
 			}
-			bool result = ((de.cyteren.com.rpc.services.filetransfer.RpcFiletransfer) this.ucpServer).sendBlock(id, blockNumber, block, blockDigest);
+			bool result = this.ucpServer.sendBlock(id, blockNumber, block, blockDigest);
 			if (log.isTraceEnabled())
 			{
 				// Reply line for a block, also at trace level. It pairs with the request line
@@ -666,7 +663,7 @@ namespace de.cyteren.integration.uci.v21.client.impl
 				// identifies the upload in the log.
 				log.debug(java.lang.String.format("finishTransfer: UCI Proxy  --->  UCP # finishTransfer(id=%1$s, fileDigest=%2$s)", new object[]{id, @"<some binary data>"}));
 			}
-			bool result = ((de.cyteren.com.rpc.services.filetransfer.RpcFiletransfer) this.ucpServer).finishTransfer(id, fileDigest);
+			bool result = this.ucpServer.finishTransfer(id, fileDigest);
 			if (log.isDebugEnabled())
 			{
 				// The reply shows only whether the server accepted the finish. The digest itself

@@ -43,7 +43,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			UcpClient ucpClient = this.getUcpClient(loginUrlAuthToken);
 			if (ucpClient != null)
 			{
-				((UcpClientConnection)ucpClient).reset();
+				ucpClient.reset();
 			}
 		}
 
@@ -60,7 +60,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			UcpClient ucpClient = this.getUcpClient(loginUrlAuthToken);
 			if (ucpClient != null)
 			{
-				((UcpClientCommunicationCall)ucpClient).receiveCallState(state);
+				ucpClient.receiveCallState(state);
 				return;
 			}
 			throw new UcpException("Client for loginId " + loginUrlAuthToken.getLoginId() + " unknown.");
@@ -74,7 +74,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			UcpClient ucpClient = this.getUcpClient(loginUrlAuthToken);
 			if (ucpClient != null)
 			{
-				((UcpClientCommunicationFax)ucpClient).receiveFaxState(state);
+				ucpClient.receiveFaxState(state);
 				return;
 			}
 			throw new UcpException("Client for loginId " + loginUrlAuthToken.getLoginId() + " unknown.");
