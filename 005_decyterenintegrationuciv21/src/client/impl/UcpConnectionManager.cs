@@ -303,7 +303,7 @@ internal sealed class UcpConnectionManager : global::java.lang.Object, UciProxyC
     private bool getLogConnectionError()
     {
         // True only for the first failure after success or after the counter wraps.
-        return (this.failedAttempts != 0 ? 0 : 1) != 0;
+        return this.failedAttempts == 0;
     }
 
     private void sendReceiveConnectionError(

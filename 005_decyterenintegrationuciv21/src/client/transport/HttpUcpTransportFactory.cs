@@ -9,12 +9,12 @@ namespace de.cyteren.integration.uci.v21.client.transport
     {
         public HttpUcpTransportFactory(String serverHost, int serverPort, bool useSsl): base()
         {
-            transportCommons = new HttpUcpTransportCommons(serverHost, serverPort, useSsl != false);
+            transportCommons = new HttpUcpTransportCommons(serverHost, serverPort, useSsl);
         }
 
         public HttpUcpTransportFactory(String applicationHost, int applicationPort, String serverHost, int serverPort, bool useSsl, String keyStorePath, String keyStorePassword): base()
         {
-            transportCommons = new HttpUcpTransportCommons(applicationHost, applicationPort, serverHost, serverPort, useSsl != false, keyStorePath, keyStorePassword);
+            transportCommons = new HttpUcpTransportCommons(applicationHost, applicationPort, serverHost, serverPort, useSsl, keyStorePath, keyStorePassword);
         }
 
         public override UcpTransport createUcpTransport(String loginId, String password)
