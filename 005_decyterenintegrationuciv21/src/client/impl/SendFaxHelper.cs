@@ -47,8 +47,8 @@ namespace de.cyteren.integration.uci.v21.client.impl
         /// Entry point for SendFaxFilesRunnable, which cannot reach the private upload method
         /// directly.
         /// </summary>
-        internal static void transferFaxFiles(global::de.cyteren.integration.uci.v21.client.impl.SendFaxHelper thisRef, string pdfFilename, string textFilename, string serverFaxId, global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener) {
-            thisRef.sendFaxFilesToServer(pdfFilename, textFilename, serverFaxId, listener);
+        internal static void transferFaxFiles(global::de.cyteren.integration.uci.v21.client.impl.SendFaxHelper helper, string pdfFilename, string textFilename, string serverFaxId, global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener) {
+            helper.sendFaxFilesToServer(pdfFilename, textFilename, serverFaxId, listener);
         }
         
         internal static global::org.apache.commons.logging.Log getLog() {
@@ -99,8 +99,8 @@ namespace de.cyteren.integration.uci.v21.client.impl
         internal string serverFaxId;
         internal global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener;
         
-        internal SendFaxFilesRunnable(global::de.cyteren.integration.uci.v21.client.impl.SendFaxHelper thisRef, string pdfFilename, string textFilename, string serverFaxId, global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener) {
-            helper = thisRef;
+        internal SendFaxFilesRunnable(global::de.cyteren.integration.uci.v21.client.impl.SendFaxHelper helper, string pdfFilename, string textFilename, string serverFaxId, global::de.cyteren.com.rpc.services.filetransfer.agent.FiletransferAgentEventListener listener) {
+            this.helper = helper;
             this.pdfFilename = pdfFilename;
             this.textFilename = textFilename;
             this.serverFaxId = serverFaxId;

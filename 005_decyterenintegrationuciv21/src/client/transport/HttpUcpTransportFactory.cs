@@ -61,12 +61,12 @@ namespace de.cyteren.integration.uci.v21.client.transport
                 {
                     throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.useSsl is not set");
                 }
-                int serverPort1;
+                int serverPortNumber;
                 try
                 {
                     // Text that is not a plain integer, including one with surrounding spaces, is
                     // reported as a configuration error.
-                    serverPort1 = java.lang.Integer.parseInt(serverPort);
+                    serverPortNumber = java.lang.Integer.parseInt(serverPort);
                 }
                 catch (java.lang.NumberFormatException)
                 {
@@ -74,8 +74,8 @@ namespace de.cyteren.integration.uci.v21.client.transport
                 }
                 // Only "true", in any letter case, enables SSL. Values such as "yes" or "1" yield
                 // false without an error.
-                bool useSsl1 = java.lang.Boolean.parseBoolean(useSsl);
-                if (useSsl1)
+                bool sslEnabled = java.lang.Boolean.parseBoolean(useSsl);
+                if (sslEnabled)
                 {
                     if (StringUtils.isEmpty(keyStorePath))
                     {
@@ -96,20 +96,20 @@ namespace de.cyteren.integration.uci.v21.client.transport
                     {
                         throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.applicationPort is not set");
                     }
-                    int applicationPort1;
+                    int applicationPortNumber;
                     try
                     {
-                        applicationPort1 = java.lang.Integer.parseInt(applicationPort);
+                        applicationPortNumber = java.lang.Integer.parseInt(applicationPort);
                     }
                     catch (java.lang.NumberFormatException)
                     {
                         throw new UciProxyConfigurationFailedException("configuration property httpUcpTransportFactory.applicationPort is not set to a port number");
                     }
-                    return new HttpUcpTransportFactory(applicationHost, applicationPort1, serverHost, serverPort1, useSsl1, keyStorePath, keyStorePassword);
+                    return new HttpUcpTransportFactory(applicationHost, applicationPortNumber, serverHost, serverPortNumber, sslEnabled, keyStorePath, keyStorePassword);
                 }
                 // Without an application host, the keystore path and password are not passed on,
                 // even when SSL is on.
-                return new HttpUcpTransportFactory(serverHost, serverPort1, useSsl1);
+                return new HttpUcpTransportFactory(serverHost, serverPortNumber, sslEnabled);
             }
 
             /// <summary>
