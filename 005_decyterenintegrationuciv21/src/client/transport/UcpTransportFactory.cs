@@ -45,10 +45,7 @@ namespace de.cyteren.integration.uci.v21.client.transport
 			// An empty or null name is rejected before a File is built, so a blank name never
 			// becomes a lookup in the working directory.
 			Validate.notEmpty(filename, "filename=empty");
-			{
-				global::java.io.File file = new global::java.io.File(filename);
-				return createFromPropertiesFile(file);
-			}
+			return createFromPropertiesFile(new global::java.io.File(filename));
 		}
 
 		[LineNumberTable(new byte[]
