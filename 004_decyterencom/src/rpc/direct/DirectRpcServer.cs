@@ -170,7 +170,7 @@ namespace de.cyteren.com.rpc.direct
 			private DirectRpcRequestExecutorFactory(DirectRpcServer server)
 			{
 				// Keeps a back reference to the owning server.
-				this.bg = server;
+				this.server = server;
 			}
 		
 			// Returns a new executor on every call, so no request state is shared between calls.
@@ -179,8 +179,8 @@ namespace de.cyteren.com.rpc.direct
 			[Signature("()Lde/cyteren/com/rpc/server/RpcRequestExecutor<Lde/cyteren/com/rpc/direct/DirectTransportToken;>;")]
 			public global::de.cyteren.com.rpc.server.RpcRequestExecutor createRpcRequestExecutor()
 			{
-				n.bj();
-				return new n(this);
+				DirectRpcRequestExecutor.triggerStaticInitializer();
+				return new DirectRpcRequestExecutor(this);
 			}
 		}
 	}

@@ -13,25 +13,25 @@ namespace de.cyteren.com.rpc.direct
 
 		internal sealed partial class DirectRpcRequestExecutorFactory
 		{
-			internal DirectRpcServer bg;
+			internal DirectRpcServer server;
 		}
 
 		/// <summary>
 		/// Executor for one direct request. It takes the registry and converter the server has when
 		/// the executor is created, so a later setRegistry applies to the next call.
 		/// </summary>
-		internal sealed class n : RpcRequestExecutorImpl
+		internal sealed class DirectRpcRequestExecutor : RpcRequestExecutorImpl
 		{
-			internal n(DirectRpcRequestExecutorFactory factory)
+			internal DirectRpcRequestExecutor(DirectRpcRequestExecutorFactory factory)
 			{
-				this.setProcessorRegistry(DirectRpcServer.accessProcessorRegistry(factory.bg));
-				this.setAuthTokenConverter(DirectRpcServer.accessAuthTokenConverter(factory.bg));
+				this.setProcessorRegistry(DirectRpcServer.accessProcessorRegistry(factory.server));
+				this.setAuthTokenConverter(DirectRpcServer.accessAuthTokenConverter(factory.server));
 			}
 
 			/// <summary>
 			/// Static-initializer trigger; nothing to do.
 			/// </summary>
-			internal static void bj()
+			internal static void triggerStaticInitializer()
 			{
 			}
 		}
