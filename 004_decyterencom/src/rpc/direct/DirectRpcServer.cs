@@ -135,7 +135,7 @@ namespace de.cyteren.com.rpc.direct
 		[HideFromJava]
 		static DirectRpcServer()
 		{
-			global::de.cyteren.com.rpc.server.RpcServerBase.aw();
+			global::de.cyteren.com.rpc.server.RpcServerBase.triggerStaticInitializer();
 		}
 		
 		[Modifiers(Modifiers.Super | Modifiers.Synthetic)]

@@ -24,7 +24,7 @@ namespace de.cyteren.com.rpc.server
 		/// Static-initializer trigger called by the subclasses; nothing to do.
 		/// </summary>
 		[SpecialName]
-		internal static void aw()
+		internal static void triggerStaticInitializer()
 		{
 		}
 

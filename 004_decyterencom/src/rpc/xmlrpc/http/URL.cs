@@ -50,7 +50,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 		/// Static-initializer trigger; nothing to do.
 		/// </summary>
 		[SpecialName]
-		public static void cb()
+		public static void triggerStaticInitializer()
 		{
 		}
 

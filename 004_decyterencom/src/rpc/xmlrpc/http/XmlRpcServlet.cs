@@ -196,7 +196,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 		/// Static-initializer trigger; nothing to do.
 		/// </summary>
 		[SpecialName]
-		public static void cm()
+		public static void triggerStaticInitializer()
 		{
 		}
 

@@ -8,7 +8,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public static void co()
+		public static void triggerStaticInitializer()
 		{
 		}
 		
@@ -16,7 +16,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { (byte)3, (byte)232, (byte)43, (byte)240, (byte)74, (byte)235, (byte)77 })]
 		private HttpXmlRpcServer() 
 		{
-				global::de.cyteren.com.rpc.xmlrpc.http.XmlRpcServlet.cm();
+				global::de.cyteren.com.rpc.xmlrpc.http.XmlRpcServlet.triggerStaticInitializer();
 				// One servlet lives for the whole object, so authentication and registry settings
 				// survive a stop and a later start.
 				this.servlet = new global::de.cyteren.com.rpc.xmlrpc.http.XmlRpcServlet();
@@ -163,7 +163,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 		public virtual global::de.cyteren.com.rpc.xmlrpc.http.URL getServerAddress()
 		{
 			{
-				global::de.cyteren.com.rpc.xmlrpc.http.URL.cb();
+				global::de.cyteren.com.rpc.xmlrpc.http.URL.triggerStaticInitializer();
 				// The address is rebuilt on every call from the current fields, so it matches
 				// whatever protocol, host, port and path the factories set.
 				return new global::de.cyteren.com.rpc.xmlrpc.http.URL(serverProtocol, serverHost, global::java.lang.Integer.valueOf(serverPort), serverPath);
@@ -327,7 +327,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 		[global::IKVM.Attributes.HideFromJavaAttribute]
 		static HttpXmlRpcServer()
 		{
-			global::de.cyteren.com.rpc.server.RpcServerBase.aw();
+			global::de.cyteren.com.rpc.server.RpcServerBase.triggerStaticInitializer();
 		}
 		#endregion
 	}
