@@ -106,7 +106,7 @@ namespace de.cyteren.com.rpc.direct
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[NameSig("getServerAddress", "()Lde.cyteren.com.rpc.common.RpcTransportToken;")]
 		[Modifiers(Modifiers.Public | Modifiers.Synthetic | Modifiers.Bridge)]
-		public override global::de.cyteren.com.rpc.common.RpcTransportToken __n964ee590c9f8e5e3dbe75a8f()
+		public override global::de.cyteren.com.rpc.common.RpcTransportToken getServerAddressBridge()
 		{
 			return this.getServerAddress();
 		}

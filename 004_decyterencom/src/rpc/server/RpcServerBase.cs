@@ -35,11 +35,11 @@ namespace de.cyteren.com.rpc.server
 		/// <summary>
 		/// Bridge that gives RpcServer.getServerAddress the subclass's typed address.
 		/// </summary>
-		public abstract RpcTransportToken __n964ee590c9f8e5e3dbe75a8f();
+		public abstract RpcTransportToken getServerAddressBridge();
 
 		RpcTransportToken RpcServer.getServerAddress()
 		{
-			return this.__n964ee590c9f8e5e3dbe75a8f();
+			return this.getServerAddressBridge();
 		}
 
 		public virtual RpcProcessorRegistry getRegistry()

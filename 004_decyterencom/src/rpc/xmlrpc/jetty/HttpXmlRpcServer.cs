@@ -175,7 +175,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 		[global::IKVM.Attributes.ModifiersAttribute(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::IKVM.Attributes.LineNumberTableAttribute((ushort)30)]
-		public override global::de.cyteren.com.rpc.common.RpcTransportToken __n964ee590c9f8e5e3dbe75a8f()
+		public override global::de.cyteren.com.rpc.common.RpcTransportToken getServerAddressBridge()
 		{
 			{
 				// Returns the same address as getServerAddress, typed as the base transport token.

@@ -231,7 +231,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 		}
 
 		[NameSig("getServerAddress", "()Lde.cyteren.com.rpc.common.RpcTransportToken;")]
-		public override de.cyteren.com.rpc.common.RpcTransportToken __n964ee590c9f8e5e3dbe75a8f()
+		public override de.cyteren.com.rpc.common.RpcTransportToken getServerAddressBridge()
 		{
 			return getServerAddress();
 		}
