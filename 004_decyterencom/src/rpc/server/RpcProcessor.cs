@@ -14,7 +14,7 @@ namespace de.cyteren.com.rpc.server
 		[Signature("()Ljava/lang/Class<+Lde/cyteren/com/rpc/authentication/RpcAuthToken;>;")]
 		global::java.lang.Class getAuthTokenType();
 		[ThrowsAttribute(new string[] { "java.lang.Exception" })]
-		object execute(params object[] objarr);
+		object execute(params object[] parameters);
 		/// <summary>
 		/// Whether argument and result values are translated.
 		/// </summary>

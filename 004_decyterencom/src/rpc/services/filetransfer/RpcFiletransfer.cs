@@ -11,13 +11,13 @@ namespace de.cyteren.com.rpc.services.filetransfer
 	public interface RpcFiletransfer
 	{
 		[ThrowsAttribute(new string[] { "de.cyteren.com.rpc.RpcException" })]
-		string initializeTransfer(string str1, string str2, string str3, string str4, string str5);
+		string initializeTransfer(string description, string fileName, string mimeType, string fileSize, string digestName);
 		/// <summary>
 		/// The int is a block index. The two arrays travel with the block.
 		/// </summary>
 		[ThrowsAttribute(new string[] { "de.cyteren.com.rpc.RpcException" })]
-		bool sendBlock(string str, int i, byte[] barr1, byte[] barr2);
+		bool sendBlock(string id, int blockNumber, byte[] block, byte[] blockDigest);
 		[ThrowsAttribute(new string[] { "de.cyteren.com.rpc.RpcException" })]
-		bool finishTransfer(string str, byte[] barr);
+		bool finishTransfer(string id, byte[] fileDigest);
 	}
 }
