@@ -79,8 +79,7 @@ namespace de.cyteren.com.xmpp.smack
                             // An XML-RPC response carries exactly one value, so zero or several
                             // params are rejected rather than truncated.
                             if (obj == null || obj.Length != 1) {
-                                global::System.String message = "malorganized response";
-                                throw new global::java.lang.IllegalArgumentException(message);
+                                throw new global::java.lang.IllegalArgumentException("malorganized response");
                             }
                             xmlRpcPacket = global::de.cyteren.com.rpc.xmlrpc.smack.XmlRpcResponsePacket.createIncomingResponse(obj[0]);
                         } else {

@@ -193,14 +193,13 @@ namespace de.cyteren.com.xmpp.smack
 					}
 					catch (global::org.jivesoftware.smack.XMPPException ex)
 					{
-						global::org.jivesoftware.smack.XMPPException ex2 = ex;
 						// Smack wraps the real error, so the cause is checked for
 						// UnknownHostException. It falls back to the wrapper when there is no
 						// cause.
-						global::System.Exception cause = global::java.lang.Throwable.instancehelper_getCause(ex2);
+						global::System.Exception cause = global::java.lang.Throwable.instancehelper_getCause(ex);
 						if (cause == null)
 						{
-							cause = ex2;
+							cause = ex;
 						}
 						global::de.cyteren.com.xmpp.smack.XmppConnectionException ex3 = new global::de.cyteren.com.xmpp.smack.XmppConnectionException((cause is global::java.net.UnknownHostException) ? 2 : 1, new global::java.lang.StringBuilder().append("Could not connect to XMPP server for user ").append(this.xmppUserName).toString(), cause);
 						// Listeners hear of the failure before it is thrown, including on
@@ -226,11 +225,10 @@ namespace de.cyteren.com.xmpp.smack
 					}
 					catch (global::org.jivesoftware.smack.XMPPException ex4)
 					{
-						global::org.jivesoftware.smack.XMPPException ex5 = ex4;
-						global::System.Exception cause = global::java.lang.Throwable.instancehelper_getCause(ex5);
+						global::System.Exception cause = global::java.lang.Throwable.instancehelper_getCause(ex4);
 						if (cause == null)
 						{
-							cause = ex5;
+							cause = ex4;
 						}
 						global::de.cyteren.com.xmpp.smack.XmppConnectionException ex3 = new global::de.cyteren.com.xmpp.smack.XmppConnectionException(3, new global::java.lang.StringBuilder().append("Could not authenticate at XMPP server user ").append(this.xmppUserName).toString(), cause);
 						this.onConnectionFailure(ex3);
@@ -371,7 +369,6 @@ namespace de.cyteren.com.xmpp.smack
 		[LineNumberTable(new byte[] { 159, 47, 99, 139, 111, 231, 90, 113, 99, 134, 135, 147 })]
 		private void startReconnectTimer(bool connectImmediately)
 		{
-			int num = (connectImmediately ? 1 : 0);
 			// Does nothing while a timer exists, so repeated starts neither stack timers nor
 			// change the first delay.
 			if (this.reconnectTimer == null)
@@ -381,7 +378,7 @@ namespace de.cyteren.com.xmpp.smack
 				// A daemon thread, so the timer does not keep the process alive.
 				this.reconnectTimer = new global::java.util.Timer("XmppConnector.reconnectTimer", true);
 				long num2 = 0L;
-				if (num != 0)
+				if (connectImmediately)
 				{
 					num2 = 60000L;
 				}

@@ -113,8 +113,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 					throw new IllegalStateException("This is not an outgoing XML-RPC request.");
 				}
 				stringBuilder.append("<params>");
-				string[] serializedParameters = _serializedParameters;
-				foreach (string text in serializedParameters)
+				foreach (string text in _serializedParameters)
 				{
 					stringBuilder.append("<param>");
 					// Serialized values are appended as they are, with no escaping, and keep the

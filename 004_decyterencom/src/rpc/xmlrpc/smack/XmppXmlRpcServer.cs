@@ -96,12 +96,11 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 							{
 								throw;
 							}
-							de.cyteren.com.xmpp.smack.XmppConnectionException exception = ex3;
 							// A failed first connect is held back so the executor and listener are
 							// still set up and running is set before the exception surfaces; the
 							// connector may still connect later and the creation listener then
 							// attaches.
-							ex = exception;
+							ex = ex3;
 						}
 					}
 				}
@@ -131,8 +130,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			{
 				// Listener is attached directly only to a connected, authenticated connection;
 				// otherwise attachment waits for the connection creation callback.
-				bool flag = _connection.isConnected() && _connection.isAuthenticated();
-				if (flag)
+				if (_connection.isConnected() && _connection.isAuthenticated())
 				{
 					// Only IQ set packets of the request type reach the listener, so results and
 					// errors sent by others are ignored.
@@ -198,10 +196,9 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				{
 					throw;
 				}
-				de.cyteren.com.xmpp.smack.XmppConnectionException exception = ex2;
 				// A synchronous start that cannot connect at once is reported as an RPC error with
 				// code 8.
-				throw new RpcException(8, "Could not connect to XMPP server on first try", exception);
+				throw new RpcException(8, "Could not connect to XMPP server on first try", ex2);
 			}
 		}
 
@@ -218,10 +215,9 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				{
 					throw;
 				}
-				de.cyteren.com.xmpp.smack.XmppConnectionException exception = ex2;
 				// In async mode connect failures are only logged; the server counts as running and
 				// waits for a later connection.
-				log.warn("startupAsync: Asynchronous startup caught exception.", exception);
+				log.warn("startupAsync: Asynchronous startup caught exception.", ex2);
 			}
 		}
 
@@ -320,10 +316,8 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 							// listener.
 							throw;
 						}
-						RejectedExecutionException exception = ex2;
-						RejectedExecutionException ex3 = exception;
 						// A rejected call is only logged; the caller gets no reply packet for it.
-						XmppXmlRpcServer.accessLog().error("XmppXmlRpcPacketListener.processPacket: XmlRpcRequestHandler rejected.", ex3);
+						XmppXmlRpcServer.accessLog().error("XmppXmlRpcPacketListener.processPacket: XmlRpcRequestHandler rejected.", ex2);
 					}
 				}
 			}
@@ -392,10 +386,8 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 					{
 						throw;
 					}
-					java.lang.Exception exception = ex2;
-					java.lang.Exception e2 = exception;
-					XmppXmlRpcServer.accessLog().warn("The RPC procedure call could not be completed.", e2);
-					RpcException e3 = executor.convertExceptionToRpcException(e2);
+					XmppXmlRpcServer.accessLog().warn("The RPC procedure call could not be completed.", ex2);
+					RpcException e3 = executor.convertExceptionToRpcException(ex2);
 					// The fault reply carries only the code and message, not the underlying stack
 					// trace.
 					response = XmlRpcResponsePacket.createOutgoingFaultResponse(e3.getCode(), e3.getMessage());

@@ -31,8 +31,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 		// The value is stored as given; true marks the transfer as rejected.
 		public virtual void setTransferRejected(bool transferRejected)
 		{
-			bool flag = (transferRejected ? 1 : 0) != 0;
-			this.transferRejected = flag;
+			this.transferRejected = transferRejected;
 		}
 	}
 }
