@@ -103,10 +103,7 @@ namespace de.cyteren.com.rpc.client
 			// as void.
 			if (this.asynchronous && !java.lang.Void.TYPE.equals(this.getExpectedReturnType()))
 			{
-				// Same value as Codes.Client.RETURN_TYPE_INVALID.
-				int errorCode = -13;
-				string errorMessage = "The asynchronous procedure " + rpcProcedure.getName() + " of interface " + rpcInterface.getName() + " must have a return type of void.";
-				throw new RpcException(errorCode, errorMessage);
+				throw new RpcException(RpcException.Codes.Client.RETURN_TYPE_INVALID, "The asynchronous procedure " + rpcProcedure.getName() + " of interface " + rpcInterface.getName() + " must have a return type of void.");
 			}
 		}
 

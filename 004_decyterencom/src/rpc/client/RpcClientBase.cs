@@ -42,7 +42,7 @@ namespace de.cyteren.com.rpc.client
 			{
 				return this.convertAuthToken(this.defaultServerAuthToken);
 			}
-			return this.createDefaultServerTransportToken() ?? throw new RpcException(-6, "No default server has been set for this client.");
+			return this.createDefaultServerTransportToken() ?? throw new RpcException(RpcException.Codes.Client.DEFAULT_SERVER_TOKEN_MISSING, "No default server has been set for this client.");
 		}
 
 		protected internal virtual RpcTransportToken createDefaultServerTransportToken()
@@ -103,7 +103,7 @@ namespace de.cyteren.com.rpc.client
 			}
 			if (converter == null)
 			{
-				throw new RpcException(-3, "No auth token converter is registered for " + Object.instancehelper_getClass(authToken).getName() + ".");
+				throw new RpcException(RpcException.Codes.Client.AUTH_CONVERTER_MISSING, "No auth token converter is registered for " + Object.instancehelper_getClass(authToken).getName() + ".");
 			}
 			RpcTransportToken transportToken;
 			try
@@ -112,11 +112,11 @@ namespace de.cyteren.com.rpc.client
 			}
 			catch (global::System.Exception ex)
 			{
-				throw new RpcException(-4, "The auth token converter failed.", ex);
+				throw new RpcException(RpcException.Codes.Client.AUTH_CONVERTER_EXCEPTION, "The auth token converter failed.", ex);
 			}
 			if (transportToken == null)
 			{
-				throw new RpcException(-5, "The auth token could not be converted to a server address.");
+				throw new RpcException(RpcException.Codes.Client.AUTH_UNKNOWN, "The auth token could not be converted to a server address.");
 			}
 			return transportToken;
 		}
@@ -132,7 +132,7 @@ namespace de.cyteren.com.rpc.client
 			}
 			catch (global::System.Exception ex)
 			{
-				throw new RpcException(-1, "Could not create a proxy for " + rpcInterface.getName() + ".", ex);
+				throw new RpcException(RpcException.Codes.Client.PROXY_CREATION_FAILED, "Could not create a proxy for " + rpcInterface.getName() + ".", ex);
 			}
 		}
 
@@ -166,7 +166,7 @@ namespace de.cyteren.com.rpc.client
 			}
 			catch (global::System.Exception ex)
 			{
-				throw new RpcException(-7, "Could not create the agent " + agentClass.getName() + ".", ex);
+				throw new RpcException(RpcException.Codes.Client.AGENT_CREATION_FAILED, "Could not create the agent " + agentClass.getName() + ".", ex);
 			}
 			agent.setProxy(this.createRpcProxy(serviceName, agent.getProcessorType(), transportToken));
 			return agent;

@@ -65,7 +65,7 @@ namespace de.cyteren.com.rpc.client
 		{
 			// Code 1 carries the server-side cause; it is rethrown unwrapped when it is unchecked
 			// or matches a declared exception type.
-			if (ex.getCode() == 1)
+			if (ex.getCode() == RpcException.Codes.Server.APPLICATION_EXCEPTION)
 			{
 				System.Exception targetException = ex.getCause();
 				if (targetException != null)
@@ -155,9 +155,7 @@ namespace de.cyteren.com.rpc.client
 			{
 				if (expectedReturnClass.isPrimitive() && expectedReturnClass != Void.TYPE)
 				{
-					int code = -10;
-					string message = new StringBuilder().append("RPC server returned null instead of a primitive of type: ").append(expectedReturnClass.getCanonicalName()).toString();
-					throw new RpcException(code, message);
+					throw new RpcException(RpcException.Codes.Client.RETURN_TYPE_MISMATCH, new StringBuilder().append("RPC server returned null instead of a primitive of type: ").append(expectedReturnClass.getCanonicalName()).toString());
 				}
 			}
 			else
@@ -165,9 +163,7 @@ namespace de.cyteren.com.rpc.client
 				Class actualReturnClass = this.returnValue.getClass();
 				if (!ReflectionUtils.isActualClassCompatibleToExpectedClass(expectedReturnClass, actualReturnClass))
 				{
-					int code = -10;
-					string message = new StringBuilder().append("RPC server returned wrong result type: ").append(actualReturnClass.getCanonicalName()).toString();
-					throw new RpcException(code, message);
+					throw new RpcException(RpcException.Codes.Client.RETURN_TYPE_MISMATCH, new StringBuilder().append("RPC server returned wrong result type: ").append(actualReturnClass.getCanonicalName()).toString());
 				}
 			}
 		}
@@ -194,9 +190,7 @@ namespace de.cyteren.com.rpc.client
 			}
 			catch (Exception ex)
 			{
-				int code = -15;
-				string message = "Could not translate given parameter values from Java objects to XML-RPC format.";
-				throw new RpcException(code, message, ex);
+				throw new RpcException(RpcException.Codes.Client.VALUE_TRANSLATION_FAILED, "Could not translate given parameter values from Java objects to XML-RPC format.", ex);
 			}
 		}
 
@@ -210,9 +204,7 @@ namespace de.cyteren.com.rpc.client
 			}
 			catch (Exception ex)
 			{
-				int code = -15;
-				string message = "Could not translate return value from XML-RPC format to Java objects.";
-				throw new RpcException(code, message, ex);
+				throw new RpcException(RpcException.Codes.Client.VALUE_TRANSLATION_FAILED, "Could not translate return value from XML-RPC format to Java objects.", ex);
 			}
 		}
 

@@ -40,9 +40,7 @@ namespace de.cyteren.com.rpc.direct
 			// rather than a null return.
 			RpcRequestExecutorFactory executorFactory = (RpcRequestExecutorFactory) serverNameToExecutor.get(serverName);
 			if (executorFactory == null) {
-				int code1 = -201;
-				string message1 = "A server with the name " + serverName + " is not available.";
-				throw new RpcException(code1, message1);
+				throw new RpcException(RpcException.Codes.Client.DIRECT_SERVER_NOT_REGISTERED, "A server with the name " + serverName + " is not available.");
 			}
 			return executorFactory;
 		}
@@ -73,9 +71,7 @@ namespace de.cyteren.com.rpc.direct
 			// cannot both succeed; the loser gets RpcException 202 and the first factory stays.
 			RpcRequestExecutorFactory presentExecutorFactory = (RpcRequestExecutorFactory) this.serverNameToExecutor.putIfAbsent(serverName, executorFactory);
 			if (presentExecutorFactory != null) {
-				int code1 = 202;
-				string message1 = "A server with the name " + serverName + " is already registered.";
-				throw new RpcException(code1, message1);
+				throw new RpcException(RpcException.Codes.Server.DIRECT_SERVER_ALREADY_REGISTERED, "A server with the name " + serverName + " is already registered.");
 			}
 		}
 
@@ -95,9 +91,7 @@ namespace de.cyteren.com.rpc.direct
 			// give RpcException 201.
 			bool didDelete = this.serverNameToExecutor.remove(serverName, executorFactory);
 			if (!didDelete) {
-				int code1 = 201;
-				string message1 = "A server with the name " + serverName + " has not been registered.";
-				throw new RpcException(code1, message1);
+				throw new RpcException(RpcException.Codes.Server.DIRECT_SERVER_NOT_REGISTERED, "A server with the name " + serverName + " has not been registered.");
 			}
 		}
 

@@ -71,7 +71,7 @@ namespace de.cyteren.com.rpc.server
 			this.processor = this.processorRegistry == null ? null : this.processorRegistry.lookupProcessor(this.request.getMethodName());
 			if (this.processor == null)
 			{
-				throw new RpcException(2, "The procedure " + this.request.getMethodName() + " is not available.");
+				throw new RpcException(RpcException.Codes.Server.PROCEDURE_NOT_AVAILABLE, "The procedure " + this.request.getMethodName() + " is not available.");
 			}
 		}
 
@@ -84,7 +84,7 @@ namespace de.cyteren.com.rpc.server
 			}
 			if (this.authTokenConverter == null)
 			{
-				throw new RpcException(3, "The procedure " + this.request.getMethodName() + " requires authentication, but no auth token converter is set.");
+				throw new RpcException(RpcException.Codes.Server.AUTH_CONVERTER_MISSING, "The procedure " + this.request.getMethodName() + " requires authentication, but no auth token converter is set.");
 			}
 			RpcAuthToken authToken;
 			try
@@ -93,11 +93,11 @@ namespace de.cyteren.com.rpc.server
 			}
 			catch (global::System.Exception ex)
 			{
-				throw new RpcException(4, "The auth token converter failed.", ex);
+				throw new RpcException(RpcException.Codes.Server.AUTH_CONVERTER_EXCEPTION, "The auth token converter failed.", ex);
 			}
 			if (authToken == null || !authTokenType.isAssignableFrom(Object.instancehelper_getClass(authToken)))
 			{
-				throw new RpcException(5, "The caller of " + this.request.getMethodName() + " is not known.");
+				throw new RpcException(RpcException.Codes.Server.AUTH_UNKNOWN, "The caller of " + this.request.getMethodName() + " is not known.");
 			}
 			RpcAuth.setCurrentAuthToken(authToken);
 		}
@@ -121,7 +121,7 @@ namespace de.cyteren.com.rpc.server
 			}
 			catch (global::System.Exception ex)
 			{
-				throw new RpcException(-15, "Could not translate parameter values from XML-RPC format to Java objects.", ex);
+				throw new RpcException(RpcException.Codes.Server.VALUE_TRANSLATION_FAILED, "Could not translate parameter values from XML-RPC format to Java objects.", ex);
 			}
 		}
 
@@ -133,11 +133,11 @@ namespace de.cyteren.com.rpc.server
 			}
 			catch (InvocationTargetException ex)
 			{
-				throw new RpcException(1, "The procedure " + this.request.getMethodName() + " threw an exception.", Throwable.instancehelper_getCause(ex));
+				throw new RpcException(RpcException.Codes.Server.APPLICATION_EXCEPTION, "The procedure " + this.request.getMethodName() + " threw an exception.", Throwable.instancehelper_getCause(ex));
 			}
 			catch (global::System.Exception ex)
 			{
-				throw new RpcException(6, "The procedure " + this.request.getMethodName() + " could not be executed.", ex);
+				throw new RpcException(RpcException.Codes.Server.PROCEDURE_EXECUTION_FAILED, "The procedure " + this.request.getMethodName() + " could not be executed.", ex);
 			}
 		}
 
@@ -156,7 +156,7 @@ namespace de.cyteren.com.rpc.server
 			}
 			catch (global::System.Exception ex)
 			{
-				throw new RpcException(-15, "Could not translate the return value from Java objects to XML-RPC format.", ex);
+				throw new RpcException(RpcException.Codes.Server.VALUE_TRANSLATION_FAILED, "Could not translate the return value from Java objects to XML-RPC format.", ex);
 			}
 		}
 
@@ -170,7 +170,7 @@ namespace de.cyteren.com.rpc.server
 				return (RpcException)e;
 			}
 			log.debug("Unexpected exception during request execution: " + Throwable.instancehelper_toString(e));
-			return new RpcException(7, "Unexpected exception on the server: " + Throwable.instancehelper_getMessage(e), e);
+			return new RpcException(RpcException.Codes.Server.SERVER_ERROR, "Unexpected exception on the server: " + Throwable.instancehelper_getMessage(e), e);
 		}
 	}
 }

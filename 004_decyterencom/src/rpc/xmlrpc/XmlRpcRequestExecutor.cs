@@ -12,7 +12,7 @@ namespace de.cyteren.com.rpc.xmlrpc
 			global::System.Exception cause = global::java.lang.Throwable.instancehelper_getCause(exception);
 			global::System.String text;
 			global::System.String text2;
-			if (exception.getCode() == 1)
+			if (exception.getCode() == global::de.cyteren.com.rpc.RpcException.Codes.Server.APPLICATION_EXCEPTION)
 			{
 				text = global::java.lang.Object.instancehelper_getClass(cause).getCanonicalName();
 				text2 = global::java.lang.Throwable.instancehelper_getMessage(cause);

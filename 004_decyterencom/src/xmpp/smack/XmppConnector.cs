@@ -164,7 +164,7 @@ namespace de.cyteren.com.xmpp.smack
 				this.connection.disconnect();
 				// Sent only if the socket was open; disconnecting an idle connector notifies no
 				// one.
-				this.onConnectionEvent(2);
+				this.onConnectionEvent(global::de.cyteren.com.xmpp.smack.XmppConnectionEvent.Codes.CONNECTION_CLOSED);
 			}
 		}
 
@@ -201,7 +201,7 @@ namespace de.cyteren.com.xmpp.smack
 						{
 							cause = ex;
 						}
-						global::de.cyteren.com.xmpp.smack.XmppConnectionException ex3 = new global::de.cyteren.com.xmpp.smack.XmppConnectionException((cause is global::java.net.UnknownHostException) ? 2 : 1, new global::java.lang.StringBuilder().append("Could not connect to XMPP server for user ").append(this.xmppUserName).toString(), cause);
+						global::de.cyteren.com.xmpp.smack.XmppConnectionException ex3 = new global::de.cyteren.com.xmpp.smack.XmppConnectionException((cause is global::java.net.UnknownHostException) ? global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.UNKNOWN_HOST : global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.IO_ERROR, new global::java.lang.StringBuilder().append("Could not connect to XMPP server for user ").append(this.xmppUserName).toString(), cause);
 						// Listeners hear of the failure before it is thrown, including on
 						// timer-driven attempts.
 						this.onConnectionFailure(ex3);
@@ -230,7 +230,7 @@ namespace de.cyteren.com.xmpp.smack
 						{
 							cause = ex4;
 						}
-						global::de.cyteren.com.xmpp.smack.XmppConnectionException ex3 = new global::de.cyteren.com.xmpp.smack.XmppConnectionException(3, new global::java.lang.StringBuilder().append("Could not authenticate at XMPP server user ").append(this.xmppUserName).toString(), cause);
+						global::de.cyteren.com.xmpp.smack.XmppConnectionException ex3 = new global::de.cyteren.com.xmpp.smack.XmppConnectionException(global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.AUTHENTICATION_FAILED, new global::java.lang.StringBuilder().append("Could not authenticate at XMPP server user ").append(this.xmppUserName).toString(), cause);
 						this.onConnectionFailure(ex3);
 						throw ex3;
 					}
@@ -238,13 +238,13 @@ namespace de.cyteren.com.xmpp.smack
 					{
 						// Login found the connection already gone, so this counts as an I/O error,
 						// code 1, not a failed login, and no cause is attached.
-						global::de.cyteren.com.xmpp.smack.XmppConnectionException ex3 = new global::de.cyteren.com.xmpp.smack.XmppConnectionException(1, new global::java.lang.StringBuilder().append("Could not connect to XMPP server for user ").append(this.xmppUserName).append(". Connection has been lost straight after beeing established.").toString());
+						global::de.cyteren.com.xmpp.smack.XmppConnectionException ex3 = new global::de.cyteren.com.xmpp.smack.XmppConnectionException(global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.IO_ERROR, new global::java.lang.StringBuilder().append("Could not connect to XMPP server for user ").append(this.xmppUserName).append(". Connection has been lost straight after beeing established.").toString());
 						this.onConnectionFailure(ex3);
 						throw ex3;
 					}
 					// Sent only when a login actually happened here; a connection that is already
 					// authenticated produces no event.
-					this.onConnectionEvent(1);
+					this.onConnectionEvent(global::de.cyteren.com.xmpp.smack.XmppConnectionEvent.Codes.CONNECTION_ESTABLISHED);
 					global::de.cyteren.com.xmpp.smack.XmppConnector.log.debug("doConnect: Successfully connected to XMPP server.");
 				}
 			}

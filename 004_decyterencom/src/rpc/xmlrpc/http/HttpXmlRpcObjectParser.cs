@@ -49,7 +49,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 			}
 			catch (System.Exception ex) when (!(ex is RpcException))
 			{
-				throw new RpcException(-11, "Could not parse XML-RPC request.", ex);
+				throw new RpcException(RpcException.Codes.Server.XML_PARSE_ERROR, "Could not parse XML-RPC request.", ex);
 			}
 		}
 
@@ -82,7 +82,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 			}
 			catch (System.Exception ex) when (!(ex is RpcException))
 			{
-				throw new RpcException(-11, "Could not parse XML-RPC response.", ex);
+				throw new RpcException(RpcException.Codes.Client.XML_PARSE_ERROR, "Could not parse XML-RPC response.", ex);
 			}
 		}
 

@@ -40,7 +40,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 			}
 			catch (System.Exception ex)
 			{
-				throw new RpcException(-12, "Could not serialize parameter values of RPC call to XML-RPC.", ex);
+				throw new RpcException(RpcException.Codes.Client.XML_SERIALIZATION_ERROR, "Could not serialize parameter values of RPC call to XML-RPC.", ex);
 			}
 			HttpXmlRpcRequest request = new HttpXmlRpcRequest(methodName, null);
 			request.serializedParameters = serialized;

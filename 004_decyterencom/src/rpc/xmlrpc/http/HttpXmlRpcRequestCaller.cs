@@ -76,11 +76,11 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 			}
 			catch (java.net.SocketTimeoutException ex)
 			{
-				throw new RpcException(-9, "No response from the XML-RPC server " + url + " within " + this.callConfiguration.getTimeout() + " ms.", ex);
+				throw new RpcException(RpcException.Codes.Client.NO_RESPONSE_FROM_SERVER, "No response from the XML-RPC server " + url + " within " + this.callConfiguration.getTimeout() + " ms.", ex);
 			}
 			catch (java.io.IOException ex)
 			{
-				throw new RpcException(-8, "Could not send XML-RPC request to " + url + ".", ex);
+				throw new RpcException(RpcException.Codes.Client.TRANSPORT_FAILURE, "Could not send XML-RPC request to " + url + ".", ex);
 			}
 			finally
 			{
@@ -88,7 +88,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 			}
 			if (postMethod.getStatusCode() != 200)
 			{
-				throw new RpcException(-8, "The XML-RPC server " + url + " answered with HTTP status " + postMethod.getStatusCode() + ".");
+				throw new RpcException(RpcException.Codes.Client.TRANSPORT_FAILURE, "The XML-RPC server " + url + " answered with HTTP status " + postMethod.getStatusCode() + ".");
 			}
 			HttpXmlRpcResponse response = (HttpXmlRpcResponse)new HttpXmlRpcObjectParser().parseStreamAsClient(postMethod.getResponseBodyAsStream());
 			throwExceptionOnXmlRpcFault(response);

@@ -85,7 +85,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 			}
 			catch (java.lang.Exception ex)
 			{
-				throw new de.cyteren.com.rpc.RpcException(-12, "Could not serialize return value of RPC call to XML-RPC.", ex);
+				throw new de.cyteren.com.rpc.RpcException(de.cyteren.com.rpc.RpcException.Codes.Server.XML_SERIALIZATION_ERROR, "Could not serialize return value of RPC call to XML-RPC.", ex);
 			}
 			return httpXmlRpcResponse;
 		}

@@ -46,7 +46,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 				{
 					global::java.lang.Throwable.__n1155f79c154aa72c957409fa(e, true);
 					global::java.lang.Throwable.__n350b49d78442d68bfb57f494();
-					throw new global::de.cyteren.com.rpc.RpcException(8, "Could not determine host name", e);
+					throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not determine host name", e);
 				}
 			}
 		}
@@ -225,7 +225,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 						throw;
 					}
 					global::java.lang.Throwable.__n350b49d78442d68bfb57f494();
-					throw new global::de.cyteren.com.rpc.RpcException(8, "Could not stop Jetty server.", e);
+					throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not stop Jetty server.", e);
 				}
 				finally
 				{
@@ -262,7 +262,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 				// a server object that was configured but not running.
 				this.server = null;
 				global::java.lang.Throwable.__n350b49d78442d68bfb57f494();
-				throw new global::de.cyteren.com.rpc.RpcException(8, "Could not start Jetty server.", e);
+				throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not start Jetty server.", e);
 			}
 		}
 		

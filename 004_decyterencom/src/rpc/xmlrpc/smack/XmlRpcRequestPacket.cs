@@ -75,7 +75,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			{
 				// Any serializer failure surfaces as RpcException with code -12, so the packet is
 				// never returned half-serialized.
-				throw new RpcException(-12, "Could not serialize parameter values of RPC call to XML-RPC.", ex);
+				throw new RpcException(RpcException.Codes.Client.XML_SERIALIZATION_ERROR, "Could not serialize parameter values of RPC call to XML-RPC.", ex);
 			}
 			return xmlRpcRequestPacket;
 		}

@@ -101,7 +101,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			{
 				// Serializer failures are wrapped as RpcException code -12, matching the request
 				// side.
-				throw new RpcException(-12, "Could not serialize return value of RPC call to XML-RPC.", ex);
+				throw new RpcException(RpcException.Codes.Server.XML_SERIALIZATION_ERROR, "Could not serialize return value of RPC call to XML-RPC.", ex);
 			}
 			return xmlRpcResponsePacket;
 		}

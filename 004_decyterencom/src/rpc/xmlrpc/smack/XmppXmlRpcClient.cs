@@ -159,7 +159,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			{
 			    // Callers get this RpcException (code -101) whenever no server JID can be built,
 			    // for example from createRpcProxy or createRpcAgent before the connection is up.
-			    throw new RpcException(-101, "Unable to determine server JID: Connection has never been established for this XmppXmlRpcClient.");
+			    throw new RpcException(RpcException.Codes.Client.XMPP_SERVICE_NAME_MISSING, "Unable to determine server JID: Connection has never been established for this XmppXmlRpcClient.");
 			}
 			
 			return xmlRpcServerJid;

@@ -34,7 +34,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			}
 			catch (java.lang.IllegalStateException ex)
 			{
-				throw new RpcException(-8, "Could not send XML-RPC request: the XMPP connection is not established.", ex);
+				throw new RpcException(RpcException.Codes.Client.TRANSPORT_FAILURE, "Could not send XML-RPC request: the XMPP connection is not established.", ex);
 			}
 		}
 
@@ -54,7 +54,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				XmlRpcResponsePacket response = listener.await(callConfiguration.getTimeout());
 				if (response == null)
 				{
-					throw new RpcException(-9, "No response from the XML-RPC server within " + callConfiguration.getTimeout() + " ms.");
+					throw new RpcException(RpcException.Codes.Client.NO_RESPONSE_FROM_SERVER, "No response from the XML-RPC server within " + callConfiguration.getTimeout() + " ms.");
 				}
 				throwExceptionOnXmlRpcFault(response);
 				return response.getResult();

@@ -198,7 +198,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				}
 				// A synchronous start that cannot connect at once is reported as an RPC error with
 				// code 8.
-				throw new RpcException(8, "Could not connect to XMPP server on first try", ex2);
+				throw new RpcException(RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not connect to XMPP server on first try", ex2);
 			}
 		}
 

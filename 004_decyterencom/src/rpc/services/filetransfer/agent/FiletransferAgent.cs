@@ -178,7 +178,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 			{
 				// Code 6 is a local I/O or setup failure, the same code used for read errors
 				// during sending.
-				throw new FiletransferFailedException(6, outgoingFile, "Unable to create outgoing file", ex);
+				throw new FiletransferFailedException(FiletransferFailedEvent.Codes.FILE_IO_FAILURE, outgoingFile, "Unable to create outgoing file", ex);
 			}
 			sendFile(outgoingFile);
 		}
@@ -206,7 +206,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 				}
 				else
 				{
-					throw new FiletransferFailedException(1, of, "Filetransfer was denied by server");
+					throw new FiletransferFailedException(FiletransferFailedEvent.Codes.DENIED_BY_SERVER, of, "Filetransfer was denied by server");
 				}
 				// A single buffer is reused for every block.
 				buffer = new byte[BUFFER_SIZE];
@@ -219,7 +219,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 					// independent of the ones before it.
 					if (!_client.sendBlock(key, ++blockNumber, block, of.getDigest().digest(block)))
 					{
-						throw new FiletransferFailedException(3, of, "Filetransfer aborted by server");
+						throw new FiletransferFailedException(FiletransferFailedEvent.Codes.ABORTED_BY_SERVER, of, "Filetransfer aborted by server");
 					}
 					progressEvent = new FiletransferProgressEvent(of);
 					of.setSendBytes(of.getSendBytes() + count);
@@ -236,7 +236,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 					// The server is told the transfer has ended before the client-abort failure is
 					// raised, so it does not keep an open transfer key.
 					_client.finishTransfer(key, of.getStream().getMessageDigest().digest());
-					throw new FiletransferFailedException(2, of, "Filetransfer aborted by client");
+					throw new FiletransferFailedException(FiletransferFailedEvent.Codes.ABORTED_BY_CLIENT, of, "Filetransfer aborted by client");
 				}
 				if (_client.finishTransfer(key, of.getStream().getMessageDigest().digest()))
 				{
@@ -244,7 +244,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 				}
 				else
 				{
-					throw new FiletransferFailedException(4, of, "Server did not receive valid file");
+					throw new FiletransferFailedException(FiletransferFailedEvent.Codes.FILE_CORRUPT, of, "Server did not receive valid file");
 				}
 			}
 			catch (FiletransferFailedException ex)
@@ -257,14 +257,14 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 			catch (RpcException ex)
 			{
 				FiletransferFailedException failure;
-				failure = new FiletransferFailedException(5, of, "XML-RPC call failed", ex);
+				failure = new FiletransferFailedException(FiletransferFailedEvent.Codes.XMLRPC_EXCEPTION, of, "XML-RPC call failed", ex);
 				notifyEventListener(failure);
 				throw failure;
 			}
 			catch (IOException ex)
 			{
 				FiletransferFailedException failure;
-				failure = new FiletransferFailedException(6, of, "Failed reding file to be sent", ex);
+				failure = new FiletransferFailedException(FiletransferFailedEvent.Codes.FILE_IO_FAILURE, of, "Failed reding file to be sent", ex);
 				notifyEventListener(failure);
 				throw failure;
 			}
