@@ -78,7 +78,7 @@ namespace de.cyteren.com.rpc.client
 		private static CallerID getCallerId()
 		{
 			// Created on first use and reused afterwards.
-			if ((object)callerId == null)
+			if (callerId == null)
 			{
 				callerId = new CallerIdImpl();
 			}

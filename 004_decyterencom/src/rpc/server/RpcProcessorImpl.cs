@@ -39,7 +39,7 @@ namespace de.cyteren.com.rpc.server
         [Signature("(Ljava/lang/Class<*>;)V")]
         private void setValueTranslationForCall(Class cls)
         {
-            RpcValueTranslation valueTranslationAnnotation = (RpcValueTranslation)(object)ReflectionUtils.findRpcAnnotation(ClassLiteral<RpcValueTranslation>.Value, cls, rpcProcedure);
+            RpcValueTranslation valueTranslationAnnotation = (RpcValueTranslation)ReflectionUtils.findRpcAnnotation(ClassLiteral<RpcValueTranslation>.Value, cls, rpcProcedure);
             if (valueTranslationAnnotation != null)
             {
                 // If neither the class nor the method carries the annotation, valueTranslation
@@ -102,7 +102,7 @@ namespace de.cyteren.com.rpc.server
         private static CallerID getCallerId()
         {
             // Created on first use and then reused for every later invocation.
-            if ((object)callerId == null)
+            if (callerId == null)
             {
                 callerId = new CallerIdImpl();
             }

@@ -125,7 +125,7 @@ namespace de
 							// returning null.
 							Validate.notEmpty(identifier, "identifier=empty");
 							log.trace("Looking up processor: " + identifier);
-							return (RpcProcessor)((java.util.Map)processors).get(identifier);
+							return (RpcProcessor)processors.get(identifier);
 						}
 
 						/// <summary>
@@ -296,7 +296,7 @@ namespace de
 						{
 							// ConcurrentHashMap rejects null keys, so a null identifier throws
 							// NullPointerException instead of returning false.
-							return ((java.util.Map)processors).remove(identifier) != null;
+							return processors.remove(identifier) != null;
 						}
 
 						/// <summary>
@@ -304,7 +304,7 @@ namespace de
 						/// </summary>
 						public virtual void cleanup()
 						{
-							((java.util.Map)processors).clear();
+							processors.clear();
 						}
 
 						/// <summary>
@@ -314,7 +314,7 @@ namespace de
 						{
 							// A null prefix only matches identifiers registered without a service
 							// name. Service processors are removed through unregisterService.
-							unregisterType((string)null, rpcClass);
+							unregisterType(null, rpcClass);
 						}
 
 						private void unregisterType(string prefix, java.lang.Class rpcClass)
@@ -382,7 +382,7 @@ namespace de
 							}
 							// Removing the service first makes a concurrent second unregister of
 							// the same name return false.
-							de.cyteren.com.rpc.services.RpcService service = (de.cyteren.com.rpc.services.RpcService)((java.util.Map)services).remove(serviceName);
+							de.cyteren.com.rpc.services.RpcService service = (de.cyteren.com.rpc.services.RpcService)services.remove(serviceName);
 							if (service == null)
 							{
 								log.debug("The service " + serviceName + " is not registered.");
@@ -403,7 +403,7 @@ namespace de
 							// A snapshot. Later registrations do not alter it, and callers cannot
 							// modify the registry through it.
 							java.util.HashSet identifiers = new java.util.HashSet();
-							identifiers.addAll(((java.util.Map)processors).keySet());
+							identifiers.addAll(processors.keySet());
 							return identifiers;
 						}
 					}

@@ -32,11 +32,11 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 		internal static HttpConnection createConnection(HttpXmlRpcRequestCaller caller, URL url)
 		{
 			Protocol protocol;
-			if ((object)url.getProtocol() == (object)URL.Protocol.https)
+			if (url.getProtocol() == URL.Protocol.https)
 			{
 				protocol = new Protocol("https", new SSLProtocolSocketFactory(), 443);
 			}
-			else if ((object)url.getProtocol() == (object)URL.Protocol.ehttps)
+			else if (url.getProtocol() == URL.Protocol.ehttps)
 			{
 				protocol = new Protocol("ehttps", new EasySSLProtocolSocketFactory(), 443);
 			}

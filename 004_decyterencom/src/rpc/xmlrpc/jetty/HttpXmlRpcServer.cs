@@ -107,7 +107,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 		{
 				// Both https and ehttps take the secure connector; every other protocol falls back
 				// to plain HTTP on the configured port.
-				if ((object)serverProtocol == (object)global::de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.https || (object)serverProtocol == (object)global::de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.ehttps)
+				if (serverProtocol == global::de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.https || serverProtocol == global::de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.ehttps)
 				{
 					createNewHttpsServer();
 				}
@@ -217,7 +217,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 				}
 				catch (global::System.Exception x)
 				{
-					global::java.lang.Exception e = (global::java.lang.Exception)(object)global::java.lang.Throwable.__n1155f79c154aa72c957409fa(x, typeof(global::java.lang.Exception), true);
+					global::java.lang.Exception e = (global::java.lang.Exception)global::java.lang.Throwable.__n1155f79c154aa72c957409fa(x, typeof(global::java.lang.Exception), true);
 					// Only Java exceptions are wrapped into an RpcException; anything else is
 					// rethrown unchanged.
 					if (e == null)
@@ -251,7 +251,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 			}
 			catch (global::System.Exception x)
 			{
-				global::java.lang.Exception e = (global::java.lang.Exception)(object)global::java.lang.Throwable.__n1155f79c154aa72c957409fa(x, typeof(global::java.lang.Exception), true);
+				global::java.lang.Exception e = (global::java.lang.Exception)global::java.lang.Throwable.__n1155f79c154aa72c957409fa(x, typeof(global::java.lang.Exception), true);
 				// Only Java exceptions are wrapped into an RpcException; anything else is rethrown
 				// unchanged.
 				if (e == null)

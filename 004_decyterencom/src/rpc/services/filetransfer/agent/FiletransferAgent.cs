@@ -57,7 +57,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 			[LineNumberTable(48)]
 			public static Hash valueOf(string name)
 			{
-				return (Hash)(object)Enum.valueOf(ClassLiteral<Hash>.Value, name);
+				return (Hash)Enum.valueOf(ClassLiteral<Hash>.Value, name);
 			}
 
 			[LineNumberTable(new byte[] { 0, 112, 240, 61 })]
@@ -288,24 +288,24 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 				while (iterator.hasNext())
 				{
 					FiletransferAgentEventListener filetransferAgentEventListener;
-					filetransferAgentEventListener = (FiletransferAgentEventListener)(object)iterator.next();
+					filetransferAgentEventListener = (FiletransferAgentEventListener)iterator.next();
 					if (evb is FiletransferStartedEvent)
 					{
-						filetransferAgentEventListener.onStart((FiletransferStartedEvent)(object)evb);
+						filetransferAgentEventListener.onStart((FiletransferStartedEvent)evb);
 					}
 					if (evb is FiletransferProgressEvent)
 					{
-						filetransferAgentEventListener.onProgress((FiletransferProgressEvent)(object)evb);
+						filetransferAgentEventListener.onProgress((FiletransferProgressEvent)evb);
 					}
 					if (evb is FiletransferCompletedEvent)
 					{
-						filetransferAgentEventListener.onCompletion((FiletransferCompletedEvent)(object)evb);
+						filetransferAgentEventListener.onCompletion((FiletransferCompletedEvent)evb);
 					}
 					if (!(evb is FiletransferFailedEvent))
 					{
 						continue;
 					}
-					filetransferAgentEventListener.onFailure((FiletransferFailedEvent)(object)evb);
+					filetransferAgentEventListener.onFailure((FiletransferFailedEvent)evb);
 				}
 			}
 		}
@@ -387,7 +387,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 		[LineNumberTable(43)]
 		public virtual bool removeEventListener(RpcEventListener x0)
 		{
-			return removeEventListener((FiletransferAgentEventListener)(object)x0);
+			return removeEventListener((FiletransferAgentEventListener)x0);
 		}
 
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
@@ -396,7 +396,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public virtual bool addEventListener(RpcEventListener x0)
 		{
-			return addEventListener((FiletransferAgentEventListener)(object)x0);
+			return addEventListener((FiletransferAgentEventListener)x0);
 		}
 
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
@@ -405,7 +405,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public virtual void setProxy(object x0)
 		{
-			setProxy((RpcFiletransfer)(object)x0);
+			setProxy((RpcFiletransfer)x0);
 		}
 	}
 }

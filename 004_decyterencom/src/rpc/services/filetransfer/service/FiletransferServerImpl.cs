@@ -45,7 +45,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 			{
 				try
 				{
-					((global::java.io.FilterOutputStream)file.getStream()).close();
+					file.getStream().close();
 				}
 				catch (global::java.io.IOException)
 				{
@@ -77,7 +77,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 			if (error == null)
 			{
 				global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferCompletedEvent completedEvent = new global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferCompletedEvent(file);
-				global::System.Threading.Monitor.Enter((object)(listeners = this._eventListeners));
+				global::System.Threading.Monitor.Enter(listeners = this._eventListeners);
 				try
 				{
 					iterator = this._eventListeners.iterator();
@@ -89,14 +89,14 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 				}
 				finally
 				{
-					global::System.Threading.Monitor.Exit((object)listeners);
+					global::System.Threading.Monitor.Exit(listeners);
 				}
 				return true;
 			}
 			else
 			{
 				global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferFailedEvent failedEvent = new global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferFailedEvent(file, error);
-				global::System.Threading.Monitor.Enter((object)(listeners = this._eventListeners));
+				global::System.Threading.Monitor.Enter(listeners = this._eventListeners);
 				try
 				{
 					iterator = this._eventListeners.iterator();
@@ -108,7 +108,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 				}
 				finally
 				{
-					global::System.Threading.Monitor.Exit((object)listeners);
+					global::System.Threading.Monitor.Exit(listeners);
 				}
 				return false;
 			}
@@ -138,14 +138,14 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 		public virtual bool addEventListener(global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferServiceEventListener listener)
 		{
 			global::java.util.List listeners;
-			global::System.Threading.Monitor.Enter((object)(listeners = this._eventListeners));
+			global::System.Threading.Monitor.Enter(listeners = this._eventListeners);
 			try
 			{
 				return this._eventListeners.add(listener);
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit((object)listeners);
+				global::System.Threading.Monitor.Exit(listeners);
 			}
 		}
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -153,14 +153,14 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 		public virtual bool removeEventListener(global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferServiceEventListener listener)
 		{
 			global::java.util.List listeners;
-			global::System.Threading.Monitor.Enter((object)(listeners = this._eventListeners));
+			global::System.Threading.Monitor.Enter(listeners = this._eventListeners);
 			try
 			{
 				return this._eventListeners.remove(listener);
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit((object)listeners);
+				global::System.Threading.Monitor.Exit(listeners);
 			}
 		}
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -201,7 +201,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 				requestedEvent.setTransferRejected(false);
 			}
 			global::java.util.List listeners;
-			global::System.Threading.Monitor.Enter((object)(listeners = this._eventListeners));
+			global::System.Threading.Monitor.Enter(listeners = this._eventListeners);
 			try
 			{
 				global::java.util.Iterator iterator = this._eventListeners.iterator();
@@ -213,7 +213,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit((object)listeners);
+				global::System.Threading.Monitor.Exit(listeners);
 			}
 			if (requestedEvent.isTransferRejected())
 			{
@@ -242,7 +242,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 			this._files.put(file.getId(), file);
 			global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferStartedEvent startedEvent = new global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferStartedEvent(file);
 			global::java.util.List startListeners;
-			global::System.Threading.Monitor.Enter((object)(startListeners = this._eventListeners));
+			global::System.Threading.Monitor.Enter(startListeners = this._eventListeners);
 			try
 			{
 				global::java.util.Iterator startIterator = this._eventListeners.iterator();
@@ -254,7 +254,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit((object)startListeners);
+				global::System.Threading.Monitor.Exit(startListeners);
 			}
 			global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferServerImpl.TimeoutTask timeoutTask = new global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferServerImpl.TimeoutTask(this, file.getId());
 			this._timeoutTimer.scheduleAtFixedRate(timeoutTask, 0L, this._defaultTimeout);
@@ -301,7 +301,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 				try
 				{
 					file.getStream().write(block, 0, count);
-					((global::java.io.FilterOutputStream)file.getStream()).flush();
+					file.getStream().flush();
 				}
 				catch (global::java.io.IOException)
 				{
@@ -312,7 +312,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 				file.setProgress((double)file.getSendBytes() / (double)file.getFilesize());
 				global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferProgressEvent progressEvent = new global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferProgressEvent(file);
 				global::java.util.List listeners;
-				global::System.Threading.Monitor.Enter((object)(listeners = this._eventListeners));
+				global::System.Threading.Monitor.Enter(listeners = this._eventListeners);
 				try
 				{
 					global::java.util.Iterator iterator = this._eventListeners.iterator();
@@ -324,7 +324,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 				}
 				finally
 				{
-					global::System.Threading.Monitor.Exit((object)listeners);
+					global::System.Threading.Monitor.Exit(listeners);
 				}
 				return true;
 			}
@@ -338,7 +338,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 		}
 
 		[global::IKVM.Attributes.SourceFile("FiletransferServerImpl.java")]
-		[global::IKVM.Attributes.InnerClass((string)null, global::IKVM.Attributes.Modifiers.Private)]
+		[global::IKVM.Attributes.InnerClass(null, global::IKVM.Attributes.Modifiers.Private)]
 		internal sealed class TimeoutTask : global::java.util.TimerTask
 		{
 			[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Synthetic)]
