@@ -26,10 +26,7 @@ namespace de.cyteren.com.xmpp.smack
 		[LineNumberTable(new byte[] { 159, 117, 137, 104, 144 })]
 		public XmppConnector(string xmppUserName, string xmppResource, string xmppPassword, string xmppServerHostName, int xmppServerPort, bool xmppUseSSL, bool xmppAutoReconnect, bool xmppSendPresence)
 		{
-			int num = (xmppUseSSL ? 1 : 0);
-			int num2 = (xmppAutoReconnect ? 1 : 0);
-			int num3 = (xmppSendPresence ? 1 : 0);
-			this.init(xmppUserName, xmppResource, xmppPassword, xmppServerHostName, xmppServerPort, num != 0, num2 != 0, num3 != 0);
+			this.init(xmppUserName, xmppResource, xmppPassword, xmppServerHostName, xmppServerPort, xmppUseSSL, xmppAutoReconnect, xmppSendPresence);
 		}
 
 		/// <summary>
@@ -42,8 +39,7 @@ namespace de.cyteren.com.xmpp.smack
 		})]
 		public XmppConnector(global::org.jivesoftware.smack.XMPPConnection connection, string xmppUserName, string xmppResource, string xmppPassword, bool xmppAutoReconnect)
 		{
-			int num = (xmppAutoReconnect ? 1 : 0);
-			this.init(connection, xmppUserName, xmppResource, xmppPassword, num != 0);
+			this.init(connection, xmppUserName, xmppResource, xmppPassword, xmppAutoReconnect);
 		}
 
 		/// <summary>
@@ -84,14 +80,11 @@ namespace de.cyteren.com.xmpp.smack
 		[LineNumberTable(new byte[] { 159, 110, 169, 108, 121, 138, 134, 208, 107, 231, 69, 167, 199, 135, 109, 108 })]
 		private void init(string xmppUserName, string xmppResource, string xmppPassword, string xmppServerHostName, int xmppServerPort, bool xmppUseSSL, bool xmppAutoReconnect, bool xmppSendPresence)
 		{
-			int num = (xmppUseSSL ? 1 : 0);
-			int num2 = (xmppSendPresence ? 1 : 0);
-			int num3 = (xmppAutoReconnect ? 1 : 0);
 			global::org.apache.commons.lang.Validate.notEmpty(xmppServerHostName, "xmppServerHostName=empty");
-			global::org.apache.commons.lang.Validate.isTrue(((xmppServerPort <= 0) ? 0 : 1) != 0, "xmppServerPort<=0");
+			global::org.apache.commons.lang.Validate.isTrue(xmppServerPort > 0, "xmppServerPort<=0");
 			global::org.jivesoftware.smack.ConnectionConfiguration connectionConfiguration = new global::org.jivesoftware.smack.ConnectionConfiguration(xmppServerHostName, xmppServerPort);
 			// With SSL off, SASL is switched off as well, so login does not go through SASL.
-			if (num != 0)
+			if (xmppUseSSL)
 			{
 				connectionConfiguration.setSecurityMode(global::org.jivesoftware.smack.ConnectionConfiguration.SecurityMode.required);
 			}
@@ -103,9 +96,9 @@ namespace de.cyteren.com.xmpp.smack
 			// Smack's own reconnection is off, so retries come only from this class's timer.
 			connectionConfiguration.setReconnectionAllowed(false);
 			connectionConfiguration.setRosterLoadedAtLogin(false);
-			connectionConfiguration.setSendPresence(num2 != 0);
+			connectionConfiguration.setSendPresence(xmppSendPresence);
 			global::org.jivesoftware.smack.XMPPConnection xmppconnection = new global::org.jivesoftware.smack.XMPPConnection(connectionConfiguration);
-			this.init(xmppconnection, xmppUserName, xmppResource, xmppPassword, num3 != 0);
+			this.init(xmppconnection, xmppUserName, xmppResource, xmppPassword, xmppAutoReconnect);
 		}
 
 		/// <summary>
@@ -126,7 +119,7 @@ namespace de.cyteren.com.xmpp.smack
 		[LineNumberTable(369)]
 		public virtual bool isConnected()
 		{
-			return (this.connection.isConnected() && this.connection.isAuthenticated()) ? 1 != 0 : 0 != 0;
+			return this.connection.isConnected() && this.connection.isAuthenticated();
 		}
 
 		/// <summary>
@@ -276,13 +269,12 @@ namespace de.cyteren.com.xmpp.smack
 		[LineNumberTable(new byte[] { 159, 98, 99, 107, 108, 103, 103, 104, 103, 103 })]
 		private void init(global::org.jivesoftware.smack.XMPPConnection connection, string xmppUserName, string xmppResource, string xmppPassword, bool xmppAutoReconnect)
 		{
-			int num = (xmppAutoReconnect ? 1 : 0);
 			global::org.apache.commons.lang.Validate.notEmpty(xmppUserName, "xmppUserName=empty");
 			global::org.apache.commons.lang.Validate.notNull(xmppPassword, "xmppPassowrd=null");
 			this.xmppUserName = xmppUserName;
 			this.xmppResource = xmppResource;
 			this.xmppPassword = xmppPassword;
-			this.xmppAutoReconnect = num != 0;
+			this.xmppAutoReconnect = xmppAutoReconnect;
 			this.connection = connection;
 		}
 
