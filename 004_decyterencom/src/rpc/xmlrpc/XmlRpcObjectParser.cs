@@ -9,10 +9,9 @@ namespace de.cyteren.com.rpc.xmlrpc
 		public const global::System.String CHARSET = "UTF-8";
 
 		/// <summary>
-		/// Call just after a value start tag; returns at the matching value end tag. In XmlPull,
-		/// event 4 is text, 2 a start tag and 3 an end tag. Unknown type tags are skipped. A value
-		/// with no type tag yields its last text, and an empty one yields an empty string rather
-		/// than null.
+		/// Call just after a value start tag; returns at the matching value end tag. Unknown type
+		/// tags are skipped. A value with no type tag yields its last text, and an empty one yields
+		/// an empty string rather than null.
 		/// </summary>
 		public static global::System.Object parseValue(global::org.xmlpull.v1.XmlPullParser parser)
 		{
@@ -22,11 +21,11 @@ namespace de.cyteren.com.rpc.xmlrpc
 			while (!finished)
 			{
 				int eventType = parser.next();
-				if (eventType == 4)
+				if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.TEXT)
 				{
 					lastText = parser.getText();
 				}
-				if (eventType == 2)
+				if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.START_TAG)
 				{
 					if (global::java.lang.String.instancehelper_equals(parser.getName(), "int"))
 					{
@@ -68,7 +67,7 @@ namespace de.cyteren.com.rpc.xmlrpc
 						value = parser.nextText();
 					}
 				}
-				else if (eventType == 3 && global::java.lang.String.instancehelper_equals(parser.getName(), "value"))
+				else if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.END_TAG && global::java.lang.String.instancehelper_equals(parser.getName(), "value"))
 				{
 					finished = true;
 					// Text placed directly inside value, with no type tag, is taken as a string.
@@ -139,7 +138,7 @@ namespace de.cyteren.com.rpc.xmlrpc
 			while (!finished)
 			{
 				int eventType = parser.next();
-				if (eventType == 2)
+				if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.START_TAG)
 				{
 					if (global::java.lang.String.instancehelper_equals(parser.getName(), "name"))
 					{
@@ -161,7 +160,7 @@ namespace de.cyteren.com.rpc.xmlrpc
 						name = null;
 					}
 				}
-				else if (eventType == 3 && global::java.lang.String.instancehelper_equals(parser.getName(), "struct"))
+				else if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.END_TAG && global::java.lang.String.instancehelper_equals(parser.getName(), "struct"))
 				{
 					finished = true;
 				}
@@ -180,7 +179,7 @@ namespace de.cyteren.com.rpc.xmlrpc
 			while (!finished)
 			{
 				int eventType = parser.next();
-				if (eventType == 2)
+				if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.START_TAG)
 				{
 					if (global::java.lang.String.instancehelper_equals(parser.getName(), "data"))
 					{
@@ -195,7 +194,7 @@ namespace de.cyteren.com.rpc.xmlrpc
 						linkedList.add(global::de.cyteren.com.rpc.xmlrpc.XmlRpcObjectParser.parseValue(parser));
 					}
 				}
-				else if (eventType == 3 && global::java.lang.String.instancehelper_equals(parser.getName(), "array"))
+				else if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.END_TAG && global::java.lang.String.instancehelper_equals(parser.getName(), "array"))
 				{
 					finished = true;
 				}
@@ -219,7 +218,7 @@ namespace de.cyteren.com.rpc.xmlrpc
 			while (!finished)
 			{
 				int eventType = parser.next();
-				if (eventType == 2)
+				if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.START_TAG)
 				{
 					if (global::java.lang.String.instancehelper_equals(parser.getName(), "param"))
 					{
@@ -234,7 +233,7 @@ namespace de.cyteren.com.rpc.xmlrpc
 						arrayList.add(global::de.cyteren.com.rpc.xmlrpc.XmlRpcObjectParser.parseValue(parser));
 					}
 				}
-				else if (eventType == 3)
+				else if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.END_TAG)
 				{
 					if (global::java.lang.String.instancehelper_equals(parser.getName(), "param"))
 					{
