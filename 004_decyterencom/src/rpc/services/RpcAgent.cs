@@ -17,7 +17,7 @@ namespace de.cyteren.com.rpc.services
 		/// Attaches the proxy that the agent uses for calls.
 		/// </summary>
 		[Signature("(TI;)V")]
-		void setProxy(object obj);
+		void setProxy(object proxy);
 		/// <summary>
 		/// The boolean result reports whether the listener set changed.
 		/// </summary>

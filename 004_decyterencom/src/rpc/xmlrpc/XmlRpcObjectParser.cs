@@ -154,8 +154,8 @@ namespace de.cyteren.com.rpc.xmlrpc
 						{
 							throw new global::java.lang.IllegalArgumentException("malorganized struct");
 						}
-						global::System.Object obj = global::de.cyteren.com.rpc.xmlrpc.XmlRpcObjectParser.parseValue(parser);
-						hashMap.put(name, obj);
+						global::System.Object memberValue = global::de.cyteren.com.rpc.xmlrpc.XmlRpcObjectParser.parseValue(parser);
+						hashMap.put(name, memberValue);
 						// Cleared so the next member must supply its own name.
 						name = null;
 					}

@@ -13,9 +13,9 @@ namespace de.cyteren.com.rpc.xmlrpc
 		{
 			try
 			{
-				int num = global::java.lang.String.instancehelper_indexOf(faultMessage, ":");
-				global::System.String className = global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(faultMessage, 0, num));
-				global::System.String message = global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(faultMessage, num + 1));
+				int colonIndex = global::java.lang.String.instancehelper_indexOf(faultMessage, ":");
+				global::System.String className = global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(faultMessage, 0, colonIndex));
+				global::System.String message = global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(faultMessage, colonIndex + 1));
 				global::java.lang.Class exceptionClass;
 				if (global::java.lang.String.instancehelper_equals("de.fensavex.com.xmlrpc.XmlRpcException", className))
 				{
@@ -41,11 +41,11 @@ namespace de.cyteren.com.rpc.xmlrpc
 				}
 				else
 				{
-					global::java.lang.reflect.Constructor constructor2 = exceptionClass.getConstructor(new global::java.lang.Class[]
+					global::java.lang.reflect.Constructor constructor = exceptionClass.getConstructor(new global::java.lang.Class[]
 					{
 						global::ikvm.@internal.ClassLiteral<global::java.lang.String>.Value
 					});
-					exception = (global::System.Exception)constructor2.newInstance(new global::System.Object[] { message });
+					exception = (global::System.Exception)constructor.newInstance(new global::System.Object[] { message });
 				}
 				// The trace is cleared so this reflective call site doesn't appear as the origin
 				// of the remote failure.

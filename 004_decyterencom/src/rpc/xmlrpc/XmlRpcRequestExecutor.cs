@@ -10,24 +10,24 @@ namespace de.cyteren.com.rpc.xmlrpc
 		private global::de.cyteren.com.rpc.RpcException prepareRpcExceptionForXmlRpcTransport(global::de.cyteren.com.rpc.RpcException exception)
 		{
 			global::System.Exception cause = global::java.lang.Throwable.instancehelper_getCause(exception);
-			global::System.String text;
-			global::System.String text2;
+			global::System.String className;
+			global::System.String message;
 			if (exception.getCode() == global::de.cyteren.com.rpc.RpcException.Codes.Server.APPLICATION_EXCEPTION)
 			{
-				text = global::java.lang.Object.instancehelper_getClass(cause).getCanonicalName();
-				text2 = global::java.lang.Throwable.instancehelper_getMessage(cause);
+				className = global::java.lang.Object.instancehelper_getClass(cause).getCanonicalName();
+				message = global::java.lang.Throwable.instancehelper_getMessage(cause);
 			}
 			else
 			{
-				text = "de.fensavex.com.xmlrpc.XmlRpcException";
-				text2 = global::java.lang.Throwable.instancehelper_getMessage(exception);
+				className = "de.fensavex.com.xmlrpc.XmlRpcException";
+				message = global::java.lang.Throwable.instancehelper_getMessage(exception);
 				global::System.Exception cause2 = global::java.lang.Throwable.instancehelper_getCause(exception);
 				if (cause2 != null)
 				{
-					text2 = text2 + " Reason: " + global::java.lang.Throwable.instancehelper_getMessage(cause2);
+					message = message + " Reason: " + global::java.lang.Throwable.instancehelper_getMessage(cause2);
 				}
 			}
-			return new global::de.cyteren.com.rpc.RpcException(exception.getCode(), text + " : " + text2);
+			return new global::de.cyteren.com.rpc.RpcException(exception.getCode(), className + " : " + message);
 		}
 
 		/// <summary>

@@ -16,7 +16,7 @@ namespace de.cyteren.com.xmpp.smack
         [global::IKVM.Attributes.LineNumberTable(new byte[] { 27, 130,
         98, 98, 130, 134, 104, 136, 149, 135, 149, 204, 136, 149, 130, 134,
         168, 133 })]
-        private global::org.jivesoftware.smack.packet.IQ parseMethodCall(global::org.xmlpull.v1.XmlPullParser xppa)
+        private global::org.jivesoftware.smack.packet.IQ parseMethodCall(global::org.xmlpull.v1.XmlPullParser parser)
         {
             global::de.cyteren.com.rpc.xmlrpc.smack.XmlRpcRequestPacket xmlRpcRequestPacket;
             // Acts as a loop flag: 0 keeps reading, 1 stops after the closing query tag.
@@ -27,19 +27,19 @@ namespace de.cyteren.com.xmpp.smack
             object[] methodParams = null;
     
             while (0 == m_finishParsing) {
-                int eventType = xppa.next();
+                int eventType = parser.next();
     
                 if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.START_TAG) {
-                    if (global::java.lang.String.instancehelper_equals(xppa.getName(), "methodName")) {
-                        methodName = xppa.nextText();
+                    if (global::java.lang.String.instancehelper_equals(parser.getName(), "methodName")) {
+                        methodName = parser.nextText();
                     }
-                    if (global::java.lang.String.instancehelper_equals(xppa.getName(), "params")) {
-                        methodParams = global::de.cyteren.com.rpc.xmlrpc.XmlRpcObjectParser.parseParams(xppa);
+                    if (global::java.lang.String.instancehelper_equals(parser.getName(), "params")) {
+                        methodParams = global::de.cyteren.com.rpc.xmlrpc.XmlRpcObjectParser.parseParams(parser);
                     }
                 }
                 else {
                     if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.END_TAG) {
-                        if (global::java.lang.String.instancehelper_equals(xppa.getName(), "query")) {
+                        if (global::java.lang.String.instancehelper_equals(parser.getName(), "query")) {
                             m_finishParsing = 1;
                         }
                         // The packet is built at the first end tag of any element, so a methodName
@@ -60,7 +60,7 @@ namespace de.cyteren.com.xmpp.smack
         162, 133 })]
         [global::IKVM.Attributes.Throws(new string[] {
             "java.lang.Exception"})]
-        private global::org.jivesoftware.smack.packet.IQ parseMethodResponse(global::org.xmlpull.v1.XmlPullParser xppa)
+        private global::org.jivesoftware.smack.packet.IQ parseMethodResponse(global::org.xmlpull.v1.XmlPullParser parser)
         {
             global::org.jivesoftware.smack.packet.IQ xmlRpcPacket;
             int m_finishParsing = 0;
@@ -68,20 +68,20 @@ namespace de.cyteren.com.xmpp.smack
             xmlRpcPacket = null;
     
             while (0 == m_finishParsing) {
-                int eventType = xppa.next();
+                int eventType = parser.next();
     
                 if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.START_TAG) {
-                    if (global::java.lang.String.instancehelper_equals(xppa.getName(), "fault")) {
-                        xmlRpcPacket = parseFault(xppa);
+                    if (global::java.lang.String.instancehelper_equals(parser.getName(), "fault")) {
+                        xmlRpcPacket = parseFault(parser);
                     } else {
-                        if (global::java.lang.String.instancehelper_equals(xppa.getName(), "params")) {
-                            object[] obj = global::de.cyteren.com.rpc.xmlrpc.XmlRpcObjectParser.parseParams(xppa);
+                        if (global::java.lang.String.instancehelper_equals(parser.getName(), "params")) {
+                            object[] values = global::de.cyteren.com.rpc.xmlrpc.XmlRpcObjectParser.parseParams(parser);
                             // An XML-RPC response carries exactly one value, so zero or several
                             // params are rejected rather than truncated.
-                            if (obj == null || obj.Length != 1) {
+                            if (values == null || values.Length != 1) {
                                 throw new global::java.lang.IllegalArgumentException("malorganized response");
                             }
-                            xmlRpcPacket = global::de.cyteren.com.rpc.xmlrpc.smack.XmlRpcResponsePacket.createIncomingResponse(obj[0]);
+                            xmlRpcPacket = global::de.cyteren.com.rpc.xmlrpc.smack.XmlRpcResponsePacket.createIncomingResponse(values[0]);
                         } else {
                             // Start tags other than fault or params only print a line to standard
                             // output; parsing continues.
@@ -90,7 +90,7 @@ namespace de.cyteren.com.xmpp.smack
                     }
                 }
                 else {
-                    if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.END_TAG && global::java.lang.String.instancehelper_equals(xppa.getName(), "query")) {
+                    if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.END_TAG && global::java.lang.String.instancehelper_equals(parser.getName(), "query")) {
                         m_finishParsing = 1;
                     }
                 }
@@ -104,7 +104,7 @@ namespace de.cyteren.com.xmpp.smack
         103, 135, 149, 103, 139, 124, 119, 138, 165, 135, 149, 162, 133 })]
         [global::IKVM.Attributes.Throws(new string[] {
             "java.lang.Exception"})]
-        private global::org.jivesoftware.smack.packet.IQ parseFault(global::org.xmlpull.v1.XmlPullParser xppa)
+        private global::org.jivesoftware.smack.packet.IQ parseFault(global::org.xmlpull.v1.XmlPullParser parser)
         {
             global::de.cyteren.com.rpc.xmlrpc.smack.XmlRpcResponsePacket xmlRpcPacket;
             int m_finishParsing = 0;
@@ -112,23 +112,23 @@ namespace de.cyteren.com.xmpp.smack
             xmlRpcPacket = null;
     
             while (0 == m_finishParsing) {
-                int eventType = xppa.next();
+                int eventType = parser.next();
     
                 if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.START_TAG) {
-                    if (global::java.lang.String.instancehelper_equals(xppa.getName(), "value")) {
-                        object value = global::de.cyteren.com.rpc.xmlrpc.XmlRpcObjectParser.parseValue(xppa);
+                    if (global::java.lang.String.instancehelper_equals(parser.getName(), "value")) {
+                        object value = global::de.cyteren.com.rpc.xmlrpc.XmlRpcObjectParser.parseValue(parser);
                         if (value is global::java.util.Map) {
                             global::java.util.Map map = (global::java.util.Map)value;
                             // The cast assumes faultCode is an Integer and present; a missing key
                             // or another type throws here.
-                            int intValue = ((global::java.lang.Integer)map.get("faultCode")).intValue();
-                            string str = (string)map.get("faultString");
-                            xmlRpcPacket = global::de.cyteren.com.rpc.xmlrpc.smack.XmlRpcResponsePacket.createIncomingFaultResponse(intValue, str);
+                            int faultCode = ((global::java.lang.Integer)map.get("faultCode")).intValue();
+                            string faultString = (string)map.get("faultString");
+                            xmlRpcPacket = global::de.cyteren.com.rpc.xmlrpc.smack.XmlRpcResponsePacket.createIncomingFaultResponse(faultCode, faultString);
                         }
                     }
                 }
                 else {
-                    if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.END_TAG && global::java.lang.String.instancehelper_equals(xppa.getName(), "fault")) {
+                    if (eventType == global::org.xmlpull.v1.XmlPullParser.__Fields.END_TAG && global::java.lang.String.instancehelper_equals(parser.getName(), "fault")) {
                         m_finishParsing = 1;
                     }
                 }

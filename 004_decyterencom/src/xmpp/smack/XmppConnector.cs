@@ -369,14 +369,14 @@ namespace de.cyteren.com.xmpp.smack
 				global::de.cyteren.com.xmpp.smack.ReconnectTimerTask reconnectTask = new global::de.cyteren.com.xmpp.smack.ReconnectTimerTask(this);
 				// A daemon thread, so the timer does not keep the process alive.
 				this.reconnectTimer = new global::java.util.Timer("XmppConnector.reconnectTimer", true);
-				long num2 = 0L;
+				long delay = 0L;
 				if (connectImmediately)
 				{
-					num2 = 60000L;
+					delay = 60000L;
 				}
 				// Fixed-delay scheduling. With connectImmediately the runs come at 60 s, 120 s and
 				// so on; without it at 0 s, 60 s and so on.
-				this.reconnectTimer.schedule(reconnectTask, num2, 60000L);
+				this.reconnectTimer.schedule(reconnectTask, delay, 60000L);
 			}
 		}
 

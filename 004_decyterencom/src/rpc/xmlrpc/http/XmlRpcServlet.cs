@@ -201,7 +201,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 		}
 
 		[HideFromJava]
-		protected XmlRpcServlet(SerializationInfo p0, StreamingContext p1) : base(p0, p1)
+		protected XmlRpcServlet(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}

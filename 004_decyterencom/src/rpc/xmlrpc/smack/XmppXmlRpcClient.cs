@@ -408,9 +408,9 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
         /// Any token passed in here must be a JID, or the cast throws InvalidCastException. The
         /// call resolves to the JID overload below, not back to this method.
         /// </summary>
-        public override void setDefaultServerTransportToken(RpcTransportToken x0)
+        public override void setDefaultServerTransportToken(RpcTransportToken transportToken)
         {
-            this.setDefaultServerTransportToken((JID) x0);
+            this.setDefaultServerTransportToken((JID) transportToken);
         }
 	}
 }

@@ -279,7 +279,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 		// removed during delivery. Each event type goes to its own callback.
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 160, 221, 141, 159, 4, 139, 140, 139, 140, 139, 140, 139, 174, 127, 9 })]
-		private void notifyEventListener(RpcEvent evb)
+		private void notifyEventListener(RpcEvent rpcEvent)
 		{
 			lock (_eventlisteners)
 			{
@@ -289,23 +289,23 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 				{
 					FiletransferAgentEventListener filetransferAgentEventListener;
 					filetransferAgentEventListener = (FiletransferAgentEventListener)iterator.next();
-					if (evb is FiletransferStartedEvent)
+					if (rpcEvent is FiletransferStartedEvent)
 					{
-						filetransferAgentEventListener.onStart((FiletransferStartedEvent)evb);
+						filetransferAgentEventListener.onStart((FiletransferStartedEvent)rpcEvent);
 					}
-					if (evb is FiletransferProgressEvent)
+					if (rpcEvent is FiletransferProgressEvent)
 					{
-						filetransferAgentEventListener.onProgress((FiletransferProgressEvent)evb);
+						filetransferAgentEventListener.onProgress((FiletransferProgressEvent)rpcEvent);
 					}
-					if (evb is FiletransferCompletedEvent)
+					if (rpcEvent is FiletransferCompletedEvent)
 					{
-						filetransferAgentEventListener.onCompletion((FiletransferCompletedEvent)evb);
+						filetransferAgentEventListener.onCompletion((FiletransferCompletedEvent)rpcEvent);
 					}
-					if (!(evb is FiletransferFailedEvent))
+					if (!(rpcEvent is FiletransferFailedEvent))
 					{
 						continue;
 					}
-					filetransferAgentEventListener.onFailure((FiletransferFailedEvent)evb);
+					filetransferAgentEventListener.onFailure((FiletransferFailedEvent)rpcEvent);
 				}
 			}
 		}
@@ -385,27 +385,27 @@ namespace de.cyteren.com.rpc.services.filetransfer.agent
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[LineNumberTable(43)]
-		public virtual bool removeEventListener(RpcEventListener x0)
+		public virtual bool removeEventListener(RpcEventListener listener)
 		{
-			return removeEventListener((FiletransferAgentEventListener)x0);
+			return removeEventListener((FiletransferAgentEventListener)listener);
 		}
 
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(43)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public virtual bool addEventListener(RpcEventListener x0)
+		public virtual bool addEventListener(RpcEventListener listener)
 		{
-			return addEventListener((FiletransferAgentEventListener)x0);
+			return addEventListener((FiletransferAgentEventListener)listener);
 		}
 
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(43)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public virtual void setProxy(object x0)
+		public virtual void setProxy(object proxy)
 		{
-			setProxy((RpcFiletransfer)x0);
+			setProxy((RpcFiletransfer)proxy);
 		}
 	}
 }

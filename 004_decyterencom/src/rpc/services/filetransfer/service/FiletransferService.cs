@@ -44,16 +44,16 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 		}
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Synthetic | global::IKVM.Attributes.Modifiers.Bridge),  global::IKVM.Attributes.LineNumberTable(28), global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		public virtual bool removeEventListener(global::de.cyteren.com.rpc.services.RpcEventListener x0)
+		public virtual bool removeEventListener(global::de.cyteren.com.rpc.services.RpcEventListener listener)
 		{
-			return this.removeEventListener((global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferServiceEventListener)x0);
+			return this.removeEventListener((global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferServiceEventListener)listener);
 		}
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Synthetic | global::IKVM.Attributes.Modifiers.Bridge),  global::IKVM.Attributes.LineNumberTable(28)]
-		public virtual bool addEventListener(global::de.cyteren.com.rpc.services.RpcEventListener x0)
+		public virtual bool addEventListener(global::de.cyteren.com.rpc.services.RpcEventListener listener)
 		{
-			return this.addEventListener((global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferServiceEventListener)x0);
+			return this.addEventListener((global::de.cyteren.com.rpc.services.filetransfer.service.FiletransferServiceEventListener)listener);
 		}
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(28)]
