@@ -47,7 +47,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 		{
 			if (this.log.isDebugEnabled())
 			{
-				this.log.warn(message, (System.Exception)ex);
+				this.log.warn(message, ex);
 				return;
 			}
 			this.log.info(new java.lang.StringBuilder().append(message).append(": ").append(ex.getMessage()).toString());
@@ -119,7 +119,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 			}
 			catch (java.lang.Exception ex)
 			{
-				this.log.warn("The RPC procedure call could not be completed.", (System.Exception)ex);
+				this.log.warn("The RPC procedure call could not be completed.", ex);
 				RpcException ex2 = xmlRpcRequestExecutor.convertExceptionToRpcException(ex);
 				outgoingResponse = http.HttpXmlRpcResponse.createOutgoingFaultResponse(ex2.getCode(), ex2.getMessage());
 			}

@@ -38,8 +38,7 @@ namespace org.apache.commons.httpclient.contrib.ssl
 			catch (java.lang.Exception ex2)
 			{
 				EasySSLProtocolSocketFactory.LOG.error(ex2.getMessage(), ex2);
-				string message = ex2.toString();
-				throw new org.apache.commons.httpclient.HttpClientError(message);
+				throw new org.apache.commons.httpclient.HttpClientError(ex2.toString());
 			}
 		}
 
