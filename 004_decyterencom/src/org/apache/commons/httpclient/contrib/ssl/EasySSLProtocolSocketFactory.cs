@@ -29,11 +29,11 @@ namespace org.apache.commons.httpclient.contrib.ssl
 		{
 			try
 			{
-				SSLContext sSLContext = SSLContext.getInstance("TLS");
+				SSLContext context = SSLContext.getInstance("TLS");
 				javax.net.ssl.TrustManager[] trustManagers = new javax.net.ssl.TrustManager[1];
 				trustManagers[0] = new EasyX509TrustManager(null);
-				sSLContext.init(null, trustManagers, null);
-				return sSLContext;
+				context.init(null, trustManagers, null);
+				return context;
 			}
 			catch (java.lang.Exception ex2)
 			{
