@@ -20,13 +20,13 @@ namespace de.cyteren.com.rpc.common
 		internal sealed class RpcUncaughtExceptionHandler : Object, Thread.UncaughtExceptionHandler
 		{
 			[Modifiers(Modifiers.Synthetic | Modifiers.Final)]
-			internal RpcThreadFactory this__de_cyteren_com_rpc_common_RpcThreadFactory;
+			internal RpcThreadFactory factory;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[LineNumberTable(66)]
-			internal RpcUncaughtExceptionHandler(RpcThreadFactory this_)
+			internal RpcUncaughtExceptionHandler(RpcThreadFactory factory)
 			{
-				this.this__de_cyteren_com_rpc_common_RpcThreadFactory = this_;
+				this.factory = factory;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -39,7 +39,7 @@ namespace de.cyteren.com.rpc.common
 			{
 				// The thread name is in the message so the failing worker can be identified in the
 				// log.
-				RpcThreadFactory.access_0_log_RpcThreadFactory().error(new StringBuilder().append("uncaughtException: Uncaught Exception in thread ").append(thread.getName()).toString(), ex);
+				RpcThreadFactory.accessLog().error(new StringBuilder().append("uncaughtException: Uncaught Exception in thread ").append(thread.getName()).toString(), ex);
 				try
 				{
 					// Any failure while interrupting is swallowed so the handler itself never
@@ -108,7 +108,7 @@ namespace de.cyteren.com.rpc.common
 		}
 
 		[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
-		internal static Log access_0_log_RpcThreadFactory()
+		internal static Log accessLog()
 		{
 			return log;
 		}
