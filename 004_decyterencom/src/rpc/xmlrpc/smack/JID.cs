@@ -45,11 +45,11 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			57, 104, 108, 108, 108, 159, 33, 144
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public JID(string @string)
+		public JID(string jid)
 		{
-			_user = org.jivesoftware.smack.util.StringUtils.parseName(@string);
-			_server = org.jivesoftware.smack.util.StringUtils.parseServer(@string);
-			_resource = org.jivesoftware.smack.util.StringUtils.parseResource(@string);
+			_user = org.jivesoftware.smack.util.StringUtils.parseName(jid);
+			_server = org.jivesoftware.smack.util.StringUtils.parseServer(jid);
+			_resource = org.jivesoftware.smack.util.StringUtils.parseResource(jid);
 			// Blank or whitespace-only user or server is rejected; a missing resource is allowed.
 			if (_user == null || String.instancehelper_trim(_user) == "" || _server == null || String.instancehelper_trim(_server) == "")
 			{
@@ -67,15 +67,15 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			// The target shares the server of the connection's own address, e.g. user "bob" on
 			// connection "alice@host/a" with resource "r" gives "bob@host/r".
 			Validate.notEmpty(targetUsername, "targetUsername=empty");
-			JID jID = fetchFromConnection(xmppConnection);
-			if (jID != null)
+			JID connectionJid = fetchFromConnection(xmppConnection);
+			if (connectionJid != null)
 			{
-				string text = new StringBuilder().append(targetUsername).append("@").append(jID.getServer()).toString();
+				string targetJid = new StringBuilder().append(targetUsername).append("@").append(connectionJid.getServer()).toString();
 				if (!StringUtils.isEmpty(targetResource))
 				{
-					text = new StringBuilder().append(text).append("/").append(targetResource).toString();
+					targetJid = new StringBuilder().append(targetJid).append("/").append(targetResource).toString();
 				}
-				return new JID(text);
+				return new JID(targetJid);
 			}
 			return null;
 		}
