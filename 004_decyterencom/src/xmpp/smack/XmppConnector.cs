@@ -194,11 +194,11 @@ namespace de.cyteren.com.xmpp.smack
 						{
 							cause = ex;
 						}
-						global::de.cyteren.com.xmpp.smack.XmppConnectionException ex3 = new global::de.cyteren.com.xmpp.smack.XmppConnectionException((cause is global::java.net.UnknownHostException) ? global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.UNKNOWN_HOST : global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.IO_ERROR, new global::java.lang.StringBuilder().append("Could not connect to XMPP server for user ").append(this.xmppUserName).toString(), cause);
+						global::de.cyteren.com.xmpp.smack.XmppConnectionException connectionException = new global::de.cyteren.com.xmpp.smack.XmppConnectionException((cause is global::java.net.UnknownHostException) ? global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.UNKNOWN_HOST : global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.IO_ERROR, new global::java.lang.StringBuilder().append("Could not connect to XMPP server for user ").append(this.xmppUserName).toString(), cause);
 						// Listeners hear of the failure before it is thrown, including on
 						// timer-driven attempts.
-						this.onConnectionFailure(ex3);
-						throw ex3;
+						this.onConnectionFailure(connectionException);
+						throw connectionException;
 					}
 				}
 				if (!this.connection.isAuthenticated())
@@ -216,24 +216,24 @@ namespace de.cyteren.com.xmpp.smack
 							this.connection.login(this.xmppUserName, this.xmppPassword, this.xmppResource);
 						}
 					}
-					catch (global::org.jivesoftware.smack.XMPPException ex4)
+					catch (global::org.jivesoftware.smack.XMPPException ex)
 					{
-						global::System.Exception cause = global::java.lang.Throwable.instancehelper_getCause(ex4);
+						global::System.Exception cause = global::java.lang.Throwable.instancehelper_getCause(ex);
 						if (cause == null)
 						{
-							cause = ex4;
+							cause = ex;
 						}
-						global::de.cyteren.com.xmpp.smack.XmppConnectionException ex3 = new global::de.cyteren.com.xmpp.smack.XmppConnectionException(global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.AUTHENTICATION_FAILED, new global::java.lang.StringBuilder().append("Could not authenticate at XMPP server user ").append(this.xmppUserName).toString(), cause);
-						this.onConnectionFailure(ex3);
-						throw ex3;
+						global::de.cyteren.com.xmpp.smack.XmppConnectionException connectionException = new global::de.cyteren.com.xmpp.smack.XmppConnectionException(global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.AUTHENTICATION_FAILED, new global::java.lang.StringBuilder().append("Could not authenticate at XMPP server user ").append(this.xmppUserName).toString(), cause);
+						this.onConnectionFailure(connectionException);
+						throw connectionException;
 					}
 					catch (global::java.lang.IllegalStateException)
 					{
 						// Login found the connection already gone, so this counts as an I/O error,
 						// code 1, not a failed login, and no cause is attached.
-						global::de.cyteren.com.xmpp.smack.XmppConnectionException ex3 = new global::de.cyteren.com.xmpp.smack.XmppConnectionException(global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.IO_ERROR, new global::java.lang.StringBuilder().append("Could not connect to XMPP server for user ").append(this.xmppUserName).append(". Connection has been lost straight after beeing established.").toString());
-						this.onConnectionFailure(ex3);
-						throw ex3;
+						global::de.cyteren.com.xmpp.smack.XmppConnectionException connectionException = new global::de.cyteren.com.xmpp.smack.XmppConnectionException(global::de.cyteren.com.xmpp.smack.XmppConnectionException.Codes.IO_ERROR, new global::java.lang.StringBuilder().append("Could not connect to XMPP server for user ").append(this.xmppUserName).append(". Connection has been lost straight after beeing established.").toString());
+						this.onConnectionFailure(connectionException);
+						throw connectionException;
 					}
 					// Sent only when a login actually happened here; a connection that is already
 					// authenticated produces no event.

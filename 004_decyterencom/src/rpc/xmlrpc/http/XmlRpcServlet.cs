@@ -120,8 +120,8 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 			catch (java.lang.Exception ex)
 			{
 				this.log.warn("The RPC procedure call could not be completed.", ex);
-				RpcException ex2 = xmlRpcRequestExecutor.convertExceptionToRpcException(ex);
-				outgoingResponse = http.HttpXmlRpcResponse.createOutgoingFaultResponse(ex2.getCode(), ex2.getMessage());
+				RpcException rpcException = xmlRpcRequestExecutor.convertExceptionToRpcException(ex);
+				outgoingResponse = http.HttpXmlRpcResponse.createOutgoingFaultResponse(rpcException.getCode(), rpcException.getMessage());
 			}
 			try
 			{
@@ -139,14 +139,14 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 				outputStream.flush();
 				outputStream.close();
 			}
-			catch (java.io.IOException ex3)
+			catch (java.io.IOException ex)
 			{
-				this.logException("Sending response failed", ex3);
+				this.logException("Sending response failed", ex);
 				throw;
 			}
-			catch (java.lang.RuntimeException ex4)
+			catch (java.lang.RuntimeException ex)
 			{
-				this.logException("Sending response failed", ex4);
+				this.logException("Sending response failed", ex);
 				throw;
 			}
 		}

@@ -387,10 +387,10 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 						throw;
 					}
 					XmppXmlRpcServer.accessLog().warn("The RPC procedure call could not be completed.", ex2);
-					RpcException e3 = executor.convertExceptionToRpcException(ex2);
+					RpcException rpcException = executor.convertExceptionToRpcException(ex2);
 					// The fault reply carries only the code and message, not the underlying stack
 					// trace.
-					response = XmlRpcResponsePacket.createOutgoingFaultResponse(e3.getCode(), e3.getMessage());
+					response = XmlRpcResponsePacket.createOutgoingFaultResponse(rpcException.getCode(), rpcException.getMessage());
 					response.setPacketID(packet.getPacketID());
 					response.setFrom(packet.getTo());
 					response.setTo(packet.getFrom());

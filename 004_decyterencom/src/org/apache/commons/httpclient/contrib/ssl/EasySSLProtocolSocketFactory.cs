@@ -35,10 +35,10 @@ namespace org.apache.commons.httpclient.contrib.ssl
 				context.init(null, trustManagers, null);
 				return context;
 			}
-			catch (java.lang.Exception ex2)
+			catch (java.lang.Exception ex)
 			{
-				EasySSLProtocolSocketFactory.LOG.error(ex2.getMessage(), ex2);
-				throw new org.apache.commons.httpclient.HttpClientError(ex2.toString());
+				EasySSLProtocolSocketFactory.LOG.error(ex.getMessage(), ex);
+				throw new org.apache.commons.httpclient.HttpClientError(ex.toString());
 			}
 		}
 
