@@ -30,15 +30,15 @@ namespace java.lang
 		// A .NET exception's stack trace cannot be replaced; nothing reads it back here, so this does nothing.
 		public static void instancehelper_setStackTrace(global::System.Exception e, StackTraceElement[] stackTrace) { }
 
-		// Called by the converted catch blocks (names left as the converter wrote them): the first two give the caught
+		// Called by the converted catch blocks: the first two give the caught
 		// exception as Java sees it (the second only if it is of the caught type, else null); the third does nothing.
-		public static global::System.Exception __n1155f79c154aa72c957409fa(global::System.Exception e, bool remove) { return ikvm.runtime.Util.mapException(e); }
-		public static global::System.Exception __n1155f79c154aa72c957409fa(global::System.Exception e, global::System.Type caughtType, bool remove)
+		public static global::System.Exception mapException(global::System.Exception e, bool remove) { return ikvm.runtime.Util.mapException(e); }
+		public static global::System.Exception mapException(global::System.Exception e, global::System.Type caughtType, bool remove)
 		{
 			global::System.Exception mapped = ikvm.runtime.Util.mapException(e);
 			return caughtType.IsInstanceOfType(mapped) ? mapped : null;
 		}
-		public static void __n350b49d78442d68bfb57f494() { }
+		public static void suppressFillInStackTrace() { }
 	}
 
 	[global::System.Serializable]

@@ -17,7 +17,7 @@ namespace org.mortbay.jetty
 		internal int port;
 
 		[SpecialName]
-		public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+		public static void triggerStaticInitializer() { }
 
 		internal virtual string getScheme() { return "http"; }
 
@@ -31,7 +31,7 @@ namespace org.mortbay.jetty
 		private readonly List<HttpListener> listeners = new List<HttpListener>();
 
 		[SpecialName]
-		public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+		public static void triggerStaticInitializer() { }
 
 		public Server() { }
 
@@ -139,7 +139,7 @@ namespace org.mortbay.jetty.servlet
 		private readonly List<KeyValuePair<string, ServletHolder>> servlets = new List<KeyValuePair<string, ServletHolder>>();
 
 		[SpecialName]
-		public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+		public static void triggerStaticInitializer() { }
 
 		// Sessions are not kept: the servlets here use none.
 		public Context(Server server, string contextPath, int options)

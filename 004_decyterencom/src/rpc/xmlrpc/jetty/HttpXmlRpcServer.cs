@@ -44,8 +44,8 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 				}
 				catch (global::java.net.UnknownHostException e)
 				{
-					global::java.lang.Throwable.__n1155f79c154aa72c957409fa(e, true);
-					global::java.lang.Throwable.__n350b49d78442d68bfb57f494();
+					global::java.lang.Throwable.mapException(e, true);
+					global::java.lang.Throwable.suppressFillInStackTrace();
 					throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not determine host name", e);
 				}
 			}
@@ -61,7 +61,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 				// checked here.
 				if (serverPort <= 0)
 				{
-					global::java.lang.Throwable.__n350b49d78442d68bfb57f494();
+					global::java.lang.Throwable.suppressFillInStackTrace();
 					throw new global::java.lang.IllegalArgumentException("serverPort<=0");
 				}
 				if (global::org.apache.commons.lang.StringUtils.isEmpty(serverPath))
@@ -121,7 +121,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { (byte)160, (byte)87, (byte)119, (byte)119 })]
 		private void deployRpcServlet()
 		{
-				global::org.mortbay.jetty.servlet.Context.__n3f1040d18b54b1c2cd1e4b5e();
+				global::org.mortbay.jetty.servlet.Context.triggerStaticInitializer();
 				// The context is rooted at "/" with sessions enabled, and the servlet is mapped
 				// under serverPath inside it, so serverPath "/" answers at the root.
 				global::org.mortbay.jetty.servlet.Context handlerContext = new global::org.mortbay.jetty.servlet.Context(this.server, "/", global::org.mortbay.jetty.servlet.Context.SESSIONS);
@@ -134,14 +134,14 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 		private void createNewHttpsServer()
 		{
 				{
-					global::org.mortbay.jetty.security.SslSocketConnector.__n3f1040d18b54b1c2cd1e4b5e();
+					global::org.mortbay.jetty.security.SslSocketConnector.triggerStaticInitializer();
 					global::org.mortbay.jetty.security.SslSocketConnector sslConnector = new global::org.mortbay.jetty.security.SslSocketConnector();
 					sslConnector.setPort(serverPort);
 					sslConnector.setKeystore(keyStorePath);
 					sslConnector.setKeyPassword(keyStorePassword);
 					sslConnector.setTruststore(trustStorePath);
 					sslConnector.setTrustPassword(trustStorePassword);
-					global::org.mortbay.jetty.Server.__n3f1040d18b54b1c2cd1e4b5e();
+					global::org.mortbay.jetty.Server.triggerStaticInitializer();
 					// The secure server is built without a port, so the only listener is the SSL
 					// connector added next; a port here would open a second, plain listener.
 					this.server = new global::org.mortbay.jetty.Server();
@@ -153,7 +153,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { (byte)160, (byte)70, (byte)118 })]
 		private void createNewHttpServer()
 		{
-				global::org.mortbay.jetty.Server.__n3f1040d18b54b1c2cd1e4b5e();
+				global::org.mortbay.jetty.Server.triggerStaticInitializer();
 				this.server = new global::org.mortbay.jetty.Server(serverPort);
 			
 		}
@@ -217,14 +217,14 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 				}
 				catch (global::System.Exception x)
 				{
-					global::java.lang.Exception e = (global::java.lang.Exception)global::java.lang.Throwable.__n1155f79c154aa72c957409fa(x, typeof(global::java.lang.Exception), true);
+					global::java.lang.Exception e = (global::java.lang.Exception)global::java.lang.Throwable.mapException(x, typeof(global::java.lang.Exception), true);
 					// Only Java exceptions are wrapped into an RpcException; anything else is
 					// rethrown unchanged.
 					if (e == null)
 					{
 						throw;
 					}
-					global::java.lang.Throwable.__n350b49d78442d68bfb57f494();
+					global::java.lang.Throwable.suppressFillInStackTrace();
 					throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not stop Jetty server.", e);
 				}
 				finally
@@ -251,7 +251,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 			}
 			catch (global::System.Exception x)
 			{
-				global::java.lang.Exception e = (global::java.lang.Exception)global::java.lang.Throwable.__n1155f79c154aa72c957409fa(x, typeof(global::java.lang.Exception), true);
+				global::java.lang.Exception e = (global::java.lang.Exception)global::java.lang.Throwable.mapException(x, typeof(global::java.lang.Exception), true);
 				// Only Java exceptions are wrapped into an RpcException; anything else is rethrown
 				// unchanged.
 				if (e == null)
@@ -261,7 +261,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
 				// A half-built server is dropped before rethrowing, so a failed start never leaves
 				// a server object that was configured but not running.
 				this.server = null;
-				global::java.lang.Throwable.__n350b49d78442d68bfb57f494();
+				global::java.lang.Throwable.suppressFillInStackTrace();
 				throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not start Jetty server.", e);
 			}
 		}
